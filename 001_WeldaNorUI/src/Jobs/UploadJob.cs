@@ -1,0 +1,109 @@
+using WeldaNor.Business.ClientManagement;
+using WeldaNor.Business.Support;
+using WeldaNor.Business.Support.Enums;
+using WeldaNor.UI.Support;
+using NLog;
+using Quartz;
+using System;
+using System.Windows.Forms;
+
+namespace WeldaNor.UI.Jobs
+{
+    public class UploadJob : IJob
+    {
+        /// <summary>
+        /// The UploadJob will trigger the UploadButton click event
+        /// </summary>
+        /// <param name="context"></param>
+        public async void Execute(IJobExecutionContext context)
+        {
+            try
+            {
+                // Prevent screen blocking
+                if (!Program.isAutoUploadConfirmed)
+                {
+                    Program.StopScheduledJobs();
+                    // Waits 65 seconds with the jobs stopped so this trigger can pass before the
+                    // schedule is rebuilt, keeping it from firing again straight away.
+                    await System.Threading.Tasks.Task.Delay(65000);
+                    if (SchedulerHelper.RemoveTempScheduleDate())
+                        Program.RegisterScheduledJobs();
+                    return;
+                }
+                // The confirmation is used up here, so each later trigger needs a new confirmation
+                // before it uploads.
+                Program.isAutoUploadConfirmed = false;
+
+                // Skip if an upload has already been done this month.
+                int currentMonth = CommonMethods.ConvertToEST(DateTime.UtcNow).Month;
+                // Only the month is compared, so an upload from the same month of an earlier year
+                // also skips this run.
+                if (OfficeValues.OfficeData.DataUploadDate.HasValue
+                    && OfficeValues.OfficeData.DataUploadDate.Value.Month == currentMonth)
+                {
+                    if(SchedulerHelper.RemoveTempScheduleDate())
+                        Program.RegisterScheduledJobs();
+                    return;
+                }
+
+                // Background update check before upload
+                if (await SupportMethods.CheckForUpdateAsync())
+                {
+                    // Returns without uploading because the update restarts the application, and
+                    // the upload runs after the restart.
+                    await SupportMethods.ApplyPendingUpdateAndRestartAsync(silentUpdate: false, saveBeforeExit: true);
+                    return;
+                }
+
+                // Get the upload form
+                var uploadControl = Program.mainForm.controls[ControlsEnum.UploadForm] as MainControl;
+                
+                // An upload that is already running is left alone, and the schedule is kept as it
+                // is.
+                if (uploadControl.isUploading)
+                    return;
+
+                // Show the upload form
+                Program.mainForm.ChangeUIControl(ControlsEnum.UploadForm);
+                // Moves the upload form to the front so the user can see an unattended upload once
+                // it starts.
+                Program.mainForm.BringFormToFront<MainForm>(Program.mainForm);
+
+                // Double check that there haven't been any changes to the environment beforing continuing with the upload.
+                ControlsEnum updatedEnums = SupportMethods.InitializeOfficeValues(OfficeValues.OfficeData.OfficeID.ToString());
+
+                // Check again to see if the client is disabled
+                if (OfficeValues.ClientData != null && OfficeValues.ClientData.IsDisabled)
+                {
+                    // A disabled client gets no further triggers, and the screen changes to the
+                    // one that InitializeOfficeValues picked.
+                    Program.StopScheduledJobs();
+                    Program.mainForm.ChangeUIControl(updatedEnums);
+                }
+                else if (updatedEnums != ControlsEnum.UploadForm)
+                {
+                    // Any screen other than the upload form means the settings are incomplete, so
+                    // the upload waits until the user finishes them.
+                    Program.mainForm.ShowMessageBox<MessageBox>("Your settings have changed. Please complete your settings.");
+                    Program.mainForm.ChangeUIControl(updatedEnums);
+                }
+                else
+                {
+                    // Click the upload button
+                    await uploadControl.StartUpload();
+                    if (SchedulerHelper.RemoveTempScheduleDate())
+                        Program.RegisterScheduledJobs();
+                }
+            }
+            catch (Exception e)
+            {
+                // The schedule is rebuilt before logging and emailing, so the job still runs again
+                // if either of those throws.
+                if (SchedulerHelper.RemoveTempScheduleDate())
+                    Program.RegisterScheduledJobs();
+                SupportMethods.LogError(e);
+                ClientManager.SendFailedUploadEmail(OfficeValues.ClientData.ClientName, string.Empty, OfficeValues.ClientData.FirmUserEmail, OfficeValues.ClientData.FirmID);
+            }
+        }
+    }
+}

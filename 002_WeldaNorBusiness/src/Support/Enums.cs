@@ -1,0 +1,24 @@
+namespace WeldaNor.Business.Support
+{
+    public class Enums
+    {
+        public enum ControlsEnum
+        {
+            MAIN_CONTROL,
+            SETTINGS_CONTROL,
+            ADVANCED_SETTINGS_CONTROL
+        }
+
+        /// <summary>
+        /// These values must match the cases in IoCContainer.RegisterAllTypes.
+        /// </summary>
+        public enum PMSIds
+        {
+            DentrixG5_G6 = 2,
+            DentrixG6_2 = 7,
+            EagleSoftv17 = 4,
+            EagleSoftv18 = 5,
+            OpenDental = 6,
+        }
+    }
+}

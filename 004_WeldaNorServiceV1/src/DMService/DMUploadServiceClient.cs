@@ -1,0 +1,613 @@
+namespace WeldaNor.ServiceV1.DMService
+{
+    using System.CodeDom.Compiler;
+    using System.Diagnostics;
+    using System.ServiceModel;
+    using System.Threading.Tasks;
+    
+    
+    [DebuggerStepThroughAttribute()]
+    [GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    public class DMUploadServiceClient : System.ServiceModel.ClientBase<IDMUploadService>, IDMUploadService {
+        
+        public DMUploadServiceClient() : 
+                base() {
+        }
+        
+        public DMUploadServiceClient(string endpointConfigurationName) : 
+                base(endpointConfigurationName) {
+        }
+        
+        public DMUploadServiceClient(string endpointConfigurationName, string remoteAddress) : 
+                base(endpointConfigurationName, remoteAddress) {
+        }
+        
+        public DMUploadServiceClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : 
+                base(endpointConfigurationName, remoteAddress) {
+        }
+        
+        public DMUploadServiceClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
+                base(binding, remoteAddress) {
+        }
+
+        public bool UploadAdjustmentData(System.Guid officeId, byte[] adjustmentData)
+        {
+            return base.Channel.UploadAdjustmentData(officeId, adjustmentData);
+        }
+
+        public Task<bool> UploadAdjustmentDataAsync(System.Guid officeId, byte[] adjustmentData)
+        {
+            return base.Channel.UploadAdjustmentDataAsync(officeId, adjustmentData);
+        }
+
+        public bool UploadAppointmentData(System.Guid officeId, byte[] appointmentData)
+        {
+            return base.Channel.UploadAppointmentData(officeId, appointmentData);
+        }
+
+        public Task<bool> UploadAppointmentDataAsync(System.Guid officeId, byte[] appointmentData)
+        {
+            return base.Channel.UploadAppointmentDataAsync(officeId, appointmentData);
+        }
+
+        public bool UploadAppointmentProviders(System.Guid officeId, byte[] appointmentProviders)
+        {
+            return base.Channel.UploadAppointmentProviders(officeId, appointmentProviders);
+        }
+
+        public Task<bool> UploadAppointmentProvidersAsync(System.Guid officeId, byte[] appointmentProviders)
+        {
+            return base.Channel.UploadAppointmentProvidersAsync(officeId, appointmentProviders);
+        }
+
+        public bool UploadAppointmentReasons(System.Guid officeId, byte[] apptReasons)
+        {
+            return base.Channel.UploadAppointmentReasons(officeId, apptReasons);
+        }
+
+        public Task<bool> UploadAppointmentReasonsAsync(System.Guid officeId, byte[] apptReasons)
+        {
+            return base.Channel.UploadAppointmentReasonsAsync(officeId, apptReasons);
+        }
+
+        public bool UploadAppointmentStatusCodes(System.Guid officeId, byte[] statusCodes)
+        {
+            return base.Channel.UploadAppointmentStatusCodes(officeId, statusCodes);
+        }
+
+        public Task<bool> UploadAppointmentStatusCodesAsync(System.Guid officeId, byte[] statusCodes)
+        {
+            return base.Channel.UploadAppointmentStatusCodesAsync(officeId, statusCodes);
+        }
+
+        public bool UploadARCreditData(System.Guid officeId, byte[] aRCreditData)
+        {
+            return base.Channel.UploadARCreditData(officeId, aRCreditData);
+        }
+
+        public Task<bool> UploadARCreditDataAsync(System.Guid officeId, byte[] aRCreditData)
+        {
+            return base.Channel.UploadARCreditDataAsync(officeId, aRCreditData);
+        }
+
+        public bool UploadARCurrentData(System.Guid officeId, byte[] aRCurrentData)
+        {
+            return base.Channel.UploadARCurrentData(officeId, aRCurrentData);
+        }
+
+        public Task<bool> UploadARCurrentDataAsync(System.Guid officeId, byte[] aRCurrentData)
+        {
+            return base.Channel.UploadARCurrentDataAsync(officeId, aRCurrentData);
+        }
+
+        public bool UploadArDataDetails(System.Guid officeId, byte[] arDataDetails)
+        {
+            return base.Channel.UploadArDataDetails(officeId, arDataDetails);
+        }
+
+        public Task<bool> UploadArDataDetailsAsync(System.Guid officeId, byte[] arDataDetails)
+        {
+            return base.Channel.UploadArDataDetailsAsync(officeId, arDataDetails);
+        }
+
+        public bool UploadARInsuranceData(System.Guid officeId, byte[] aRInsData)
+        {
+            return base.Channel.UploadARInsuranceData(officeId, aRInsData);
+        }
+
+        public Task<bool> UploadARInsuranceDataAsync(System.Guid officeId, byte[] aRInsData)
+        {
+            return base.Channel.UploadARInsuranceDataAsync(officeId, aRInsData);
+        }
+
+        public bool UploadFeeSchedules(System.Guid officeId, byte[] feeSchedules)
+        {
+            return base.Channel.UploadFeeSchedules(officeId, feeSchedules);
+        }
+
+        public Task<bool> UploadFeeSchedulesAsync(System.Guid officeId, byte[] feeSchedules)
+        {
+            return base.Channel.UploadFeeSchedulesAsync(officeId, feeSchedules);
+        }
+
+        public bool UploadInsCarrierData(System.Guid officeId, byte[] insCarrierData)
+        {
+            return base.Channel.UploadInsCarrierData(officeId, insCarrierData);
+        }
+
+        public Task<bool> UploadInsCarrierDataAsync(System.Guid officeId, byte[] insCarrierData)
+        {
+            return base.Channel.UploadInsCarrierDataAsync(officeId, insCarrierData);
+        }
+
+        public bool UploadInsPaymentData(System.Guid officeId, byte[] insPaymentData)
+        {
+            return base.Channel.UploadInsPaymentData(officeId, insPaymentData);
+        }
+
+        public Task<bool> UploadInsPaymentDataAsync(System.Guid officeId, byte[] insPaymentData)
+        {
+            return base.Channel.UploadInsPaymentDataAsync(officeId, insPaymentData);
+        }
+
+        public bool UploadInsuredPatientsData(System.Guid officeId, byte[] insuredPatients)
+        {
+            return base.Channel.UploadInsuredPatientsData(officeId, insuredPatients);
+        }
+
+        public Task<bool> UploadInsuredPatientsDataAsync(System.Guid officeId, byte[] insuredPatients)
+        {
+            return base.Channel.UploadInsuredPatientsDataAsync(officeId, insuredPatients);
+        }
+
+        public bool UploadPatientData(System.Guid officeId, byte[] patientData)
+        {
+            return base.Channel.UploadPatientData(officeId, patientData);
+        }
+
+        public Task<bool> UploadPatientDataAsync(System.Guid officeId, byte[] patientData)
+        {
+            return base.Channel.UploadPatientDataAsync(officeId, patientData);
+        }
+
+        public bool UploadPaymentData(System.Guid officeId, byte[] paymentData)
+        {
+            return base.Channel.UploadPaymentData(officeId, paymentData);
+        }
+
+        public Task<bool> UploadPaymentDataAsync(System.Guid officeId, byte[] paymentData)
+        {
+            return base.Channel.UploadPaymentDataAsync(officeId, paymentData);
+        }
+
+        public bool UploadPaymentTpes(System.Guid officeId, byte[] paymentTypes)
+        {
+            return base.Channel.UploadPaymentTpes(officeId, paymentTypes);
+        }
+
+        public Task<bool> UploadPaymentTpesAsync(System.Guid officeId, byte[] paymentTypes)
+        {
+            return base.Channel.UploadPaymentTpesAsync(officeId, paymentTypes);
+        }
+
+        public bool UploadProcedureData(System.Guid officeId, byte[] procedureData)
+        {
+            return base.Channel.UploadProcedureData(officeId, procedureData);
+        }
+
+        public Task<bool> UploadProcedureDataAsync(System.Guid officeId, byte[] procedureData)
+        {
+            return base.Channel.UploadProcedureDataAsync(officeId, procedureData);
+        }
+
+        public bool UploadProcedureDescriptions(System.Guid officeId, byte[] procedureDescriptions)
+        {
+            return base.Channel.UploadProcedureDescriptions(officeId, procedureDescriptions);
+        }
+
+        public Task<bool> UploadProcedureDescriptionsAsync(System.Guid officeId, byte[] procedureDescriptions)
+        {
+            return base.Channel.UploadProcedureDescriptionsAsync(officeId, procedureDescriptions);
+        }
+
+        public bool UploadProviderData(System.Guid officeId, byte[] providerData)
+        {
+            return base.Channel.UploadProviderData(officeId, providerData);
+        }
+
+        public Task<bool> UploadProviderDataAsync(System.Guid officeId, byte[] providerData)
+        {
+            return base.Channel.UploadProviderDataAsync(officeId, providerData);
+        }
+
+        public bool UploadRecallPatientData(System.Guid officeId, byte[] recallPatientData)
+        {
+            return base.Channel.UploadRecallPatientData(officeId, recallPatientData);
+        }
+
+        public Task<bool> UploadRecallPatientDataAsync(System.Guid officeId, byte[] recallPatientData)
+        {
+            return base.Channel.UploadRecallPatientDataAsync(officeId, recallPatientData);
+        }
+
+        public bool UploadRecallTypeData(System.Guid officeId, byte[] recallTypeData)
+        {
+            return base.Channel.UploadRecallTypeData(officeId, recallTypeData);
+        }
+
+        public Task<bool> UploadRecallTypeDataAsync(System.Guid officeId, byte[] recallTypeData)
+        {
+            return base.Channel.UploadRecallTypeDataAsync(officeId, recallTypeData);
+        }
+
+        public bool UploadReferralData(System.Guid officeId, byte[] referralData)
+        {
+            return base.Channel.UploadReferralData(officeId, referralData);
+        }
+
+        public Task<bool> UploadReferralDataAsync(System.Guid officeId, byte[] referralData)
+        {
+            return base.Channel.UploadReferralDataAsync(officeId, referralData);
+        }
+
+        public bool UploadWalkoutPayment(System.Guid officeId, byte[] walkoutPayments)
+        {
+            return base.Channel.UploadWalkoutPayment(officeId, walkoutPayments);
+        }
+
+        public Task<bool> UploadWalkoutPaymentAsync(System.Guid officeId, byte[] walkoutPayments)
+        {
+            return base.Channel.UploadWalkoutPaymentAsync(officeId, walkoutPayments);
+        }
+
+        public bool UploadBillingTypeData(System.Guid officeId, byte[] billingTypeData)
+        {
+            return base.Channel.UploadBillingTypeData(officeId, billingTypeData);
+        }
+
+        public Task<bool> UploadBillingTypeDataAsync(System.Guid officeId, byte[] billingTypeData)
+        {
+            return base.Channel.UploadBillingTypeDataAsync(officeId, billingTypeData);
+        }
+
+        public bool CompleteOfficeSetup(Office office)
+        {
+            return base.Channel.CompleteOfficeSetup(office);
+        }
+
+        public Task<bool> CompleteOfficeSetupAsync(Office office)
+        {
+            return base.Channel.CompleteOfficeSetupAsync(office);
+        }
+
+        public bool DeleteOfficeData(System.Guid officeId, System.DateTime lastDataPullDate)
+        {
+            return base.Channel.DeleteOfficeData(officeId, lastDataPullDate);
+        }
+
+        public Task<bool> DeleteOfficeDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
+        {
+            return base.Channel.DeleteOfficeDataAsync(officeId, lastDataPullDate);
+        }
+
+        public bool DeleteAppointmentData(System.Guid officeId, System.DateTime lastDataPullDate)
+        {
+            return base.Channel.DeleteAppointmentData(officeId, lastDataPullDate);
+        }
+
+        public Task<bool> DeleteAppointmentDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
+        {
+            return base.Channel.DeleteAppointmentDataAsync(officeId, lastDataPullDate);
+        }
+
+        public bool DeleteAppointmentProviderData(System.Guid officeId, System.DateTime lastDataPullDate)
+        {
+            return base.Channel.DeleteAppointmentProviderData(officeId, lastDataPullDate);
+        }
+
+        public Task<bool> DeleteAppointmentProviderDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
+        {
+            return base.Channel.DeleteAppointmentProviderDataAsync(officeId, lastDataPullDate);
+        }
+
+        public bool DeleteProcedureData(System.Guid officeId, System.DateTime lastDataPullDate)
+        {
+            return base.Channel.DeleteProcedureData(officeId, lastDataPullDate);
+        }
+
+        public Task<bool> DeleteProcedureDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
+        {
+            return base.Channel.DeleteProcedureDataAsync(officeId, lastDataPullDate);
+        }
+
+        public bool DeleteAdjustmentData(System.Guid officeId, System.DateTime lastDataPullDate)
+        {
+            return base.Channel.DeleteAdjustmentData(officeId, lastDataPullDate);
+        }
+
+        public Task<bool> DeleteAdjustmentDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
+        {
+            return base.Channel.DeleteAdjustmentDataAsync(officeId, lastDataPullDate);
+        }
+
+        public bool DeleteInsurancePaymentData(System.Guid officeId, System.DateTime lastDataPullDate)
+        {
+            return base.Channel.DeleteInsurancePaymentData(officeId, lastDataPullDate);
+        }
+
+        public Task<bool> DeleteInsurancePaymentDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
+        {
+            return base.Channel.DeleteInsurancePaymentDataAsync(officeId, lastDataPullDate);
+        }
+
+        public bool DeleteReferralData(System.Guid officeId, System.DateTime lastDataPullDate)
+        {
+            return base.Channel.DeleteReferralData(officeId, lastDataPullDate);
+        }
+
+        public Task<bool> DeleteReferralDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
+        {
+            return base.Channel.DeleteReferralDataAsync(officeId, lastDataPullDate);
+        }
+
+        public bool DeleteWalkoutPaymentData(System.Guid officeId, System.DateTime lastDataPullDate)
+        {
+            return base.Channel.DeleteWalkoutPaymentData(officeId, lastDataPullDate);
+        }
+
+        public Task<bool> DeleteWalkoutPaymentDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
+        {
+            return base.Channel.DeleteWalkoutPaymentDataAsync(officeId, lastDataPullDate);
+        }
+
+        public bool DeletePaymentData(System.Guid officeId, System.DateTime lastDataPullDate)
+        {
+            return base.Channel.DeletePaymentData(officeId, lastDataPullDate);
+        }
+
+        public Task<bool> DeletePaymentDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
+        {
+            return base.Channel.DeletePaymentDataAsync(officeId, lastDataPullDate);
+        }
+
+        public bool DeleteInsuranceCarrierData(System.Guid officeId)
+        {
+            return base.Channel.DeleteInsuranceCarrierData(officeId);
+        }
+
+        public Task<bool> DeleteInsuranceCarrierDataAsync(System.Guid officeId)
+        {
+            return base.Channel.DeleteInsuranceCarrierDataAsync(officeId);
+        }
+
+        public bool DeletePatientData(System.Guid officeId)
+        {
+            return base.Channel.DeletePatientData(officeId);
+        }
+
+        public Task<bool> DeletePatientDataAsync(System.Guid officeId)
+        {
+            return base.Channel.DeletePatientDataAsync(officeId);
+        }
+
+        public bool DeleteProcedureDescriptionData(System.Guid officeId)
+        {
+            return base.Channel.DeleteProcedureDescriptionData(officeId);
+        }
+
+        public Task<bool> DeleteProcedureDescriptionDataAsync(System.Guid officeId)
+        {
+            return base.Channel.DeleteProcedureDescriptionDataAsync(officeId);
+        }
+
+        public bool DeleteProviderData(System.Guid officeId)
+        {
+            return base.Channel.DeleteProviderData(officeId);
+        }
+
+        public Task<bool> DeleteProviderDataAsync(System.Guid officeId)
+        {
+            return base.Channel.DeleteProviderDataAsync(officeId);
+        }
+
+        public bool DeleteFeeScheduleData(System.Guid officeId)
+        {
+            return base.Channel.DeleteFeeScheduleData(officeId);
+        }
+
+        public Task<bool> DeleteFeeScheduleDataAsync(System.Guid officeId)
+        {
+            return base.Channel.DeleteFeeScheduleDataAsync(officeId);
+        }
+
+        public bool DeleteAppointmentCodeData(System.Guid officeId)
+        {
+            return base.Channel.DeleteAppointmentCodeData(officeId);
+        }
+
+        public Task<bool> DeleteAppointmentCodeDataAsync(System.Guid officeId)
+        {
+            return base.Channel.DeleteAppointmentCodeDataAsync(officeId);
+        }
+
+        public bool DeleteARDetailData(System.Guid officeId)
+        {
+            return base.Channel.DeleteARDetailData(officeId);
+        }
+
+        public Task<bool> DeleteARDetailDataAsync(System.Guid officeId)
+        {
+            return base.Channel.DeleteARDetailDataAsync(officeId);
+        }
+
+        public bool DeleteAppointmentReasonsData(System.Guid officeId)
+        {
+            return base.Channel.DeleteAppointmentReasonsData(officeId);
+        }
+
+        public Task<bool> DeleteAppointmentReasonsDataAsync(System.Guid officeId)
+        {
+            return base.Channel.DeleteAppointmentReasonsDataAsync(officeId);
+        }
+
+        public bool DeleteRecallTypeData(System.Guid officeId)
+        {
+            return base.Channel.DeleteRecallTypeData(officeId);
+        }
+
+        public Task<bool> DeleteRecallTypeDataAsync(System.Guid officeId)
+        {
+            return base.Channel.DeleteRecallTypeDataAsync(officeId);
+        }
+
+        public bool DeleteRecallPatientData(System.Guid officeId)
+        {
+            return base.Channel.DeleteRecallPatientData(officeId);
+        }
+
+        public Task<bool> DeleteRecallPatientDataAsync(System.Guid officeId)
+        {
+            return base.Channel.DeleteRecallPatientDataAsync(officeId);
+        }
+
+        public bool DeletePaymentTypeData(System.Guid officeId)
+        {
+            return base.Channel.DeletePaymentTypeData(officeId);
+        }
+
+        public Task<bool> DeletePaymentTypeDataAsync(System.Guid officeId)
+        {
+            return base.Channel.DeletePaymentTypeDataAsync(officeId);
+        }
+
+        public bool DeleteBillingTypeData(System.Guid officeId)
+        {
+            return base.Channel.DeleteBillingTypeData(officeId);
+        }
+
+        public Task<bool> DeleteBillingTypeDataAsync(System.Guid officeId)
+        {
+            return base.Channel.DeleteBillingTypeDataAsync(officeId);
+        }
+
+        public Client GetClient(System.Guid clientId)
+        {
+            return base.Channel.GetClient(clientId);
+        }
+
+        public Task<Client> GetClientAsync(System.Guid clientId)
+        {
+            return base.Channel.GetClientAsync(clientId);
+        }
+
+        public ClientSettingsDTO GetClientData(System.Guid clientId)
+        {
+            return base.Channel.GetClientData(clientId);
+        }
+
+        public Task<ClientSettingsDTO> GetClientDataAsync(System.Guid clientId)
+        {
+            return base.Channel.GetClientDataAsync(clientId);
+        }
+
+        public string GetFeeScheduleName(System.Guid officeId)
+        {
+            return base.Channel.GetFeeScheduleName(officeId);
+        }
+
+        public Task<string> GetFeeScheduleNameAsync(System.Guid officeId)
+        {
+            return base.Channel.GetFeeScheduleNameAsync(officeId);
+        }
+
+        public Office GetOfficeSettings(string officeId)
+        {
+            return base.Channel.GetOfficeSettings(officeId);
+        }
+
+        public Task<Office> GetOfficeSettingsAsync(string officeId)
+        {
+            return base.Channel.GetOfficeSettingsAsync(officeId);
+        }
+
+        public string GetRecareCodes(System.Guid officeId)
+        {
+            return base.Channel.GetRecareCodes(officeId);
+        }
+
+        public Task<string> GetRecareCodesAsync(System.Guid officeId)
+        {
+            return base.Channel.GetRecareCodesAsync(officeId);
+        }
+
+        public bool NewDataAvailable(string clientName, string uploadVersion, string firmEmail, System.Guid firmID)
+        {
+            return base.Channel.NewDataAvailable(clientName, uploadVersion, firmEmail, firmID);
+        }
+
+        public Task<bool> NewDataAvailableAsync(string clientName, string uploadVersion, string firmEmail, System.Guid firmID)
+        {
+            return base.Channel.NewDataAvailableAsync(clientName, uploadVersion, firmEmail, firmID);
+        }
+
+        public string RegisterOfficeKey(System.Guid officeId, string ip, string compName, string procId)
+        {
+            return base.Channel.RegisterOfficeKey(officeId, ip, compName, procId);
+        }
+
+        public Task<string> RegisterOfficeKeyAsync(System.Guid officeId, string ip, string compName, string procId)
+        {
+            return base.Channel.RegisterOfficeKeyAsync(officeId, ip, compName, procId);
+        }
+
+        public bool SaveFeeSchedule(System.Guid officeId, string feeScheduleName)
+        {
+            return base.Channel.SaveFeeSchedule(officeId, feeScheduleName);
+        }
+
+        public Task<bool> SaveFeeScheduleAsync(System.Guid officeId, string feeScheduleName)
+        {
+            return base.Channel.SaveFeeScheduleAsync(officeId, feeScheduleName);
+        }
+
+        public string SaveOfficeSettings(Office office)
+        {
+            return base.Channel.SaveOfficeSettings(office);
+        }
+
+        public Task<string> SaveOfficeSettingsAsync(Office office)
+        {
+            return base.Channel.SaveOfficeSettingsAsync(office);
+        }
+
+        public bool SaveOfficeUploadDates(Office office)
+        {
+            return base.Channel.SaveOfficeUploadDates(office);
+        }
+
+        public Task<bool> SaveOfficeUploadDatesAsync(Office office)
+        {
+            return base.Channel.SaveOfficeUploadDatesAsync(office);
+        }
+
+        public void SendFailedUploadEmail(string clientName, string uploadVersion, string firmEmail, System.Guid firmID)
+        {
+            base.Channel.SendFailedUploadEmail(clientName, uploadVersion, firmEmail, firmID);
+        }
+
+        public Task SendFailedUploadEmailAsync(string clientName, string uploadVersion, string firmEmail, System.Guid firmID)
+        {
+            return base.Channel.SendFailedUploadEmailAsync(clientName, uploadVersion, firmEmail, firmID);
+        }
+
+        public void UpdateOfficeVersion(System.Guid officeId, string version)
+        {
+            base.Channel.UpdateOfficeVersion(officeId, version);
+        }
+
+        public Task UpdateOfficeVersionAsync(System.Guid officeId, string version)
+        {
+            return base.Channel.UpdateOfficeVersionAsync(officeId, version);
+        }
+    }
+}
