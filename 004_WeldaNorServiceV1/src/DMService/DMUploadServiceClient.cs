@@ -37,7 +37,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadAdjustmentDataAsync(System.Guid officeId, byte[] adjustmentData)
         {
-            return base.Channel.UploadAdjustmentDataAsync(officeId, adjustmentData);
+            return Task.Run(() => base.Channel.UploadAdjustmentData(officeId, adjustmentData));
         }
 
         public bool UploadAppointmentData(System.Guid officeId, byte[] appointmentData)
@@ -47,7 +47,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadAppointmentDataAsync(System.Guid officeId, byte[] appointmentData)
         {
-            return base.Channel.UploadAppointmentDataAsync(officeId, appointmentData);
+            return Task.Run(() => base.Channel.UploadAppointmentData(officeId, appointmentData));
         }
 
         public bool UploadAppointmentProviders(System.Guid officeId, byte[] appointmentProviders)
@@ -57,7 +57,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadAppointmentProvidersAsync(System.Guid officeId, byte[] appointmentProviders)
         {
-            return base.Channel.UploadAppointmentProvidersAsync(officeId, appointmentProviders);
+            return Task.Run(() => base.Channel.UploadAppointmentProviders(officeId, appointmentProviders));
         }
 
         public bool UploadAppointmentReasons(System.Guid officeId, byte[] apptReasons)
@@ -67,7 +67,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadAppointmentReasonsAsync(System.Guid officeId, byte[] apptReasons)
         {
-            return base.Channel.UploadAppointmentReasonsAsync(officeId, apptReasons);
+            return Task.Run(() => base.Channel.UploadAppointmentReasons(officeId, apptReasons));
         }
 
         public bool UploadAppointmentStatusCodes(System.Guid officeId, byte[] statusCodes)
@@ -77,7 +77,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadAppointmentStatusCodesAsync(System.Guid officeId, byte[] statusCodes)
         {
-            return base.Channel.UploadAppointmentStatusCodesAsync(officeId, statusCodes);
+            return Task.Run(() => base.Channel.UploadAppointmentStatusCodes(officeId, statusCodes));
         }
 
         public bool UploadARCreditData(System.Guid officeId, byte[] aRCreditData)
@@ -87,7 +87,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadARCreditDataAsync(System.Guid officeId, byte[] aRCreditData)
         {
-            return base.Channel.UploadARCreditDataAsync(officeId, aRCreditData);
+            return Task.Run(() => base.Channel.UploadARCreditData(officeId, aRCreditData));
         }
 
         public bool UploadARCurrentData(System.Guid officeId, byte[] aRCurrentData)
@@ -97,7 +97,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadARCurrentDataAsync(System.Guid officeId, byte[] aRCurrentData)
         {
-            return base.Channel.UploadARCurrentDataAsync(officeId, aRCurrentData);
+            return Task.Run(() => base.Channel.UploadARCurrentData(officeId, aRCurrentData));
         }
 
         public bool UploadArDataDetails(System.Guid officeId, byte[] arDataDetails)
@@ -107,7 +107,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadArDataDetailsAsync(System.Guid officeId, byte[] arDataDetails)
         {
-            return base.Channel.UploadArDataDetailsAsync(officeId, arDataDetails);
+            return Task.Run(() => base.Channel.UploadArDataDetails(officeId, arDataDetails));
         }
 
         public bool UploadARInsuranceData(System.Guid officeId, byte[] aRInsData)
@@ -117,7 +117,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadARInsuranceDataAsync(System.Guid officeId, byte[] aRInsData)
         {
-            return base.Channel.UploadARInsuranceDataAsync(officeId, aRInsData);
+            return Task.Run(() => base.Channel.UploadARInsuranceData(officeId, aRInsData));
         }
 
         public bool UploadFeeSchedules(System.Guid officeId, byte[] feeSchedules)
@@ -127,7 +127,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadFeeSchedulesAsync(System.Guid officeId, byte[] feeSchedules)
         {
-            return base.Channel.UploadFeeSchedulesAsync(officeId, feeSchedules);
+            return Task.Run(() => base.Channel.UploadFeeSchedules(officeId, feeSchedules));
         }
 
         public bool UploadInsCarrierData(System.Guid officeId, byte[] insCarrierData)
@@ -137,7 +137,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadInsCarrierDataAsync(System.Guid officeId, byte[] insCarrierData)
         {
-            return base.Channel.UploadInsCarrierDataAsync(officeId, insCarrierData);
+            return Task.Run(() => base.Channel.UploadInsCarrierData(officeId, insCarrierData));
         }
 
         public bool UploadInsPaymentData(System.Guid officeId, byte[] insPaymentData)
@@ -147,7 +147,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadInsPaymentDataAsync(System.Guid officeId, byte[] insPaymentData)
         {
-            return base.Channel.UploadInsPaymentDataAsync(officeId, insPaymentData);
+            return Task.Run(() => base.Channel.UploadInsPaymentData(officeId, insPaymentData));
         }
 
         public bool UploadInsuredPatientsData(System.Guid officeId, byte[] insuredPatients)
@@ -157,7 +157,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadInsuredPatientsDataAsync(System.Guid officeId, byte[] insuredPatients)
         {
-            return base.Channel.UploadInsuredPatientsDataAsync(officeId, insuredPatients);
+            return Task.Run(() => base.Channel.UploadInsuredPatientsData(officeId, insuredPatients));
         }
 
         public bool UploadPatientData(System.Guid officeId, byte[] patientData)
@@ -167,7 +167,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadPatientDataAsync(System.Guid officeId, byte[] patientData)
         {
-            return base.Channel.UploadPatientDataAsync(officeId, patientData);
+            return Task.Run(() => base.Channel.UploadPatientData(officeId, patientData));
         }
 
         public bool UploadPaymentData(System.Guid officeId, byte[] paymentData)
@@ -177,7 +177,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadPaymentDataAsync(System.Guid officeId, byte[] paymentData)
         {
-            return base.Channel.UploadPaymentDataAsync(officeId, paymentData);
+            return Task.Run(() => base.Channel.UploadPaymentData(officeId, paymentData));
         }
 
         public bool UploadPaymentTpes(System.Guid officeId, byte[] paymentTypes)
@@ -187,7 +187,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadPaymentTpesAsync(System.Guid officeId, byte[] paymentTypes)
         {
-            return base.Channel.UploadPaymentTpesAsync(officeId, paymentTypes);
+            return Task.Run(() => base.Channel.UploadPaymentTpes(officeId, paymentTypes));
         }
 
         public bool UploadProcedureData(System.Guid officeId, byte[] procedureData)
@@ -197,7 +197,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadProcedureDataAsync(System.Guid officeId, byte[] procedureData)
         {
-            return base.Channel.UploadProcedureDataAsync(officeId, procedureData);
+            return Task.Run(() => base.Channel.UploadProcedureData(officeId, procedureData));
         }
 
         public bool UploadProcedureDescriptions(System.Guid officeId, byte[] procedureDescriptions)
@@ -207,7 +207,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadProcedureDescriptionsAsync(System.Guid officeId, byte[] procedureDescriptions)
         {
-            return base.Channel.UploadProcedureDescriptionsAsync(officeId, procedureDescriptions);
+            return Task.Run(() => base.Channel.UploadProcedureDescriptions(officeId, procedureDescriptions));
         }
 
         public bool UploadProviderData(System.Guid officeId, byte[] providerData)
@@ -217,7 +217,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadProviderDataAsync(System.Guid officeId, byte[] providerData)
         {
-            return base.Channel.UploadProviderDataAsync(officeId, providerData);
+            return Task.Run(() => base.Channel.UploadProviderData(officeId, providerData));
         }
 
         public bool UploadRecallPatientData(System.Guid officeId, byte[] recallPatientData)
@@ -227,7 +227,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadRecallPatientDataAsync(System.Guid officeId, byte[] recallPatientData)
         {
-            return base.Channel.UploadRecallPatientDataAsync(officeId, recallPatientData);
+            return Task.Run(() => base.Channel.UploadRecallPatientData(officeId, recallPatientData));
         }
 
         public bool UploadRecallTypeData(System.Guid officeId, byte[] recallTypeData)
@@ -237,7 +237,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadRecallTypeDataAsync(System.Guid officeId, byte[] recallTypeData)
         {
-            return base.Channel.UploadRecallTypeDataAsync(officeId, recallTypeData);
+            return Task.Run(() => base.Channel.UploadRecallTypeData(officeId, recallTypeData));
         }
 
         public bool UploadReferralData(System.Guid officeId, byte[] referralData)
@@ -247,7 +247,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadReferralDataAsync(System.Guid officeId, byte[] referralData)
         {
-            return base.Channel.UploadReferralDataAsync(officeId, referralData);
+            return Task.Run(() => base.Channel.UploadReferralData(officeId, referralData));
         }
 
         public bool UploadWalkoutPayment(System.Guid officeId, byte[] walkoutPayments)
@@ -257,7 +257,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadWalkoutPaymentAsync(System.Guid officeId, byte[] walkoutPayments)
         {
-            return base.Channel.UploadWalkoutPaymentAsync(officeId, walkoutPayments);
+            return Task.Run(() => base.Channel.UploadWalkoutPayment(officeId, walkoutPayments));
         }
 
         public bool UploadBillingTypeData(System.Guid officeId, byte[] billingTypeData)
@@ -267,7 +267,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> UploadBillingTypeDataAsync(System.Guid officeId, byte[] billingTypeData)
         {
-            return base.Channel.UploadBillingTypeDataAsync(officeId, billingTypeData);
+            return Task.Run(() => base.Channel.UploadBillingTypeData(officeId, billingTypeData));
         }
 
         public bool CompleteOfficeSetup(Office office)
@@ -277,7 +277,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> CompleteOfficeSetupAsync(Office office)
         {
-            return base.Channel.CompleteOfficeSetupAsync(office);
+            return Task.Run(() => base.Channel.CompleteOfficeSetup(office));
         }
 
         public bool DeleteOfficeData(System.Guid officeId, System.DateTime lastDataPullDate)
@@ -287,7 +287,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> DeleteOfficeDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
         {
-            return base.Channel.DeleteOfficeDataAsync(officeId, lastDataPullDate);
+            return Task.Run(() => base.Channel.DeleteOfficeData(officeId, lastDataPullDate));
         }
 
         public bool DeleteAppointmentData(System.Guid officeId, System.DateTime lastDataPullDate)
@@ -297,7 +297,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> DeleteAppointmentDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
         {
-            return base.Channel.DeleteAppointmentDataAsync(officeId, lastDataPullDate);
+            return Task.Run(() => base.Channel.DeleteAppointmentData(officeId, lastDataPullDate));
         }
 
         public bool DeleteAppointmentProviderData(System.Guid officeId, System.DateTime lastDataPullDate)
@@ -307,7 +307,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> DeleteAppointmentProviderDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
         {
-            return base.Channel.DeleteAppointmentProviderDataAsync(officeId, lastDataPullDate);
+            return Task.Run(() => base.Channel.DeleteAppointmentProviderData(officeId, lastDataPullDate));
         }
 
         public bool DeleteProcedureData(System.Guid officeId, System.DateTime lastDataPullDate)
@@ -317,7 +317,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> DeleteProcedureDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
         {
-            return base.Channel.DeleteProcedureDataAsync(officeId, lastDataPullDate);
+            return Task.Run(() => base.Channel.DeleteProcedureData(officeId, lastDataPullDate));
         }
 
         public bool DeleteAdjustmentData(System.Guid officeId, System.DateTime lastDataPullDate)
@@ -327,7 +327,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> DeleteAdjustmentDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
         {
-            return base.Channel.DeleteAdjustmentDataAsync(officeId, lastDataPullDate);
+            return Task.Run(() => base.Channel.DeleteAdjustmentData(officeId, lastDataPullDate));
         }
 
         public bool DeleteInsurancePaymentData(System.Guid officeId, System.DateTime lastDataPullDate)
@@ -337,7 +337,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> DeleteInsurancePaymentDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
         {
-            return base.Channel.DeleteInsurancePaymentDataAsync(officeId, lastDataPullDate);
+            return Task.Run(() => base.Channel.DeleteInsurancePaymentData(officeId, lastDataPullDate));
         }
 
         public bool DeleteReferralData(System.Guid officeId, System.DateTime lastDataPullDate)
@@ -347,7 +347,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> DeleteReferralDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
         {
-            return base.Channel.DeleteReferralDataAsync(officeId, lastDataPullDate);
+            return Task.Run(() => base.Channel.DeleteReferralData(officeId, lastDataPullDate));
         }
 
         public bool DeleteWalkoutPaymentData(System.Guid officeId, System.DateTime lastDataPullDate)
@@ -357,7 +357,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> DeleteWalkoutPaymentDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
         {
-            return base.Channel.DeleteWalkoutPaymentDataAsync(officeId, lastDataPullDate);
+            return Task.Run(() => base.Channel.DeleteWalkoutPaymentData(officeId, lastDataPullDate));
         }
 
         public bool DeletePaymentData(System.Guid officeId, System.DateTime lastDataPullDate)
@@ -367,7 +367,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> DeletePaymentDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
         {
-            return base.Channel.DeletePaymentDataAsync(officeId, lastDataPullDate);
+            return Task.Run(() => base.Channel.DeletePaymentData(officeId, lastDataPullDate));
         }
 
         public bool DeleteInsuranceCarrierData(System.Guid officeId)
@@ -377,7 +377,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> DeleteInsuranceCarrierDataAsync(System.Guid officeId)
         {
-            return base.Channel.DeleteInsuranceCarrierDataAsync(officeId);
+            return Task.Run(() => base.Channel.DeleteInsuranceCarrierData(officeId));
         }
 
         public bool DeletePatientData(System.Guid officeId)
@@ -387,7 +387,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> DeletePatientDataAsync(System.Guid officeId)
         {
-            return base.Channel.DeletePatientDataAsync(officeId);
+            return Task.Run(() => base.Channel.DeletePatientData(officeId));
         }
 
         public bool DeleteProcedureDescriptionData(System.Guid officeId)
@@ -397,7 +397,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> DeleteProcedureDescriptionDataAsync(System.Guid officeId)
         {
-            return base.Channel.DeleteProcedureDescriptionDataAsync(officeId);
+            return Task.Run(() => base.Channel.DeleteProcedureDescriptionData(officeId));
         }
 
         public bool DeleteProviderData(System.Guid officeId)
@@ -407,7 +407,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> DeleteProviderDataAsync(System.Guid officeId)
         {
-            return base.Channel.DeleteProviderDataAsync(officeId);
+            return Task.Run(() => base.Channel.DeleteProviderData(officeId));
         }
 
         public bool DeleteFeeScheduleData(System.Guid officeId)
@@ -417,7 +417,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> DeleteFeeScheduleDataAsync(System.Guid officeId)
         {
-            return base.Channel.DeleteFeeScheduleDataAsync(officeId);
+            return Task.Run(() => base.Channel.DeleteFeeScheduleData(officeId));
         }
 
         public bool DeleteAppointmentCodeData(System.Guid officeId)
@@ -427,7 +427,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> DeleteAppointmentCodeDataAsync(System.Guid officeId)
         {
-            return base.Channel.DeleteAppointmentCodeDataAsync(officeId);
+            return Task.Run(() => base.Channel.DeleteAppointmentCodeData(officeId));
         }
 
         public bool DeleteARDetailData(System.Guid officeId)
@@ -437,7 +437,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> DeleteARDetailDataAsync(System.Guid officeId)
         {
-            return base.Channel.DeleteARDetailDataAsync(officeId);
+            return Task.Run(() => base.Channel.DeleteARDetailData(officeId));
         }
 
         public bool DeleteAppointmentReasonsData(System.Guid officeId)
@@ -447,7 +447,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> DeleteAppointmentReasonsDataAsync(System.Guid officeId)
         {
-            return base.Channel.DeleteAppointmentReasonsDataAsync(officeId);
+            return Task.Run(() => base.Channel.DeleteAppointmentReasonsData(officeId));
         }
 
         public bool DeleteRecallTypeData(System.Guid officeId)
@@ -457,7 +457,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> DeleteRecallTypeDataAsync(System.Guid officeId)
         {
-            return base.Channel.DeleteRecallTypeDataAsync(officeId);
+            return Task.Run(() => base.Channel.DeleteRecallTypeData(officeId));
         }
 
         public bool DeleteRecallPatientData(System.Guid officeId)
@@ -467,7 +467,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> DeleteRecallPatientDataAsync(System.Guid officeId)
         {
-            return base.Channel.DeleteRecallPatientDataAsync(officeId);
+            return Task.Run(() => base.Channel.DeleteRecallPatientData(officeId));
         }
 
         public bool DeletePaymentTypeData(System.Guid officeId)
@@ -477,7 +477,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> DeletePaymentTypeDataAsync(System.Guid officeId)
         {
-            return base.Channel.DeletePaymentTypeDataAsync(officeId);
+            return Task.Run(() => base.Channel.DeletePaymentTypeData(officeId));
         }
 
         public bool DeleteBillingTypeData(System.Guid officeId)
@@ -487,7 +487,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> DeleteBillingTypeDataAsync(System.Guid officeId)
         {
-            return base.Channel.DeleteBillingTypeDataAsync(officeId);
+            return Task.Run(() => base.Channel.DeleteBillingTypeData(officeId));
         }
 
         public Client GetClient(System.Guid clientId)
@@ -497,7 +497,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<Client> GetClientAsync(System.Guid clientId)
         {
-            return base.Channel.GetClientAsync(clientId);
+            return Task.Run(() => base.Channel.GetClient(clientId));
         }
 
         public ClientSettingsDTO GetClientData(System.Guid clientId)
@@ -507,7 +507,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<ClientSettingsDTO> GetClientDataAsync(System.Guid clientId)
         {
-            return base.Channel.GetClientDataAsync(clientId);
+            return Task.Run(() => base.Channel.GetClientData(clientId));
         }
 
         public string GetFeeScheduleName(System.Guid officeId)
@@ -517,7 +517,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<string> GetFeeScheduleNameAsync(System.Guid officeId)
         {
-            return base.Channel.GetFeeScheduleNameAsync(officeId);
+            return Task.Run(() => base.Channel.GetFeeScheduleName(officeId));
         }
 
         public Office GetOfficeSettings(string officeId)
@@ -527,7 +527,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<Office> GetOfficeSettingsAsync(string officeId)
         {
-            return base.Channel.GetOfficeSettingsAsync(officeId);
+            return Task.Run(() => base.Channel.GetOfficeSettings(officeId));
         }
 
         public string GetRecareCodes(System.Guid officeId)
@@ -537,7 +537,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<string> GetRecareCodesAsync(System.Guid officeId)
         {
-            return base.Channel.GetRecareCodesAsync(officeId);
+            return Task.Run(() => base.Channel.GetRecareCodes(officeId));
         }
 
         public bool NewDataAvailable(string clientName, string uploadVersion, string firmEmail, System.Guid firmID)
@@ -547,7 +547,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> NewDataAvailableAsync(string clientName, string uploadVersion, string firmEmail, System.Guid firmID)
         {
-            return base.Channel.NewDataAvailableAsync(clientName, uploadVersion, firmEmail, firmID);
+            return Task.Run(() => base.Channel.NewDataAvailable(clientName, uploadVersion, firmEmail, firmID));
         }
 
         public string RegisterOfficeKey(System.Guid officeId, string ip, string compName, string procId)
@@ -557,7 +557,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<string> RegisterOfficeKeyAsync(System.Guid officeId, string ip, string compName, string procId)
         {
-            return base.Channel.RegisterOfficeKeyAsync(officeId, ip, compName, procId);
+            return Task.Run(() => base.Channel.RegisterOfficeKey(officeId, ip, compName, procId));
         }
 
         public bool SaveFeeSchedule(System.Guid officeId, string feeScheduleName)
@@ -567,7 +567,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> SaveFeeScheduleAsync(System.Guid officeId, string feeScheduleName)
         {
-            return base.Channel.SaveFeeScheduleAsync(officeId, feeScheduleName);
+            return Task.Run(() => base.Channel.SaveFeeSchedule(officeId, feeScheduleName));
         }
 
         public string SaveOfficeSettings(Office office)
@@ -577,7 +577,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<string> SaveOfficeSettingsAsync(Office office)
         {
-            return base.Channel.SaveOfficeSettingsAsync(office);
+            return Task.Run(() => base.Channel.SaveOfficeSettings(office));
         }
 
         public bool SaveOfficeUploadDates(Office office)
@@ -587,7 +587,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task<bool> SaveOfficeUploadDatesAsync(Office office)
         {
-            return base.Channel.SaveOfficeUploadDatesAsync(office);
+            return Task.Run(() => base.Channel.SaveOfficeUploadDates(office));
         }
 
         public void SendFailedUploadEmail(string clientName, string uploadVersion, string firmEmail, System.Guid firmID)
@@ -597,7 +597,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task SendFailedUploadEmailAsync(string clientName, string uploadVersion, string firmEmail, System.Guid firmID)
         {
-            return base.Channel.SendFailedUploadEmailAsync(clientName, uploadVersion, firmEmail, firmID);
+            return Task.Run(() => base.Channel.SendFailedUploadEmail(clientName, uploadVersion, firmEmail, firmID));
         }
 
         public void UpdateOfficeVersion(System.Guid officeId, string version)
@@ -607,7 +607,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Task UpdateOfficeVersionAsync(System.Guid officeId, string version)
         {
-            return base.Channel.UpdateOfficeVersionAsync(officeId, version);
+            return Task.Run(() => base.Channel.UpdateOfficeVersion(officeId, version));
         }
     }
 }

@@ -288,10 +288,10 @@ namespace WeldaNor.ServiceV1.DMService {
         System.Threading.Tasks.Task<WeldaNor.ServiceV1.DMService.Client> GetClientAsync(System.Guid clientId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDMUploadService/GetClientData", ReplyAction="http://tempuri.org/IDMUploadService/GetClientDataResponse")]
-        WeldaNor.DTO.ClientSettingsDTO GetClientData(System.Guid clientId);
+        WeldaNor.ServiceV1.DMService.ClientSettingsDTO GetClientData(System.Guid clientId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDMUploadService/GetClientData", ReplyAction="http://tempuri.org/IDMUploadService/GetClientDataResponse")]
-        System.Threading.Tasks.Task<WeldaNor.DTO.ClientSettingsDTO> GetClientDataAsync(System.Guid clientId);
+        System.Threading.Tasks.Task<WeldaNor.ServiceV1.DMService.ClientSettingsDTO> GetClientDataAsync(System.Guid clientId);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IDMUploadService/GetFeeScheduleName", ReplyAction="http://tempuri.org/IDMUploadService/GetFeeScheduleNameResponse")]
         string GetFeeScheduleName(System.Guid officeId);

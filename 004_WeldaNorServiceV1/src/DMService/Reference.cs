@@ -1102,4 +1102,50 @@ namespace WeldaNor.ServiceV1.DMService
             }
         }
     }
+
+    // The service's record types. Each carries the fields of the local DTO that UploadData maps
+    // into it; the upload sends them as gzip-compressed JSON.
+    public class OfficeProvider : WeldaNor.DTO.ProviderDTO { }
+    public class OfficeAppointment : WeldaNor.DTO.AppointmentDTO { }
+    public class OfficeAppointmentCode : WeldaNor.DTO.AppointmentStatusDTO { }
+    public class OfficeAppointmentProvider : WeldaNor.DTO.ApptProviderDTO { }
+    public class OfficeApptReason : WeldaNor.DTO.ApptReasonDTO { }
+    public class OfficeAdjustment : WeldaNor.DTO.AdjustmentDTO { }
+    public class OfficeARCredit : WeldaNor.DTO.ArDTO { }
+    public class OfficeARCurrent : WeldaNor.DTO.ArDTO { }
+    public class OfficeARInsurance : WeldaNor.DTO.ArDTO { }
+    public class OfficeARDataDetail : WeldaNor.DTO.ARDataDetailDTO { }
+    public class OfficeBillingType : WeldaNor.DTO.BillingTypeDTO { }
+    public class OfficeFeeSchedule : WeldaNor.DTO.FeeScheduleDTO { }
+    public class OfficeInsPayment : WeldaNor.DTO.InsurancePaymentDTO { }
+    public class OfficeInsuranceCarrier : WeldaNor.DTO.InsuranceCarrierDTO { }
+    public class OfficeInsuredPatient { }
+    public class OfficePatient : WeldaNor.DTO.PatientDTO { }
+    public class OfficePayment : WeldaNor.DTO.PaymentDTO { }
+    public class OfficePaymentType : WeldaNor.DTO.PaymentTypeDTO { }
+    public class OfficeProcedure : WeldaNor.DTO.ProcedureDTO { }
+    public class OfficeRecallPatient : WeldaNor.DTO.RecallPatientDTO { }
+    public class OfficeRecallType : WeldaNor.DTO.RecallTypeDTO { }
+    public class OfficeReferral : WeldaNor.DTO.ReferralDTO { }
+    public class OfficeServiceDescription : WeldaNor.DTO.ProcDescriptionDTO { }
+    public class OfficeWalkoutPayment : WeldaNor.DTO.PaymentDTO { }
+
+    public class ClientSetting
+    {
+    }
+
+    /// <summary>
+    /// The client's settings as the service's GetClientData returns them.
+    /// </summary>
+    public class ClientSettingsDTO
+    {
+        public System.Guid FirmID { get; set; }
+        public string ClientName { get; set; }
+        public string FirmUserEmail { get; set; }
+        public string FeeScheduleName { get; set; }
+        public bool UseApptReasons { get; set; }
+        public string ClinicID { get; set; }
+        public string RecareCodes { get; set; }
+        public bool IsDisabled { get; set; }
+    }
 }
