@@ -5,6 +5,7 @@ set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 cd "$root"
 export MONO_IOMAP=all
+export TZDIR="$root/stubs/zoneinfo"
 export UPLOAD_SERVICE_STATE=${UPLOAD_SERVICE_STATE:-/tmp/weldanor-stubs/upload-service.json}
 mkdir -p /tmp/weldanor-stubs
 

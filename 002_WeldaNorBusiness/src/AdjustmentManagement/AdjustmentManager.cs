@@ -14,7 +14,7 @@ namespace WeldaNor.Business.AdjustmentManagement
     /// </summary>
     public static class AdjustmentManager
     {
-        public static void FillAdjustmentDescriptions(List<AdjustmentDTO> adjustments, Dictionary<int, string> adjustmentTypes)
+        public static void FillAdjustmentDescriptions(this List<AdjustmentDTO> adjustments, Dictionary<int, string> adjustmentTypes)
         {
             try
             {

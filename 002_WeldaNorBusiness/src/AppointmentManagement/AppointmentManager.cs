@@ -56,7 +56,7 @@ namespace WeldaNor.Business.AppointmentManagement
             }
         }
 
-        public static void CheckHygAppointmentsWithReasons(List<AppointmentDTO> appointmentList)
+        public static void CheckHygAppointmentsWithReasons(this List<AppointmentDTO> appointmentList)
         {
             try
             {
@@ -127,7 +127,7 @@ namespace WeldaNor.Business.AppointmentManagement
             }
         }
 
-        public static void CheckHygAppointmentsWithProviders(List<AppointmentDTO> appointmentList, List<string> hygienistIds)
+        public static void CheckHygAppointmentsWithProviders(this List<AppointmentDTO> appointmentList, List<string> hygienistIds)
         {
             try
             {
@@ -328,7 +328,7 @@ namespace WeldaNor.Business.AppointmentManagement
         /// slots equal to '2'. For example, a length of 60 with unit code 3 (15 minutes) reads 4
         /// slots; if two of them are '2', the time is 30.
         /// </summary>
-        public static List<ApptProviderDTO> CreateAppointmentProviderListDX(List<AppointmentDTO> appointmentList)
+        public static List<ApptProviderDTO> CreateAppointmentProviderListDX(this List<AppointmentDTO> appointmentList)
         {
             try
             {
@@ -404,7 +404,7 @@ namespace WeldaNor.Business.AppointmentManagement
             return unit;
         }
 
-        internal static List<AppointmentDTO> AddAppointmentTime(List<AppointmentDTO> appointmentList)
+        internal static List<AppointmentDTO> AddAppointmentTime(this List<AppointmentDTO> appointmentList)
         {
             try
             {

@@ -79,7 +79,7 @@ namespace WeldaNor.Business.ClientManagement
         /// the same instance is passed to CompleteSetup. Updated is set to true every time, even if
         /// the values did not change. The office argument must not be null.
         /// </summary>
-        public static void SetOfficeSetupValues(OfficeDTO office, int pmsId, string connectionString, string dataPath)
+        public static void SetOfficeSetupValues(OfficeDTO office, int pmsId, string connectionString, string dataPath = null)
         {
             office.PMSID = pmsId;
             office.ConnString = connectionString;

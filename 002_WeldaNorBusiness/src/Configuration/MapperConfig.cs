@@ -7,23 +7,26 @@ namespace WeldaNor.Business.Configuration
     {
         public static void RegisterDentrixMappings()
         {
+            ServiceV1.MapperConfig.Register(nameof(RegisterDentrixMappings), cfg =>
+            {
             // Only members named differently are listed; the rest map by matching names under
             // AutoMapper's conventions.
-            Mapper.CreateMap<ProcLogDTO, ProcedureDTO>()
+            cfg.CreateMap<ProcLogDTO, ProcedureDTO>()
                 .ForMember(x => x.ProcDate, y => y.MapFrom(s => s.ActionDate))
                 .ForMember(x => x.PrInsPaidAmt, y => y.MapFrom(s => s.PrInsPaidAmount))
                 .ForMember(x => x.ScInsPaidAmt, y => y.MapFrom(s => s.ScInsPaidAmount));
 
-            Mapper.CreateMap<ProcLogDTO, PaymentDTO>()
+            cfg.CreateMap<ProcLogDTO, PaymentDTO>()
                 .ForMember(x => x.PaymentDate, y => y.MapFrom(s => s.ActionDate))
                 .ForMember(x => x.PayTypeID, y => y.MapFrom(s => s.ProcLogOrder));
 
-            Mapper.CreateMap<ProcLogDTO, InsurancePaymentDTO>()
+            cfg.CreateMap<ProcLogDTO, InsurancePaymentDTO>()
                 .ForMember(x => x.PaymentDate, y => y.MapFrom(s => s.ActionDate));
 
-            Mapper.CreateMap<ProcLogDTO, AdjustmentDTO>()
+            cfg.CreateMap<ProcLogDTO, AdjustmentDTO>()
                 .ForMember(x => x.AdjustmentDate, y => y.MapFrom(s => s.ActionDate))
                 .ForMember(x => x.OrderX, y => y.MapFrom(s => s.ProcLogOrder.ToString()));
+            });
         }
 
         /// <summary>
@@ -32,20 +35,23 @@ namespace WeldaNor.Business.Configuration
         /// </summary>
         public static void RegisterEagleSoftMappings()
         {
-            Mapper.CreateMap<TransactionLogDTO, ProcedureDTO>()
+            ServiceV1.MapperConfig.Register(nameof(RegisterEagleSoftMappings), cfg =>
+            {
+            cfg.CreateMap<TransactionLogDTO, ProcedureDTO>()
                 .ForMember(x => x.ProcDate, y => y.MapFrom(s => s.ActionDate))
                 .ForMember(x => x.PrInsPaidAmt, y => y.MapFrom(s => s.PrInsPaidAmount))
                 .ForMember(x => x.ScInsPaidAmt, y => y.MapFrom(s => s.ScInsPaidAmount));
 
-            Mapper.CreateMap<TransactionLogDTO, PaymentDTO>()
+            cfg.CreateMap<TransactionLogDTO, PaymentDTO>()
                 .ForMember(x => x.PaymentDate, y => y.MapFrom(s => s.ActionDate));
 
-            Mapper.CreateMap<TransactionLogDTO, InsurancePaymentDTO>()
+            cfg.CreateMap<TransactionLogDTO, InsurancePaymentDTO>()
                 .ForMember(x => x.PaymentDate, y => y.MapFrom(s => s.ActionDate));
 
-            Mapper.CreateMap<TransactionLogDTO, AdjustmentDTO>()
+            cfg.CreateMap<TransactionLogDTO, AdjustmentDTO>()
                 .ForMember(x => x.AdjustmentDate, y => y.MapFrom(s => s.ActionDate))
                 .ForMember(x => x.OrderX, y => y.MapFrom(s => s.AdjustmentType.ToString()));
+            });
         }
     }
 }

@@ -11,7 +11,6 @@ using WeldaNor.Business.PaymentManagement;
 using WeldaNor.Business.ProcedureManagement;
 using WeldaNor.Business.RecallTypeManagement;
 using WeldaNor.Business.ReferralManagement;
-using WeldaNor.Business.SecurityManagement;
 using WeldaNor.Business.Support;
 using WeldaNor.DTO;
 using WeldaNor.Interfaces;

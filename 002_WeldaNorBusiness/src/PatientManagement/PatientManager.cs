@@ -12,7 +12,7 @@ namespace WeldaNor.Business.PatientManagement
         /// The primary insurance ID is used when it is nonzero. Otherwise the secondary ID is used.
         /// Without either, or when the ID is not in insuredList, the result is -1.
         /// </summary>
-        public static void FillInsuranceIds(List<PatientDTO> patientList, Dictionary<int, int> insuredList)
+        public static void FillInsuranceIds(this List<PatientDTO> patientList, Dictionary<int, int> insuredList)
         {
             foreach (PatientDTO patient in patientList)
             {

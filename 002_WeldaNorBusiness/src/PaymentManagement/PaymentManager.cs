@@ -11,7 +11,7 @@ namespace WeldaNor.Business.PaymentManagement
         /// A null PayTypeID, or an ID missing from paymentTypes, yields "Unknown". Any exception
         /// passes through unchanged.
         /// </summary>
-        public static void FillPayments(List<PaymentDTO> payments, Dictionary<int, string> paymentTypes)
+        public static void FillPayments(this List<PaymentDTO> payments, Dictionary<int, string> paymentTypes)
         {
             try
             {

@@ -8,9 +8,9 @@ using System.Linq;
 
 namespace WeldaNor.Business.Support
 {
-    public class CommonMethods
+    public static class CommonMethods
     {
-        public static string FormatExractionDate(DateTime date)
+        public static string FormatExractionDate(this DateTime date)
         {
             return String.Format("{0:yyyy-MM-dd}", date);
         }
@@ -97,7 +97,7 @@ namespace WeldaNor.Business.Support
         /// When keys repeat, the first row wins. String values lose trailing whitespace. The source
         /// table is cleared before returning, so callers cannot reuse its rows.
         /// </summary>
-        public static Dictionary<T, T1> GetDictionary<T, T1>(DataTable result, string keyName, string valueName)
+        public static Dictionary<T, T1> GetDictionary<T, T1>(this DataTable result, string keyName, string valueName)
         {
             try
             {

@@ -13,18 +13,18 @@ namespace WeldaNor.Business.Support
         #region Public methods
 
         /// <summary>
-        /// The list order sets the order shown to the user, and each Value is cast back to PMSType
+        /// The list order sets the order shown to the user, and each Value is cast back to Enums.PMSIds
         /// by CheckConnection.
         /// </summary>
         public static DropBoxPMS[] GetSupportedSystems()
         {
             return new DropBoxPMS[]
             {
-                new DropBoxPMS { Text = "Dentrix G5/G6", Value = (int)PMSType.Dentrix },
-                new DropBoxPMS { Text = "Dentrix G6.2 and above", Value = (int)PMSType.Dentrix62 },
-                new DropBoxPMS { Text = "Eaglesoft v17", Value = (int)PMSType.EagleSoft },
-                new DropBoxPMS { Text = "Eaglesoft v18 and above", Value = (int)PMSType.EagleSoft18 },
-                new DropBoxPMS { Text = "Open Dental", Value = (int)PMSType.OpenDental },
+                new DropBoxPMS { Text = "Dentrix G5/G6", Value = (int)Enums.PMSIds.DentrixG5_G6 },
+                new DropBoxPMS { Text = "Dentrix G6.2 and above", Value = (int)Enums.PMSIds.DentrixG6_2 },
+                new DropBoxPMS { Text = "Eaglesoft v17", Value = (int)Enums.PMSIds.EagleSoftv17 },
+                new DropBoxPMS { Text = "Eaglesoft v18 and above", Value = (int)Enums.PMSIds.EagleSoftv18 },
+                new DropBoxPMS { Text = "Open Dental", Value = (int)Enums.PMSIds.OpenDental },
             };
         }
 
@@ -36,19 +36,19 @@ namespace WeldaNor.Business.Support
         {
             try
             {
-                switch ((PMSType)pmsId)
+                switch ((Enums.PMSIds)pmsId)
                 {
-                    case (PMSType.Dentrix):
-                    case (PMSType.Dentrix62):
+                    case (Enums.PMSIds.DentrixG5_G6):
+                    case (Enums.PMSIds.DentrixG6_2):
                         Dentrix.TestConnection(connectionString);
                         break;
 
-                    case (PMSType.EagleSoft):
-                    case (PMSType.EagleSoft18):
+                    case (Enums.PMSIds.EagleSoftv17):
+                    case (Enums.PMSIds.EagleSoftv18):
                         EagleSoft.TestConnection(connectionString);
                         break;
 
-                    case (PMSType.OpenDental):
+                    case (Enums.PMSIds.OpenDental):
                         OpenDental.TestConnection(connectionString);
                         break;
                 }
