@@ -17,4 +17,22 @@ if ! curl -s -o /dev/null http://127.0.0.1:8733/DMUploadService; then
     for i in $(seq 1 30); do curl -s -o /dev/null http://127.0.0.1:8733/DMUploadService && break; sleep 1; done
 fi
 
+# The update location: publishes the built version unless a test or the user published another.
+mkdir -p /tmp/weldanor-stubs/update
+cp stubs/UpdateLocation/bin/Debug/DMUploadSetup.exe /tmp/weldanor-stubs/update/
+[ -f /tmp/weldanor-stubs/update/update.xml ] || echo "<update><version>$(sed -n 's:.*<Version>\(.*\)</Version>.*:\1:p' Directory.Build.props).0</version><package>DMUploadSetup.exe</package></update>" > /tmp/weldanor-stubs/update/update.xml
+
+# MariaDB: the log database.
+if ! mysqladmin ping -s > /dev/null 2>&1; then
+    (service mariadb start || (nohup mysqld_safe > /tmp/weldanor-stubs/mariadb.log 2>&1 &)) > /dev/null 2>&1
+    for i in $(seq 1 30); do mysqladmin ping -s > /dev/null 2>&1 && break; sleep 1; done
+fi
+mysql < stubs/LogDatabase/schema.sql
+
+# A display for the program's windows when none is given.
+if [ -z "${DISPLAY:-}" ]; then
+    export DISPLAY=:99
+    xdpyinfo -display :99 > /dev/null 2>&1 || { nohup Xvfb :99 -screen 0 1024x768x24 > /dev/null 2>&1 & sleep 1; }
+fi
+
 exec "$@"

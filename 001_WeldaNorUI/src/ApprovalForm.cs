@@ -67,7 +67,7 @@ namespace WeldaNor.UI
                 // the schedule by hand.
                 MessageBox.Show("Something went wrong with delaying the schedule, please change your schedule from settings.");
                 Close();
-                Program.mainForm.ShowControl(WeldaNor.Business.Support.Enums.ControlsEnum.Settings);
+                Program.mainForm.ShowControl(WeldaNor.Business.Support.Enums.ControlsEnum.SETTINGS_CONTROL);
                 Program.mainForm.Show();
                 Program.mainForm.WindowState = FormWindowState.Normal;
             }
@@ -83,7 +83,7 @@ namespace WeldaNor.UI
                 // Runs only if CreateDelayedSchedule did not throw.
                 Program.RegisterScheduledJobs();
                 Close();
-                Program.mainForm.ShowControl(WeldaNor.Business.Support.Enums.ControlsEnum.Settings);
+                Program.mainForm.ShowControl(WeldaNor.Business.Support.Enums.ControlsEnum.SETTINGS_CONTROL);
                 Program.mainForm.Show();
                 Program.mainForm.WindowState = FormWindowState.Normal;
             }
@@ -100,7 +100,7 @@ namespace WeldaNor.UI
         {
             timer.Stop();
             Close();
-            Program.mainForm.ShowControl(WeldaNor.Business.Support.Enums.ControlsEnum.Settings);
+            Program.mainForm.ShowControl(WeldaNor.Business.Support.Enums.ControlsEnum.SETTINGS_CONTROL);
             Program.mainForm.Show();
             // Setting Normal restores the main window if it was minimized.
             Program.mainForm.WindowState = FormWindowState.Normal;

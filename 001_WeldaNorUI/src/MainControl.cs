@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using WeldaNor.Business.ClientManagement;
 using WeldaNor.Business.UploadManagement;
-using WeldaNor.Business.Support.Enums;
+using static WeldaNor.Business.Support.Enums;
 using WeldaNor.DTO;
 using WeldaNor.Interfaces;
 using WeldaNor.UI.Support;
@@ -86,7 +86,7 @@ namespace WeldaNor.UI
 
         private void SettingsButton_Click(object sender, EventArgs e)
         {
-            Program.mainForm.ShowControl(ControlsEnum.SetupControl);
+            Program.mainForm.ShowControl(ControlsEnum.SETTINGS_CONTROL);
         }
 
         private void CloseButton_Click(object sender, EventArgs e)
@@ -118,7 +118,7 @@ namespace WeldaNor.UI
                 // there instead.
                 ControlsEnum control = SupportMethods.InitializeOfficeValues(OfficeValues.OfficeData.OfficeID.ToString());
 
-                if (control != ControlsEnum.MainControl)
+                if (control != ControlsEnum.MAIN_CONTROL)
                 {
                     MessageBox.Show("Your settings have changed. Please complete your settings.");
                     Program.mainForm.ChangeUIControl(control);

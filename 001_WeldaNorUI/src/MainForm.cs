@@ -1,5 +1,5 @@
 using BusinessSupportMethods = WeldaNor.Business.Support.SupportMethods;
-using WeldaNor.Business.Support.Enums;
+using static WeldaNor.Business.Support.Enums;
 using WeldaNor.UI.Properties;
 using WeldaNor.UI.Quartz;
 using WeldaNor.UI.Support;
@@ -76,7 +76,7 @@ namespace WeldaNor.UI
                     // jobs are stopped.
                     if (OfficeValues.ClientData is not null && OfficeValues.ClientData.IsDisabled)
                     {
-                        firstView = ControlsEnum.Main;
+                        firstView = ControlsEnum.MAIN_CONTROL;
 
                         if (OfficeValues.SchedulerEnabled)
                         {
@@ -100,7 +100,7 @@ namespace WeldaNor.UI
                             MessageBox.Show("Something went wrong during registering scheduled uploads. Please check your settings.");
                             // Opens the advanced settings so the user can correct what made
                             // registration fail.
-                            firstView = ControlsEnum.Advanced;
+                            firstView = ControlsEnum.ADVANCED_SETTINGS_CONTROL;
                         }
                     }
 
@@ -129,13 +129,13 @@ namespace WeldaNor.UI
                 catch(UnauthorizedAccessException)
                 {
                     MessageBox.Show($"Current user does not have permission to read settings file; {BusinessSupportMethods.SettingsFilePath}");
-                    ShowControl(ControlsEnum.Main);
+                    ShowControl(ControlsEnum.MAIN_CONTROL);
                 }
                 catch (Exception exc)
                 {
                     SupportMethods.LogError(exc);
                     MessageBox.Show("Something went wrong during initializing the Application.");
-                    ShowControl(ControlsEnum.Main);
+                    ShowControl(ControlsEnum.MAIN_CONTROL);
                 }
 
                 splashScreen.Hide();
@@ -266,11 +266,11 @@ namespace WeldaNor.UI
         {
             switch (control)
             {
-                case ControlsEnum.Main:
+                case ControlsEnum.MAIN_CONTROL:
                     return new MainControl();
-                case ControlsEnum.Settings:
+                case ControlsEnum.SETTINGS_CONTROL:
                     return new SettingsControl();
-                case ControlsEnum.Advanced:
+                case ControlsEnum.ADVANCED_SETTINGS_CONTROL:
                     return new AdvancedSettingsControl();
                 default:
                     return null;

@@ -50,12 +50,12 @@ namespace WeldaNor.UI
         private void btnClose_Click(object sender, EventArgs e)
         {
             // Leaves without saving. Values set by a test stay on OfficeData.
-            Program.mainForm.ShowControl(Business.Support.Enums.ControlsEnum.Main);
+            Program.mainForm.ShowControl(Business.Support.Enums.ControlsEnum.MAIN_CONTROL);
         }
 
         private void btnAdvanced_Click(object sender, EventArgs e)
         {
-            Program.mainForm.ShowControl(Business.Support.Enums.ControlsEnum.Advanced);
+            Program.mainForm.ShowControl(Business.Support.Enums.ControlsEnum.ADVANCED_SETTINGS_CONTROL);
         }
 
         /// <summary>
@@ -79,7 +79,7 @@ namespace WeldaNor.UI
                 // leaves the controls as cleared above.
                 switch (((DropBoxPMS)dentalSystemsDropDown.SelectedItem).Value)
                 {
-                    case (int)Business.Support.Enums.PMS.Dentrix:
+                    case (int)Business.Support.Enums.PMSIds.DentrixG5_G6:
 
                         DentrixDiagnostics.Record("selection=G5-G6");
 
@@ -102,7 +102,7 @@ namespace WeldaNor.UI
 
                         break;
 
-                    case (int)Business.Support.Enums.PMS.DentrixG6_2:
+                    case (int)Business.Support.Enums.PMSIds.DentrixG6_2:
 
                         DentrixDiagnostics.Record("selection=G6.2-plus");
 
@@ -135,7 +135,7 @@ namespace WeldaNor.UI
 
                         break;
 
-                    case (int)Business.Support.Enums.PMS.EagleSoft16:
+                    case (int)Business.Support.Enums.PMSIds.EagleSoftv17:
 
                         // enable app folder selection
                         txtPMSPath.Enabled = true;
@@ -144,7 +144,7 @@ namespace WeldaNor.UI
 
                         break;
 
-                    case (int)Business.Support.Enums.PMS.EagleSoft18:
+                    case (int)Business.Support.Enums.PMSIds.EagleSoftv18:
 
                         // clear path textbox
                         txtPMSPath.Text = string.Empty;
@@ -157,7 +157,7 @@ namespace WeldaNor.UI
 
                         break;
 
-                    case (int)Business.Support.Enums.PMS.OpenDental:
+                    case (int)Business.Support.Enums.PMSIds.OpenDental:
 
                         // enable app folder selection
                         txtPMSPath.Enabled = true;
@@ -314,7 +314,7 @@ namespace WeldaNor.UI
 
                         // The tested connection string is recorded on OfficeData before fee
                         // schedules are read. CompleteSetup uses it on Save.
-                        ClientManager.SetOfficeSetupValues(OfficeValues.OfficeData, (int)Business.Support.Enums.PMS.DentrixG6_2, connString);
+                        ClientManager.SetOfficeSetupValues(OfficeValues.OfficeData, (int)Business.Support.Enums.PMSIds.DentrixG6_2, connString);
                         feeSchedDropDown.DataSource = Dentrix.GetFeeSchedules(connString);
                         feeSchedDropDown.Enabled = true;
                         ToggleSetupFields(false);
@@ -333,8 +333,8 @@ namespace WeldaNor.UI
                         // system id is stored.
                         ClientManager.SetOfficeSetupValues(client,
                             pms.Equals("Eaglesoft v17")
-                                ? (int)Business.Support.Enums.PMS.EagleSoft16
-                                : (int)Business.Support.Enums.PMS.EagleSoft18, connString);
+                                ? (int)Business.Support.Enums.PMSIds.EagleSoftv17
+                                : (int)Business.Support.Enums.PMSIds.EagleSoftv18, connString);
                         feeSchedDropDown.DataSource = EagleSoft.GetFeeSchedules(connString);
                         feeSchedDropDown.Enabled = true;
                         ToggleSetupFields(false);
@@ -346,7 +346,7 @@ namespace WeldaNor.UI
                         connString = txtPMSPath.Text;
 
                         OpenDental.TestConnection(connString);
-                        ClientManager.SetOfficeSetupValues(OfficeValues.OfficeData, (int)Business.Support.Enums.PMS.OpenDental, connString);
+                        ClientManager.SetOfficeSetupValues(OfficeValues.OfficeData, (int)Business.Support.Enums.PMSIds.OpenDental, connString);
                         feeSchedDropDown.DataSource = OpenDental.GetFeeSchedules(connString);
                         feeSchedDropDown.Enabled = true;
                         ToggleSetupFields(false);
@@ -367,7 +367,7 @@ namespace WeldaNor.UI
                 DentrixDiagnostics.Record("test.G5-G6.odbc-open=true");
 
                 // set settings and get fee schedules
-                ClientManager.SetOfficeSetupValues(OfficeValues.OfficeData, (int)Business.Support.Enums.PMS.Dentrix, connString, txtPMSPath.Text);
+                ClientManager.SetOfficeSetupValues(OfficeValues.OfficeData, (int)Business.Support.Enums.PMSIds.DentrixG5_G6, connString, txtPMSPath.Text);
                 feeSchedDropDown.DataSource = Dentrix.GetFeeSchedules(connString);
                 feeSchedDropDown.Enabled = true;
                 ToggleSetupFields(false);
@@ -425,7 +425,7 @@ namespace WeldaNor.UI
                 updateSaveButton.Enabled = false;
 
 
-                Program.mainForm.ShowControl(Business.Support.Enums.ControlsEnum.Main);
+                Program.mainForm.ShowControl(Business.Support.Enums.ControlsEnum.MAIN_CONTROL);
             }
             catch (Exception ex)
             {
@@ -472,19 +472,19 @@ namespace WeldaNor.UI
                             // Eaglesoft, Open Dental and Dentrix G6.2 show the stored connection
                             // string. G5/G6 shows the folder path, yet its fee schedules are still
                             // read through ConnString.
-                            if (OfficeValues.OfficeData.PMSID == (int)Business.Support.Enums.PMS.EagleSoft18 || OfficeValues.OfficeData.PMSID == (int)Business.Support.Enums.PMS.EagleSoft16)
+                            if (OfficeValues.OfficeData.PMSID == (int)Business.Support.Enums.PMSIds.EagleSoftv18 || OfficeValues.OfficeData.PMSID == (int)Business.Support.Enums.PMSIds.EagleSoftv17)
                             {
                                 txtPMSPath.Text = OfficeValues.OfficeData.ConnString;
                                 feeSchedDropDown.DataSource = EagleSoft.GetFeeSchedules(OfficeValues.OfficeData.ConnString);
                             }
-                            else if (OfficeValues.OfficeData.PMSID == (int)Business.Support.Enums.PMS.OpenDental)
+                            else if (OfficeValues.OfficeData.PMSID == (int)Business.Support.Enums.PMSIds.OpenDental)
                             {
                                 txtPMSPath.Text = OfficeValues.OfficeData.ConnString;
                                 feeSchedDropDown.DataSource = OpenDental.GetFeeSchedules(OfficeValues.OfficeData.ConnString);
                             }
                             else
                             {
-                                if (OfficeValues.OfficeData.PMSID == (int)Business.Support.Enums.PMS.DentrixG6_2)
+                                if (OfficeValues.OfficeData.PMSID == (int)Business.Support.Enums.PMSIds.DentrixG6_2)
                                 {
                                     txtPMSPath.Text = OfficeValues.OfficeData.ConnString;
                                 }

@@ -1,7 +1,8 @@
 using WeldaNor.Business.ClientManagement;
 using WeldaNor.Business.Support;
-using WeldaNor.Business.Support.Enums;
+using static WeldaNor.Business.Support.Enums;
 using WeldaNor.UI.Support;
+using SupportMethods = WeldaNor.UI.Support.SupportMethods;
 using NLog;
 using Quartz;
 using System;
@@ -15,7 +16,7 @@ namespace WeldaNor.UI.Jobs
         /// The UploadJob will trigger the UploadButton click event
         /// </summary>
         /// <param name="context"></param>
-        public async void Execute(IJobExecutionContext context)
+        public async System.Threading.Tasks.Task Execute(IJobExecutionContext context)
         {
             try
             {
@@ -56,7 +57,7 @@ namespace WeldaNor.UI.Jobs
                 }
 
                 // Get the upload form
-                var uploadControl = Program.mainForm.controls[ControlsEnum.UploadForm] as MainControl;
+                var uploadControl = Program.mainForm.controls[ControlsEnum.MAIN_CONTROL] as MainControl;
                 
                 // An upload that is already running is left alone, and the schedule is kept as it
                 // is.
@@ -64,7 +65,7 @@ namespace WeldaNor.UI.Jobs
                     return;
 
                 // Show the upload form
-                Program.mainForm.ChangeUIControl(ControlsEnum.UploadForm);
+                Program.mainForm.ChangeUIControl(ControlsEnum.MAIN_CONTROL);
                 // Moves the upload form to the front so the user can see an unattended upload once
                 // it starts.
                 Program.mainForm.BringFormToFront<MainForm>(Program.mainForm);
@@ -80,7 +81,7 @@ namespace WeldaNor.UI.Jobs
                     Program.StopScheduledJobs();
                     Program.mainForm.ChangeUIControl(updatedEnums);
                 }
-                else if (updatedEnums != ControlsEnum.UploadForm)
+                else if (updatedEnums != ControlsEnum.MAIN_CONTROL)
                 {
                     // Any screen other than the upload form means the settings are incomplete, so
                     // the upload waits until the user finishes them.
