@@ -28,6 +28,8 @@ if ! mysqladmin ping -s > /dev/null 2>&1; then
     for i in $(seq 1 30); do mysqladmin ping -s > /dev/null 2>&1 && break; sleep 1; done
 fi
 mysql < stubs/LogDatabase/schema.sql
+# Open Dental's practice database.
+mysql < stubs/OpenDental/demo.sql
 
 # A display for the program's windows when none is given.
 if [ -z "${DISPLAY:-}" ]; then

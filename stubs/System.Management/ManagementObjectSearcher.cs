@@ -1,5 +1,6 @@
-// Stand-in for Windows' WMI (System.Management), which Mono does not implement. It answers only
-// the Win32_Processor query's ProcessorID, from this machine's /proc/cpuinfo: on x86 the CPUID
+// Stand-in for Windows' WMI (System.Management), which Mono does not implement, with the members
+// the program and MySql.Data call. It answers only the Win32_Processor query's ProcessorID,
+// from this machine's /proc/cpuinfo: on x86 the CPUID
 // leaf 1 feature flags (EDX) and signature (EAX), on Arm the main ID register (MIDR), in hex.
 using System;
 using System.Collections;
@@ -60,7 +61,7 @@ namespace System.Management
         }
     }
 
-    public class ManagementObjectCollection : IEnumerable<ManagementBaseObject>
+    public class ManagementObjectCollection : IEnumerable
     {
         private readonly IList<ManagementBaseObject> objects;
 
@@ -69,8 +70,24 @@ namespace System.Management
             this.objects = objects;
         }
 
-        public IEnumerator<ManagementBaseObject> GetEnumerator() => objects.GetEnumerator();
+        public ManagementObjectEnumerator GetEnumerator() => new ManagementObjectEnumerator(objects.GetEnumerator());
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        public class ManagementObjectEnumerator : IEnumerator, IDisposable
+        {
+            private readonly IEnumerator<ManagementBaseObject> inner;
+
+            internal ManagementObjectEnumerator(IEnumerator<ManagementBaseObject> inner)
+            {
+                this.inner = inner;
+            }
+
+            public ManagementBaseObject Current => inner.Current;
+            object IEnumerator.Current => Current;
+            public bool MoveNext() => inner.MoveNext();
+            public void Reset() => inner.Reset();
+            public void Dispose() => inner.Dispose();
+        }
     }
 
     public class ManagementBaseObject
@@ -83,5 +100,7 @@ namespace System.Management
         }
 
         public object this[string propertyName] => properties[propertyName];
+
+        public object GetPropertyValue(string propertyName) => this[propertyName];
     }
 }

@@ -6,6 +6,11 @@ namespace WeldaNor.ServiceV1.DMService
     using System.Threading.Tasks;
     
     
+    /// <summary>
+    /// Every operation runs its synchronous form on the thread pool: under Mono a Task-returning
+    /// operation cannot read its reply, and a call made on the UI thread, whose synchronization
+    /// context the HTTP request's continuations wait for, can deadlock.
+    /// </summary>
     [DebuggerStepThroughAttribute()]
     [GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public class DMUploadServiceClient : System.ServiceModel.ClientBase<IDMUploadService>, IDMUploadService {
@@ -32,7 +37,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadAdjustmentData(System.Guid officeId, byte[] adjustmentData)
         {
-            return base.Channel.UploadAdjustmentData(officeId, adjustmentData);
+            return Task.Run(() => base.Channel.UploadAdjustmentData(officeId, adjustmentData)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadAdjustmentDataAsync(System.Guid officeId, byte[] adjustmentData)
@@ -42,7 +47,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadAppointmentData(System.Guid officeId, byte[] appointmentData)
         {
-            return base.Channel.UploadAppointmentData(officeId, appointmentData);
+            return Task.Run(() => base.Channel.UploadAppointmentData(officeId, appointmentData)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadAppointmentDataAsync(System.Guid officeId, byte[] appointmentData)
@@ -52,7 +57,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadAppointmentProviders(System.Guid officeId, byte[] appointmentProviders)
         {
-            return base.Channel.UploadAppointmentProviders(officeId, appointmentProviders);
+            return Task.Run(() => base.Channel.UploadAppointmentProviders(officeId, appointmentProviders)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadAppointmentProvidersAsync(System.Guid officeId, byte[] appointmentProviders)
@@ -62,7 +67,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadAppointmentReasons(System.Guid officeId, byte[] apptReasons)
         {
-            return base.Channel.UploadAppointmentReasons(officeId, apptReasons);
+            return Task.Run(() => base.Channel.UploadAppointmentReasons(officeId, apptReasons)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadAppointmentReasonsAsync(System.Guid officeId, byte[] apptReasons)
@@ -72,7 +77,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadAppointmentStatusCodes(System.Guid officeId, byte[] statusCodes)
         {
-            return base.Channel.UploadAppointmentStatusCodes(officeId, statusCodes);
+            return Task.Run(() => base.Channel.UploadAppointmentStatusCodes(officeId, statusCodes)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadAppointmentStatusCodesAsync(System.Guid officeId, byte[] statusCodes)
@@ -82,7 +87,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadARCreditData(System.Guid officeId, byte[] aRCreditData)
         {
-            return base.Channel.UploadARCreditData(officeId, aRCreditData);
+            return Task.Run(() => base.Channel.UploadARCreditData(officeId, aRCreditData)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadARCreditDataAsync(System.Guid officeId, byte[] aRCreditData)
@@ -92,7 +97,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadARCurrentData(System.Guid officeId, byte[] aRCurrentData)
         {
-            return base.Channel.UploadARCurrentData(officeId, aRCurrentData);
+            return Task.Run(() => base.Channel.UploadARCurrentData(officeId, aRCurrentData)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadARCurrentDataAsync(System.Guid officeId, byte[] aRCurrentData)
@@ -102,7 +107,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadArDataDetails(System.Guid officeId, byte[] arDataDetails)
         {
-            return base.Channel.UploadArDataDetails(officeId, arDataDetails);
+            return Task.Run(() => base.Channel.UploadArDataDetails(officeId, arDataDetails)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadArDataDetailsAsync(System.Guid officeId, byte[] arDataDetails)
@@ -112,7 +117,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadARInsuranceData(System.Guid officeId, byte[] aRInsData)
         {
-            return base.Channel.UploadARInsuranceData(officeId, aRInsData);
+            return Task.Run(() => base.Channel.UploadARInsuranceData(officeId, aRInsData)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadARInsuranceDataAsync(System.Guid officeId, byte[] aRInsData)
@@ -122,7 +127,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadFeeSchedules(System.Guid officeId, byte[] feeSchedules)
         {
-            return base.Channel.UploadFeeSchedules(officeId, feeSchedules);
+            return Task.Run(() => base.Channel.UploadFeeSchedules(officeId, feeSchedules)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadFeeSchedulesAsync(System.Guid officeId, byte[] feeSchedules)
@@ -132,7 +137,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadInsCarrierData(System.Guid officeId, byte[] insCarrierData)
         {
-            return base.Channel.UploadInsCarrierData(officeId, insCarrierData);
+            return Task.Run(() => base.Channel.UploadInsCarrierData(officeId, insCarrierData)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadInsCarrierDataAsync(System.Guid officeId, byte[] insCarrierData)
@@ -142,7 +147,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadInsPaymentData(System.Guid officeId, byte[] insPaymentData)
         {
-            return base.Channel.UploadInsPaymentData(officeId, insPaymentData);
+            return Task.Run(() => base.Channel.UploadInsPaymentData(officeId, insPaymentData)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadInsPaymentDataAsync(System.Guid officeId, byte[] insPaymentData)
@@ -152,7 +157,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadInsuredPatientsData(System.Guid officeId, byte[] insuredPatients)
         {
-            return base.Channel.UploadInsuredPatientsData(officeId, insuredPatients);
+            return Task.Run(() => base.Channel.UploadInsuredPatientsData(officeId, insuredPatients)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadInsuredPatientsDataAsync(System.Guid officeId, byte[] insuredPatients)
@@ -162,7 +167,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadPatientData(System.Guid officeId, byte[] patientData)
         {
-            return base.Channel.UploadPatientData(officeId, patientData);
+            return Task.Run(() => base.Channel.UploadPatientData(officeId, patientData)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadPatientDataAsync(System.Guid officeId, byte[] patientData)
@@ -172,7 +177,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadPaymentData(System.Guid officeId, byte[] paymentData)
         {
-            return base.Channel.UploadPaymentData(officeId, paymentData);
+            return Task.Run(() => base.Channel.UploadPaymentData(officeId, paymentData)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadPaymentDataAsync(System.Guid officeId, byte[] paymentData)
@@ -182,7 +187,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadPaymentTpes(System.Guid officeId, byte[] paymentTypes)
         {
-            return base.Channel.UploadPaymentTpes(officeId, paymentTypes);
+            return Task.Run(() => base.Channel.UploadPaymentTpes(officeId, paymentTypes)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadPaymentTpesAsync(System.Guid officeId, byte[] paymentTypes)
@@ -192,7 +197,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadProcedureData(System.Guid officeId, byte[] procedureData)
         {
-            return base.Channel.UploadProcedureData(officeId, procedureData);
+            return Task.Run(() => base.Channel.UploadProcedureData(officeId, procedureData)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadProcedureDataAsync(System.Guid officeId, byte[] procedureData)
@@ -202,7 +207,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadProcedureDescriptions(System.Guid officeId, byte[] procedureDescriptions)
         {
-            return base.Channel.UploadProcedureDescriptions(officeId, procedureDescriptions);
+            return Task.Run(() => base.Channel.UploadProcedureDescriptions(officeId, procedureDescriptions)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadProcedureDescriptionsAsync(System.Guid officeId, byte[] procedureDescriptions)
@@ -212,7 +217,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadProviderData(System.Guid officeId, byte[] providerData)
         {
-            return base.Channel.UploadProviderData(officeId, providerData);
+            return Task.Run(() => base.Channel.UploadProviderData(officeId, providerData)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadProviderDataAsync(System.Guid officeId, byte[] providerData)
@@ -222,7 +227,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadRecallPatientData(System.Guid officeId, byte[] recallPatientData)
         {
-            return base.Channel.UploadRecallPatientData(officeId, recallPatientData);
+            return Task.Run(() => base.Channel.UploadRecallPatientData(officeId, recallPatientData)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadRecallPatientDataAsync(System.Guid officeId, byte[] recallPatientData)
@@ -232,7 +237,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadRecallTypeData(System.Guid officeId, byte[] recallTypeData)
         {
-            return base.Channel.UploadRecallTypeData(officeId, recallTypeData);
+            return Task.Run(() => base.Channel.UploadRecallTypeData(officeId, recallTypeData)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadRecallTypeDataAsync(System.Guid officeId, byte[] recallTypeData)
@@ -242,7 +247,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadReferralData(System.Guid officeId, byte[] referralData)
         {
-            return base.Channel.UploadReferralData(officeId, referralData);
+            return Task.Run(() => base.Channel.UploadReferralData(officeId, referralData)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadReferralDataAsync(System.Guid officeId, byte[] referralData)
@@ -252,7 +257,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadWalkoutPayment(System.Guid officeId, byte[] walkoutPayments)
         {
-            return base.Channel.UploadWalkoutPayment(officeId, walkoutPayments);
+            return Task.Run(() => base.Channel.UploadWalkoutPayment(officeId, walkoutPayments)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadWalkoutPaymentAsync(System.Guid officeId, byte[] walkoutPayments)
@@ -262,7 +267,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool UploadBillingTypeData(System.Guid officeId, byte[] billingTypeData)
         {
-            return base.Channel.UploadBillingTypeData(officeId, billingTypeData);
+            return Task.Run(() => base.Channel.UploadBillingTypeData(officeId, billingTypeData)).GetAwaiter().GetResult();
         }
 
         public Task<bool> UploadBillingTypeDataAsync(System.Guid officeId, byte[] billingTypeData)
@@ -272,7 +277,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool CompleteOfficeSetup(Office office)
         {
-            return base.Channel.CompleteOfficeSetup(office);
+            return Task.Run(() => base.Channel.CompleteOfficeSetup(office)).GetAwaiter().GetResult();
         }
 
         public Task<bool> CompleteOfficeSetupAsync(Office office)
@@ -282,7 +287,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool DeleteOfficeData(System.Guid officeId, System.DateTime lastDataPullDate)
         {
-            return base.Channel.DeleteOfficeData(officeId, lastDataPullDate);
+            return Task.Run(() => base.Channel.DeleteOfficeData(officeId, lastDataPullDate)).GetAwaiter().GetResult();
         }
 
         public Task<bool> DeleteOfficeDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
@@ -292,7 +297,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool DeleteAppointmentData(System.Guid officeId, System.DateTime lastDataPullDate)
         {
-            return base.Channel.DeleteAppointmentData(officeId, lastDataPullDate);
+            return Task.Run(() => base.Channel.DeleteAppointmentData(officeId, lastDataPullDate)).GetAwaiter().GetResult();
         }
 
         public Task<bool> DeleteAppointmentDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
@@ -302,7 +307,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool DeleteAppointmentProviderData(System.Guid officeId, System.DateTime lastDataPullDate)
         {
-            return base.Channel.DeleteAppointmentProviderData(officeId, lastDataPullDate);
+            return Task.Run(() => base.Channel.DeleteAppointmentProviderData(officeId, lastDataPullDate)).GetAwaiter().GetResult();
         }
 
         public Task<bool> DeleteAppointmentProviderDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
@@ -312,7 +317,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool DeleteProcedureData(System.Guid officeId, System.DateTime lastDataPullDate)
         {
-            return base.Channel.DeleteProcedureData(officeId, lastDataPullDate);
+            return Task.Run(() => base.Channel.DeleteProcedureData(officeId, lastDataPullDate)).GetAwaiter().GetResult();
         }
 
         public Task<bool> DeleteProcedureDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
@@ -322,7 +327,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool DeleteAdjustmentData(System.Guid officeId, System.DateTime lastDataPullDate)
         {
-            return base.Channel.DeleteAdjustmentData(officeId, lastDataPullDate);
+            return Task.Run(() => base.Channel.DeleteAdjustmentData(officeId, lastDataPullDate)).GetAwaiter().GetResult();
         }
 
         public Task<bool> DeleteAdjustmentDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
@@ -332,7 +337,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool DeleteInsurancePaymentData(System.Guid officeId, System.DateTime lastDataPullDate)
         {
-            return base.Channel.DeleteInsurancePaymentData(officeId, lastDataPullDate);
+            return Task.Run(() => base.Channel.DeleteInsurancePaymentData(officeId, lastDataPullDate)).GetAwaiter().GetResult();
         }
 
         public Task<bool> DeleteInsurancePaymentDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
@@ -342,7 +347,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool DeleteReferralData(System.Guid officeId, System.DateTime lastDataPullDate)
         {
-            return base.Channel.DeleteReferralData(officeId, lastDataPullDate);
+            return Task.Run(() => base.Channel.DeleteReferralData(officeId, lastDataPullDate)).GetAwaiter().GetResult();
         }
 
         public Task<bool> DeleteReferralDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
@@ -352,7 +357,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool DeleteWalkoutPaymentData(System.Guid officeId, System.DateTime lastDataPullDate)
         {
-            return base.Channel.DeleteWalkoutPaymentData(officeId, lastDataPullDate);
+            return Task.Run(() => base.Channel.DeleteWalkoutPaymentData(officeId, lastDataPullDate)).GetAwaiter().GetResult();
         }
 
         public Task<bool> DeleteWalkoutPaymentDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
@@ -362,7 +367,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool DeletePaymentData(System.Guid officeId, System.DateTime lastDataPullDate)
         {
-            return base.Channel.DeletePaymentData(officeId, lastDataPullDate);
+            return Task.Run(() => base.Channel.DeletePaymentData(officeId, lastDataPullDate)).GetAwaiter().GetResult();
         }
 
         public Task<bool> DeletePaymentDataAsync(System.Guid officeId, System.DateTime lastDataPullDate)
@@ -372,7 +377,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool DeleteInsuranceCarrierData(System.Guid officeId)
         {
-            return base.Channel.DeleteInsuranceCarrierData(officeId);
+            return Task.Run(() => base.Channel.DeleteInsuranceCarrierData(officeId)).GetAwaiter().GetResult();
         }
 
         public Task<bool> DeleteInsuranceCarrierDataAsync(System.Guid officeId)
@@ -382,7 +387,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool DeletePatientData(System.Guid officeId)
         {
-            return base.Channel.DeletePatientData(officeId);
+            return Task.Run(() => base.Channel.DeletePatientData(officeId)).GetAwaiter().GetResult();
         }
 
         public Task<bool> DeletePatientDataAsync(System.Guid officeId)
@@ -392,7 +397,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool DeleteProcedureDescriptionData(System.Guid officeId)
         {
-            return base.Channel.DeleteProcedureDescriptionData(officeId);
+            return Task.Run(() => base.Channel.DeleteProcedureDescriptionData(officeId)).GetAwaiter().GetResult();
         }
 
         public Task<bool> DeleteProcedureDescriptionDataAsync(System.Guid officeId)
@@ -402,7 +407,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool DeleteProviderData(System.Guid officeId)
         {
-            return base.Channel.DeleteProviderData(officeId);
+            return Task.Run(() => base.Channel.DeleteProviderData(officeId)).GetAwaiter().GetResult();
         }
 
         public Task<bool> DeleteProviderDataAsync(System.Guid officeId)
@@ -412,7 +417,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool DeleteFeeScheduleData(System.Guid officeId)
         {
-            return base.Channel.DeleteFeeScheduleData(officeId);
+            return Task.Run(() => base.Channel.DeleteFeeScheduleData(officeId)).GetAwaiter().GetResult();
         }
 
         public Task<bool> DeleteFeeScheduleDataAsync(System.Guid officeId)
@@ -422,7 +427,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool DeleteAppointmentCodeData(System.Guid officeId)
         {
-            return base.Channel.DeleteAppointmentCodeData(officeId);
+            return Task.Run(() => base.Channel.DeleteAppointmentCodeData(officeId)).GetAwaiter().GetResult();
         }
 
         public Task<bool> DeleteAppointmentCodeDataAsync(System.Guid officeId)
@@ -432,7 +437,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool DeleteARDetailData(System.Guid officeId)
         {
-            return base.Channel.DeleteARDetailData(officeId);
+            return Task.Run(() => base.Channel.DeleteARDetailData(officeId)).GetAwaiter().GetResult();
         }
 
         public Task<bool> DeleteARDetailDataAsync(System.Guid officeId)
@@ -442,7 +447,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool DeleteAppointmentReasonsData(System.Guid officeId)
         {
-            return base.Channel.DeleteAppointmentReasonsData(officeId);
+            return Task.Run(() => base.Channel.DeleteAppointmentReasonsData(officeId)).GetAwaiter().GetResult();
         }
 
         public Task<bool> DeleteAppointmentReasonsDataAsync(System.Guid officeId)
@@ -452,7 +457,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool DeleteRecallTypeData(System.Guid officeId)
         {
-            return base.Channel.DeleteRecallTypeData(officeId);
+            return Task.Run(() => base.Channel.DeleteRecallTypeData(officeId)).GetAwaiter().GetResult();
         }
 
         public Task<bool> DeleteRecallTypeDataAsync(System.Guid officeId)
@@ -462,7 +467,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool DeleteRecallPatientData(System.Guid officeId)
         {
-            return base.Channel.DeleteRecallPatientData(officeId);
+            return Task.Run(() => base.Channel.DeleteRecallPatientData(officeId)).GetAwaiter().GetResult();
         }
 
         public Task<bool> DeleteRecallPatientDataAsync(System.Guid officeId)
@@ -472,7 +477,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool DeletePaymentTypeData(System.Guid officeId)
         {
-            return base.Channel.DeletePaymentTypeData(officeId);
+            return Task.Run(() => base.Channel.DeletePaymentTypeData(officeId)).GetAwaiter().GetResult();
         }
 
         public Task<bool> DeletePaymentTypeDataAsync(System.Guid officeId)
@@ -482,7 +487,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool DeleteBillingTypeData(System.Guid officeId)
         {
-            return base.Channel.DeleteBillingTypeData(officeId);
+            return Task.Run(() => base.Channel.DeleteBillingTypeData(officeId)).GetAwaiter().GetResult();
         }
 
         public Task<bool> DeleteBillingTypeDataAsync(System.Guid officeId)
@@ -492,7 +497,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Client GetClient(System.Guid clientId)
         {
-            return base.Channel.GetClient(clientId);
+            return Task.Run(() => base.Channel.GetClient(clientId)).GetAwaiter().GetResult();
         }
 
         public Task<Client> GetClientAsync(System.Guid clientId)
@@ -502,7 +507,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public ClientSettingsDTO GetClientData(System.Guid clientId)
         {
-            return base.Channel.GetClientData(clientId);
+            return Task.Run(() => base.Channel.GetClientData(clientId)).GetAwaiter().GetResult();
         }
 
         public Task<ClientSettingsDTO> GetClientDataAsync(System.Guid clientId)
@@ -512,7 +517,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public string GetFeeScheduleName(System.Guid officeId)
         {
-            return base.Channel.GetFeeScheduleName(officeId);
+            return Task.Run(() => base.Channel.GetFeeScheduleName(officeId)).GetAwaiter().GetResult();
         }
 
         public Task<string> GetFeeScheduleNameAsync(System.Guid officeId)
@@ -522,7 +527,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public Office GetOfficeSettings(string officeId)
         {
-            return base.Channel.GetOfficeSettings(officeId);
+            return Task.Run(() => base.Channel.GetOfficeSettings(officeId)).GetAwaiter().GetResult();
         }
 
         public Task<Office> GetOfficeSettingsAsync(string officeId)
@@ -532,7 +537,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public string GetRecareCodes(System.Guid officeId)
         {
-            return base.Channel.GetRecareCodes(officeId);
+            return Task.Run(() => base.Channel.GetRecareCodes(officeId)).GetAwaiter().GetResult();
         }
 
         public Task<string> GetRecareCodesAsync(System.Guid officeId)
@@ -542,7 +547,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool NewDataAvailable(string clientName, string uploadVersion, string firmEmail, System.Guid firmID)
         {
-            return base.Channel.NewDataAvailable(clientName, uploadVersion, firmEmail, firmID);
+            return Task.Run(() => base.Channel.NewDataAvailable(clientName, uploadVersion, firmEmail, firmID)).GetAwaiter().GetResult();
         }
 
         public Task<bool> NewDataAvailableAsync(string clientName, string uploadVersion, string firmEmail, System.Guid firmID)
@@ -552,7 +557,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public string RegisterOfficeKey(System.Guid officeId, string ip, string compName, string procId)
         {
-            return base.Channel.RegisterOfficeKey(officeId, ip, compName, procId);
+            return Task.Run(() => base.Channel.RegisterOfficeKey(officeId, ip, compName, procId)).GetAwaiter().GetResult();
         }
 
         public Task<string> RegisterOfficeKeyAsync(System.Guid officeId, string ip, string compName, string procId)
@@ -562,7 +567,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool SaveFeeSchedule(System.Guid officeId, string feeScheduleName)
         {
-            return base.Channel.SaveFeeSchedule(officeId, feeScheduleName);
+            return Task.Run(() => base.Channel.SaveFeeSchedule(officeId, feeScheduleName)).GetAwaiter().GetResult();
         }
 
         public Task<bool> SaveFeeScheduleAsync(System.Guid officeId, string feeScheduleName)
@@ -572,7 +577,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public string SaveOfficeSettings(Office office)
         {
-            return base.Channel.SaveOfficeSettings(office);
+            return Task.Run(() => base.Channel.SaveOfficeSettings(office)).GetAwaiter().GetResult();
         }
 
         public Task<string> SaveOfficeSettingsAsync(Office office)
@@ -582,7 +587,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public bool SaveOfficeUploadDates(Office office)
         {
-            return base.Channel.SaveOfficeUploadDates(office);
+            return Task.Run(() => base.Channel.SaveOfficeUploadDates(office)).GetAwaiter().GetResult();
         }
 
         public Task<bool> SaveOfficeUploadDatesAsync(Office office)
@@ -592,7 +597,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public void SendFailedUploadEmail(string clientName, string uploadVersion, string firmEmail, System.Guid firmID)
         {
-            base.Channel.SendFailedUploadEmail(clientName, uploadVersion, firmEmail, firmID);
+            Task.Run(() => base.Channel.SendFailedUploadEmail(clientName, uploadVersion, firmEmail, firmID)).GetAwaiter().GetResult();
         }
 
         public Task SendFailedUploadEmailAsync(string clientName, string uploadVersion, string firmEmail, System.Guid firmID)
@@ -602,7 +607,7 @@ namespace WeldaNor.ServiceV1.DMService
 
         public void UpdateOfficeVersion(System.Guid officeId, string version)
         {
-            base.Channel.UpdateOfficeVersion(officeId, version);
+            Task.Run(() => base.Channel.UpdateOfficeVersion(officeId, version)).GetAwaiter().GetResult();
         }
 
         public Task UpdateOfficeVersionAsync(System.Guid officeId, string version)
