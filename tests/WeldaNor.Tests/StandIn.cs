@@ -1,19 +1,23 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Threading;
 using Newtonsoft.Json.Linq;
+using WeldaNor.Business.Support;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace WeldaNor.Tests
 {
     /// <summary>
-    /// The stand-ins the tests talk to: the upload service's state file (the service itself is
-    /// started by .ci/run or the start command).
+    /// The stand-ins the tests talk to (started by stubs/with-standins.sh) and the machine's
+    /// settings file, which the tests write and put back when they are done.
     /// </summary>
     public static class StandIn
     {
         public static readonly Guid OfficeId = Guid.Parse("abe2a292-2c2d-4dd0-a22b-1fc6d2269a90");
+        public const string OpenDentalConnection = "server=localhost;userid=root;password=;database=demo";
 
         public static string StatePath => Environment.GetEnvironmentVariable("UPLOAD_SERVICE_STATE")
             ?? Path.Combine(Path.GetTempPath(), "weldanor-stubs", "upload-service.json");
@@ -29,8 +33,10 @@ namespace WeldaNor.Tests
         }
 
         public static JObject State => JObject.Parse(File.ReadAllText(StatePath));
+        public static JObject Office => (JObject)State["Offices"][0];
+        public static JObject Client => (JObject)State["Clients"][0]["Settings"];
 
-        /// <summary>Puts the upload service's state back to its seed.</summary>
+        /// <summary>Puts the upload service's state back to its seed, then applies the change.</summary>
         public static void ResetUploadService(Action<JObject> change = null)
         {
             var seed = JObject.Parse(File.ReadAllText(Path.Combine(Root, "stubs", "UploadService", "seed.json")));
@@ -38,7 +44,75 @@ namespace WeldaNor.Tests
             File.WriteAllText(StatePath, seed.ToString());
         }
 
+        /// <summary>The seeded office, registered and set up for Open Dental.</summary>
+        public static void OpenDentalOffice(JObject state)
+        {
+            var office = (JObject)state["Offices"][0];
+            office["IsRegistered"] = true;
+            office["IsSetup"] = true;
+            office["PMSID"] = (int)Enums.PMSIds.OpenDental;
+            office["ConnString"] = OpenDentalConnection;
+        }
+
         public static JArray Records(string kind) =>
             (JArray)State["Records"]?[OfficeId.ToString()]?[kind] ?? new JArray();
+
+        public static string Run(string command)
+        {
+            var process = Process.Start(new ProcessStartInfo("bash", "-c \"" + command.Replace("\"", "\\\"") + "\"")
+                { RedirectStandardOutput = true, UseShellExecute = false });
+            var output = process.StandardOutput.ReadToEnd();
+            process.WaitForExit();
+            return output.Trim();
+        }
+
+        public static void StopUploadService()
+        {
+            Run("pkill -f UploadServiceStandIn.exe; sleep 1");
+        }
+
+        public static void StartUploadService()
+        {
+            Run($"cd '{Root}' && (nohup mono stubs/UploadService/bin/Debug/UploadServiceStandIn.exe > /tmp/weldanor-stubs/upload-service.log 2>&1 &) && for i in $(seq 1 30); do curl -s -o /dev/null http://127.0.0.1:8733/DMUploadService && break; sleep 1; done");
+        }
+
+        /// <summary>Writes the settings file, or removes it for null.</summary>
+        public static void WriteSettings(string officeKey, bool schedulerEnabled = true, string schedule = "0 0 10 ? 1/1 TUE#3 *")
+        {
+            SupportMethods.CreateSettingsFolder();
+            File.Delete(SupportMethods.SettingsFilePath);
+            if (officeKey != null)
+            {
+                File.WriteAllText(SupportMethods.SettingsFilePath, $"<settings><officekey>{officeKey}</officekey><firmkey></firmkey><excludeStudentProviders>false</excludeStudentProviders><enableScheduler>{schedulerEnabled.ToString().ToLower()}</enableScheduler><scheduledDate>{schedule}</scheduledDate></settings>");
+            }
+        }
+
+        public static void WaitFor(Func<bool> condition, int seconds = 60)
+        {
+            var end = DateTime.UtcNow.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.UtcNow > end) throw new TimeoutException("Waited in vain");
+                Thread.Sleep(100);
+            }
+        }
     }
+
+    /// <summary>
+    /// Keeps the machine's settings file as it was before the tests and puts it back after them.
+    /// </summary>
+    public class MachineFixture : IDisposable
+    {
+        private readonly string saved = File.Exists(SupportMethods.SettingsFilePath) ? File.ReadAllText(SupportMethods.SettingsFilePath) : null;
+
+        public void Dispose()
+        {
+            if (saved != null) File.WriteAllText(SupportMethods.SettingsFilePath, saved);
+            else File.Delete(SupportMethods.SettingsFilePath);
+            StandIn.ResetUploadService();
+        }
+    }
+
+    [CollectionDefinition("machine")]
+    public class MachineCollection : ICollectionFixture<MachineFixture> { }
 }

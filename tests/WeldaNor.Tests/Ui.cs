@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using WeldaNor.UI;
+using static WeldaNor.Business.Support.Enums;
+
+namespace WeldaNor.Tests
+{
+    /// <summary>
+    /// Runs the program as Program.Main starts it, on one UI thread shared by all tests, and
+    /// answers its message boxes, noting their texts.
+    /// </summary>
+    public sealed class Ui : IDisposable
+    {
+        private static readonly BlockingCollection<Action> uiWork = new BlockingCollection<Action>();
+        private static readonly Thread uiThread = StartUiThread();
+        private readonly System.Threading.Timer answerer;
+        private readonly ManualResetEventSlim ended = new ManualResetEventSlim();
+
+        public readonly List<string> Messages = new List<string>();
+        /// <summary>The answer given to the next message boxes.</summary>
+        public DialogResult Answer = DialogResult.No;
+
+        private static Thread StartUiThread()
+        {
+            var thread = new Thread(() => { foreach (var work in uiWork.GetConsumingEnumerable()) work(); }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            return thread;
+        }
+
+        private Ui(string[] args)
+        {
+            Program.mainForm = null;
+            Program.isAutoUploadConfirmed = false;
+            uiWork.Add(() =>
+            {
+                try { Program.Main(args); }
+                finally { ended.Set(); }
+            });
+            answerer = new System.Threading.Timer(_ => AnswerMessageBoxes(), null, 200, 200);
+        }
+
+        /// <summary>Starts the program and waits until it has shown its first view.</summary>
+        public static Ui Start(params string[] args)
+        {
+            var ui = new Ui(args);
+            StandIn.WaitFor(() => Program.mainForm != null && Program.mainForm.IsHandleCreated && ui.Do(() =>
+                Program.mainForm.controls.Count > 0 && !Application.OpenForms.OfType<SplashScreenLoad>().Any(f => f.Visible)));
+            return ui;
+        }
+
+        public MainForm Form => Program.mainForm;
+
+        public T Do<T>(Func<T> action) => (T)Form.Invoke(action);
+        public void Do(Action action) => Form.Invoke(action);
+
+        public T View<T>(ControlsEnum view) where T : Control => Do(() => Form.controls.TryGetValue(view, out var control) ? (T)control : null);
+
+        /// <summary>The view in front.</summary>
+        public Control Front => Do(() => Form.Controls.Cast<Control>().FirstOrDefault());
+
+        public static T Part<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+
+        public void Click(object owner, string button) => Do(() => Part<Button>(owner, button).PerformClick());
+
+        public void Call(object owner, string method, params object[] args) =>
+            Do(() => owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args));
+
+        public void WaitForMessage(string text, int seconds = 120) => StandIn.WaitFor(() => { lock (Messages) return Messages.Any(m => m.Contains(text)); }, seconds);
+
+        private void AnswerMessageBoxes()
+        {
+            var form = Program.mainForm;
+            if (form == null || !form.IsHandleCreated || form.IsDisposed) return;
+            try
+            {
+                form.BeginInvoke((Action)(() =>
+                {
+                    foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        lock (Messages) Messages.Add(Part<string>(box, "msgbox_text"));
+                        box.DialogResult = Answer;
+                    }
+                }));
+            }
+            catch (InvalidOperationException) { }
+        }
+
+        /// <summary>Ends the program's message loop, as the system's shutdown would.</summary>
+        public void Dispose()
+        {
+            answerer.Dispose();
+            Program.StopScheduledJobs();
+            if (Form != null && !Form.IsDisposed) Form.BeginInvoke((Action)Application.ExitThread);
+            ended.Wait(TimeSpan.FromSeconds(30));
+            MainForm.notifyIcon?.Dispose();
+        }
+    }
+}
