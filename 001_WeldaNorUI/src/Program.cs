@@ -33,6 +33,11 @@ namespace WeldaNor.UI
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             mainForm = new MainForm();
+            if (startUpIsMinimized)
+            {
+                // Application.Run shows the form after its Load, so it is hidden again once shown.
+                mainForm.Shown += (sender, e) => mainForm.Hide();
+            }
             Application.Run(mainForm);
         }
 

@@ -45,5 +45,138 @@ namespace WeldaNor.Tests
                 Assert.Equal(StandIn.OfficeId.ToString(), ui.Do(() => Ui.Part<TextBox>(settings, "officeKeyTxtBox").Text));
             }
         }
+    
+
+        [Fact]
+        public void TheTrayHidesAndShowsTheWindow()
+        {
+            StandIn.ResetUploadService(StandIn.OpenDentalOffice);
+            StandIn.WriteSettings(StandIn.OfficeId.ToString(), schedulerEnabled: false);
+            using (var ui = Ui.Start())
+            {
+                Assert.True(ui.Do(() => ui.Form.Visible));
+                ui.Click(ui.View<MainControl>(ControlsEnum.MAIN_CONTROL), "closeButton");
+                Assert.False(ui.Do(() => ui.Form.Visible), "minimize");
+                ui.Call(ui.Form, "notifyIcon_DoubleClick", null, EventArgs.Empty);
+                Assert.True(ui.Do(() => ui.Form.Visible));
+                ui.Do(() => ui.Form.Close());
+                Assert.False(ui.Do(() => ui.Form.Visible), "close");
+            }
+
+            using (var ui = Ui.Start(Program.MinimizedArgument))
+            {
+                Assert.False(ui.Do(() => ui.Form.Visible), "minimized start");
+                Assert.True(ui.Do(() => MainForm.notifyIcon.Visible));
+            }
+        }
+
+        [Fact]
+        public void AdvancedSettingsShowAndSaveTheSchedule()
+        {
+            StandIn.ResetUploadService(StandIn.OpenDentalOffice);
+            StandIn.WriteSettings(StandIn.OfficeId.ToString(), schedulerEnabled: false, schedule: "0 15 9 ? 1/1 WED#2 *");
+            using (var ui = Ui.Start())
+            {
+                ui.Click(ui.View<MainControl>(ControlsEnum.MAIN_CONTROL), "settingsButton");
+                ui.Click(ui.View<SettingsControl>(ControlsEnum.SETTINGS_CONTROL), "advancedSettingsButton");
+                var advanced = ui.View<AdvancedSettingsControl>(ControlsEnum.ADVANCED_SETTINGS_CONTROL);
+                Assert.Same(advanced, ui.Front);
+                Assert.Equal(new object[] { false, "Second", "Wednesday", "9", "15" }, ui.Do(() => new object[] {
+                    Ui.Part<CheckBox>(advanced, "schedulerCheckBox").Checked, Ui.Part<ComboBox>(advanced, "weekDropDown").SelectedItem,
+                    Ui.Part<ComboBox>(advanced, "dayDropDown").SelectedItem, Ui.Part<ComboBox>(advanced, "hourDropDown").SelectedItem,
+                    Ui.Part<ComboBox>(advanced, "minuteDropDown").SelectedItem }));
+
+                ui.Do(() =>
+                {
+                    Ui.Part<CheckBox>(advanced, "schedulerCheckBox").Checked = true;
+                    Ui.Part<ComboBox>(advanced, "weekDropDown").SelectedItem = "Fourth";
+                    Ui.Part<ComboBox>(advanced, "dayDropDown").SelectedItem = "Friday";
+                    Ui.Part<ComboBox>(advanced, "hourDropDown").SelectedItem = "14";
+                    Ui.Part<ComboBox>(advanced, "minuteDropDown").SelectedItem = "45";
+                });
+                ui.Click(advanced, "saveButton");
+                ui.WaitForMessage("Scheduler settings are saved.");
+                Assert.True(OfficeHelper.IsSchedulerEnabled());
+                Assert.Equal("0 45 14 ? 1/1 FRI#4 *", SchedulerHelper.GetScheduledDateExpression());
+
+                ui.Click(advanced, "backButton");
+                Assert.Same(ui.View<SettingsControl>(ControlsEnum.SETTINGS_CONTROL), ui.Front);
+            }
+        }
+
+        [Fact]
+        public void AStartWithoutTheUploadServiceShowsAndLogsTheError()
+        {
+            StandIn.ResetUploadService(StandIn.OpenDentalOffice);
+            StandIn.WriteSettings(StandIn.OfficeId.ToString(), schedulerEnabled: false);
+            var logged = StandIn.Run("mysql -N -e 'select count(*) from dmupload_log.Log where Level = \"Error\"'");
+            StandIn.StopUploadService();
+            try
+            {
+                using (var ui = Ui.Start())
+                {
+                    ui.WaitForMessage("Something went wrong during initializing the Application.");
+                    Assert.Same(ui.View<MainControl>(ControlsEnum.MAIN_CONTROL), ui.Front);
+                }
+            }
+            finally
+            {
+                StandIn.StartUploadService();
+            }
+            Assert.NotEqual(logged, StandIn.Run("mysql -N -e 'select count(*) from dmupload_log.Log where Level = \"Error\"'"));
+        }
+
+        [Fact]
+        public void APublishedNewerVersionIsOfferedAtTheStart()
+        {
+            StandIn.ResetUploadService(StandIn.OpenDentalOffice);
+            StandIn.WriteSettings(StandIn.OfficeId.ToString(), schedulerEnabled: false);
+            var manifest = "/tmp/weldanor-stubs/update/update.xml";
+            var published = File.ReadAllText(manifest);
+            File.WriteAllText(manifest, "<update><version>99.0.0.0</version><package>DMUploadSetup.exe</package></update>");
+            try
+            {
+                using (var ui = Ui.Start())
+                {
+                    ui.WaitForMessage("A new version of DMUpload is available. Install it now?");
+                }
+            }
+            finally
+            {
+                File.WriteAllText(manifest, published);
+            }
+        }
+
+        [Theory]
+        [InlineData(null, false, false, ControlsEnum.SETTINGS_CONTROL)]
+        [InlineData("registered", false, false, ControlsEnum.SETTINGS_CONTROL)]
+        [InlineData("registered", true, false, ControlsEnum.MAIN_CONTROL)]
+        [InlineData("registered", true, true, ControlsEnum.MAIN_CONTROL)]
+        public void TheFirstViewFollowsTheOfficesState(string key, bool setUp, bool disabled, ControlsEnum view)
+        {
+            StandIn.ResetUploadService(state =>
+            {
+                state["Offices"][0]["IsRegistered"] = key != null;
+                if (setUp) StandIn.OpenDentalOffice(state);
+                state["Clients"][0]["Settings"]["IsDisabled"] = disabled;
+            });
+            StandIn.WriteSettings(key == null ? null : StandIn.OfficeId.ToString());
+            Assert.Equal(view, WeldaNor.UI.Support.SupportMethods.InitializeDMUpload());
+        }
+
+        [Fact]
+        public void ADisabledOfficeOpensMainWithTheWarningAndNoJobs()
+        {
+            StandIn.ResetUploadService(state => { StandIn.OpenDentalOffice(state); state["Clients"][0]["Settings"]["IsDisabled"] = true; });
+            StandIn.WriteSettings(StandIn.OfficeId.ToString(), schedulerEnabled: true);
+            using (var ui = Ui.Start())
+            {
+                var main = ui.View<MainControl>(ControlsEnum.MAIN_CONTROL);
+                Assert.Same(main, ui.Front);
+                Assert.Equal(new object[] { "Your Office has been disabled!", false, false }, ui.Do(() => new object[] {
+                    Ui.Part<Label>(main, "warningLbl").Text, Ui.Part<Button>(main, "uploadDataButton").Enabled, Ui.Part<Button>(main, "settingsButton").Enabled }));
+                Assert.Null(typeof(Program).GetField("scheduler", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null));
+            }
+        }
     }
 }

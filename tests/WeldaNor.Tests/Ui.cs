@@ -39,10 +39,18 @@ namespace WeldaNor.Tests
             Program.isAutoUploadConfirmed = false;
             uiWork.Add(() =>
             {
+                // Under Mono a window of an earlier run can still be sent messages, which throw
+                // ObjectDisposedException; they would end this run's message loop.
+                Application.ThreadException += IgnoreClosedWindows;
                 try { Program.Main(args); }
-                finally { ended.Set(); }
+                finally { Application.ThreadException -= IgnoreClosedWindows; ended.Set(); }
             });
             answerer = new System.Threading.Timer(_ => AnswerMessageBoxes(), null, 200, 200);
+        }
+
+        private static void IgnoreClosedWindows(object sender, ThreadExceptionEventArgs e)
+        {
+            if (!(e.Exception is ObjectDisposedException)) throw e.Exception;
         }
 
         /// <summary>Starts the program and waits until it has shown its first view.</summary>
@@ -97,7 +105,7 @@ namespace WeldaNor.Tests
             answerer.Dispose();
             Program.StopScheduledJobs();
             if (Form != null && !Form.IsDisposed) Form.BeginInvoke((Action)Application.ExitThread);
-            ended.Wait(TimeSpan.FromSeconds(30));
+            if (!ended.Wait(TimeSpan.FromSeconds(30))) throw new TimeoutException("The program did not end");
             MainForm.notifyIcon?.Dispose();
         }
     }
