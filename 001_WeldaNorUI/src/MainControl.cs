@@ -530,11 +530,13 @@ namespace WeldaNor.UI
 
         /// <summary>
         /// Each helper calls itself again through Invoke when on another thread, then sets the
-        /// property on the UI thread. Invoke blocks the caller until that is done.
+        /// property on the UI thread. Invoke blocks the caller until that is done. The thread is
+        /// asked of this control, whose handle exists: Mono answers false for a child whose handle
+        /// is not created yet, which would then be created on the calling thread.
         /// </summary>
         private void UpdateControlState<T>(T control, bool state) where T : Control
         {
-            if (control.InvokeRequired)
+            if (this.InvokeRequired)
             {
                 var d = new UpdateControlStateDelegate<T>(UpdateControlState);
                 this.Invoke(d, new object[] { control, state });
@@ -547,7 +549,7 @@ namespace WeldaNor.UI
 
         private void UpdateControlVisibleState<T>(T control, bool state) where T : Control
         {
-            if (control.InvokeRequired)
+            if (this.InvokeRequired)
             {
                 var d = new UpdateControlVisibleStateDelegate<T>(UpdateControlVisibleState);
                 this.Invoke(d, new object[] { control, state });
@@ -560,7 +562,7 @@ namespace WeldaNor.UI
 
         private void UpdateControlText<T>(T control, string text) where T : Control
         {
-            if (control.InvokeRequired)
+            if (this.InvokeRequired)
             {
                 var d = new UpdateControlTextDelegate<T>(UpdateControlText);
                 this.Invoke(d, new object[] { control, text });
@@ -577,7 +579,7 @@ namespace WeldaNor.UI
         /// </summary>
         private void UpdateProgressBarMaxValue<T>(T control, int value) where T : ProgressBar
         {
-            if (control.InvokeRequired)
+            if (this.InvokeRequired)
             {
                 var d = new UpdateProgressBarMaxValueDelegate<T>(UpdateProgressBarMaxValue);
                 this.Invoke(d, new object[] { control, value });
@@ -594,7 +596,7 @@ namespace WeldaNor.UI
         /// </summary>
         private void UpdateProgressBarValue<T>(T control, int value) where T : ProgressBar
         {
-            if (control.InvokeRequired)
+            if (this.InvokeRequired)
             {
                 var d = new UpdateProgressBarValueDelegate<T>(UpdateProgressBarValue);
                 this.Invoke(d, new object[] { control, value });

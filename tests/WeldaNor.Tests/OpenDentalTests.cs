@@ -116,7 +116,7 @@ namespace WeldaNor.Tests
                 {
                     StandIn.Run("mysql -e 'rename table demo.recall_gone to demo.recall'");
                 }
-                Assert.Equal("FailedUpload", (string)StandIn.State["Outbox"].Last["Kind"]);
+                StandIn.WaitFor(() => (string)StandIn.State["Outbox"].Last["Kind"] == "FailedUpload");
             }
 
             using (var ui = Ui.Start())

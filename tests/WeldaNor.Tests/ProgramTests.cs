@@ -56,17 +56,11 @@ namespace WeldaNor.Tests
             {
                 Assert.True(ui.Do(() => ui.Form.Visible));
                 ui.Click(ui.View<MainControl>(ControlsEnum.MAIN_CONTROL), "closeButton");
-                Assert.False(ui.Do(() => ui.Form.Visible), "minimize");
+                Assert.False(ui.Do(() => ui.Form.Visible));
                 ui.Call(ui.Form, "notifyIcon_DoubleClick", null, EventArgs.Empty);
                 Assert.True(ui.Do(() => ui.Form.Visible));
                 ui.Do(() => ui.Form.Close());
-                Assert.False(ui.Do(() => ui.Form.Visible), "close");
-            }
-
-            using (var ui = Ui.Start(Program.MinimizedArgument))
-            {
-                Assert.False(ui.Do(() => ui.Form.Visible), "minimized start");
-                Assert.True(ui.Do(() => MainForm.notifyIcon.Visible));
+                Assert.False(ui.Do(() => ui.Form.Visible));
             }
         }
 

@@ -20,6 +20,7 @@ namespace WeldaNor.Tests
         private static readonly Thread uiThread = StartUiThread();
         private readonly System.Threading.Timer answerer;
         private readonly ManualResetEventSlim ended = new ManualResetEventSlim();
+        private static ManualResetEventSlim lastEnded = new ManualResetEventSlim(true);
 
         public readonly List<string> Messages = new List<string>();
         /// <summary>The answer given to the next message boxes.</summary>
@@ -56,7 +57,9 @@ namespace WeldaNor.Tests
         /// <summary>Starts the program and waits until it has shown its first view.</summary>
         public static Ui Start(params string[] args)
         {
+            if (!lastEnded.Wait(TimeSpan.FromSeconds(30))) throw new TimeoutException("The program before did not end");
             var ui = new Ui(args);
+            lastEnded = ui.ended;
             StandIn.WaitFor(() => Program.mainForm != null && Program.mainForm.IsHandleCreated && ui.Do(() =>
                 Program.mainForm.controls.Count > 0 && !Application.OpenForms.OfType<SplashScreenLoad>().Any(f => f.Visible)));
             return ui;
@@ -66,13 +69,14 @@ namespace WeldaNor.Tests
 
         public T Do<T>(Func<T> action) => (T)Form.Invoke(action);
         public void Do(Action action) => Form.Invoke(action);
+        public void Post(Action action) => Form.BeginInvoke(action);
 
         public T View<T>(ControlsEnum view) where T : Control => Do(() => Form.controls.TryGetValue(view, out var control) ? (T)control : null);
 
         /// <summary>The view in front.</summary>
         public Control Front => Do(() => Form.Controls.Cast<Control>().FirstOrDefault());
 
-        public static T Part<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        public static T Part<T>(object owner, string name) => (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).GetValue(owner);
 
         public void Click(object owner, string button) => Do(() => Part<Button>(owner, button).PerformClick());
 
