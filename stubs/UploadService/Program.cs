@@ -92,9 +92,11 @@ namespace WeldaNor.Stubs.UploadService
     {
         public static string StatePath;
 
+        private static State Read() => JsonConvert.DeserializeObject<State>(File.ReadAllText(StatePath));
+
         private static T Change<T>(Func<State, T> change)
         {
-            var state = JsonConvert.DeserializeObject<State>(File.ReadAllText(StatePath));
+            var state = Read();
             var result = change(state);
             File.WriteAllText(StatePath + ".tmp", JsonConvert.SerializeObject(state, Formatting.Indented));
             File.Copy(StatePath + ".tmp", StatePath, true);
@@ -118,10 +120,10 @@ namespace WeldaNor.Stubs.UploadService
             return "success";
         });
 
-        public Office GetOfficeSettings(string officeId) => Change(state => OfficeOrFault(state, Guid.Parse(officeId)));
+        public Office GetOfficeSettings(string officeId) => OfficeOrFault(Read(), Guid.Parse(officeId));
 
-        public ClientSettingsDTO GetClientData(Guid clientId) => Change(state =>
-            state.Clients.FirstOrDefault(c => c.ClientID == clientId)?.Settings ?? throw new FaultException("Client not found: " + clientId));
+        public ClientSettingsDTO GetClientData(Guid clientId) =>
+            Read().Clients.FirstOrDefault(c => c.ClientID == clientId)?.Settings ?? throw new FaultException("Client not found: " + clientId);
 
         public bool CompleteOfficeSetup(Office office) => Change(state =>
         {
@@ -170,7 +172,11 @@ namespace WeldaNor.Stubs.UploadService
         });
 
         public bool DeleteOfficeData(Guid officeId, DateTime lastDataPullDate) => Change(state =>
-            FindOffice(state, officeId) != null && (state.Records.Remove(officeId) || true));
+        {
+            if (FindOffice(state, officeId) == null) return false;
+            state.Records.Remove(officeId);
+            return true;
+        });
 
         private static bool Delete(string kind, Guid officeId) => Change(state =>
         {

@@ -125,9 +125,11 @@ namespace WeldaNor.UI.Support
         {
             using (var client = new WebClient())
             {
-                return XElement.Parse(await client.DownloadStringTaskAsync(new Uri(new Uri(ConfigurationManager.AppSettings["updateLocation"]), "update.xml")));
+                return XElement.Parse(await client.DownloadStringTaskAsync(UpdateLocationFile("update.xml")));
             }
         }
+
+        private static Uri UpdateLocationFile(string name) => new Uri(new Uri(ConfigurationManager.AppSettings["updateLocation"]), name);
 
         /// <summary>
         /// True when the update location publishes a newer version than the running one. A
@@ -168,7 +170,7 @@ namespace WeldaNor.UI.Support
                 var package = Path.Combine(Path.GetTempPath(), (string)update.Element("package"));
                 using (var client = new WebClient())
                 {
-                    await client.DownloadFileTaskAsync(new Uri(new Uri(ConfigurationManager.AppSettings["updateLocation"]), (string)update.Element("package")), package);
+                    await client.DownloadFileTaskAsync(UpdateLocationFile((string)update.Element("package")), package);
                 }
 
                 var arguments = allowRelaunch ? $"--relaunch \"{Application.ExecutablePath}\" {Program.UploadArgument}" : string.Empty;
