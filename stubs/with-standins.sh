@@ -31,6 +31,23 @@ mysql < stubs/LogDatabase/schema.sql
 # Open Dental's practice database.
 mysql < stubs/OpenDental/demo.sql
 
+# PostgreSQL on port 6597: Dentrix's c-treeACE database, reached through the ODBC data source in
+# stubs/Dentrix/odbc.ini, and Eaglesoft's SQL Anywhere database.
+pgversion=$(ls /usr/lib/postgresql | sort -n | tail -1)
+if ! pg_lsclusters -h | grep -q "^$pgversion weldanor "; then
+    pg_createcluster "$pgversion" weldanor -p 6597 > /dev/null
+    echo "listen_addresses = '127.0.0.1'" > "/etc/postgresql/$pgversion/weldanor/conf.d/listen.conf"
+fi
+pg_ctlcluster "$pgversion" weldanor status > /dev/null 2>&1 || pg_ctlcluster "$pgversion" weldanor start
+runuser -u postgres -- psql -q -p 6597 -v ON_ERROR_STOP=1 < stubs/Dentrix/DentrixSQL.sql
+runuser -u postgres -- psql -q -p 6597 -v ON_ERROR_STOP=1 < stubs/Eaglesoft/DENTSERV.sql
+# The data source's driver: stubs/Dentrix/ctreeodbc.c over PostgreSQL's ODBC driver.
+psqlodbc=$(find /usr/lib -name psqlodbcw.so | head -1)
+gcc -shared -fPIC -o /tmp/weldanor-stubs/ctreeodbc.so stubs/Dentrix/ctreeodbc.c -Wl,--no-as-needed "$psqlodbc" -Wl,-rpath,"$(dirname "$psqlodbc")"
+export ODBCINI="$root/stubs/Dentrix/odbc.ini"
+# Dentrix's install folder, as its installer records it.
+csharp -e "Microsoft.Win32.Registry.SetValue(@\"HKEY_CURRENT_USER\\Software\\Dentrix Dental Systems, Inc.\\Dentrix\\General\", \"EXEPATH\", \"$root/stubs/Dentrix/Install\");"
+
 # A display for the program's windows when none is given.
 if [ -z "${DISPLAY:-}" ]; then
     export DISPLAY=:99

@@ -3,10 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
-using WeldaNor.Business;
-using WeldaNor.Business.ClientManagement;
 using WeldaNor.Business.DentalManagement;
-using WeldaNor.Business.UploadManagement;
 using WeldaNor.UI;
 using Xunit;
 using static WeldaNor.Business.Support.Enums;
@@ -32,10 +29,7 @@ namespace WeldaNor.Tests
         [Fact]
         public async Task UploadsTheOfficesRecordsThroughTheAdapter()
         {
-            StandIn.ResetUploadService(StandIn.OpenDentalOffice);
-            IoCContainer.RegisterAllTypes((int)PMSIds.OpenDental);
-            var office = ClientManager.GetOfficeSettings(StandIn.OfficeId.ToString());
-            var dental = await UploadManager.InitializeUpload(office, ClientManager.GetClientSettings(office.ClientID));
+            var dental = await StandIn.Adapter(PMSIds.OpenDental, StandIn.OpenDentalConnection);
 
             var appointments = await dental.ExtractAppointmentList();
             await dental.UploadAppointmentAsync(appointments, new Progress<int>());
@@ -86,22 +80,14 @@ namespace WeldaNor.Tests
                 var settings = ui.View<SettingsControl>(ControlsEnum.SETTINGS_CONTROL);
                 ui.Do(() => Ui.Part<ComboBox>(settings, "dentalSystemsDropDown").SelectedIndex = 4);
                 Assert.Equal(StandIn.OpenDentalConnection, ui.Do(() => Ui.Part<TextBox>(settings, "txtPMSPath").Text));
-                ui.Click(settings, "testConnectionBtn");
-                ui.WaitForMessage("Connection is successful!");
-                ui.Do(() => Ui.Part<ComboBox>(settings, "feeSchedDropDown").SelectedIndex = 1);
-                ui.Click(settings, "updateSaveButton");
-                ui.WaitForMessage("Setup is successful!");
+                ui.SetUp(settings, null, 1);
                 Assert.Equal(new object[] { true, 6, StandIn.OpenDentalConnection, "Standard" },
                     new object[] { (bool)StandIn.Office["IsSetup"], (int)StandIn.Office["PMSID"], (string)StandIn.Office["ConnString"], (string)StandIn.Client["FeeScheduleName"] });
 
                 var main = ui.View<MainControl>(ControlsEnum.MAIN_CONTROL);
                 Assert.Same(main, ui.Front);
-                ui.Click(main, "uploadDataButton");
-                ui.WaitForMessage("Upload has finished.");
-                Assert.Equal(23, ui.Do(() => Ui.Part<ProgressBar>(main, "overallProgress").Maximum));
-                Assert.Equal(new object[] { "1.0.0", false, "NewDataAvailable" }, new object[] {
-                    (string)StandIn.Office["UploadVersion"], (bool)StandIn.Office["FirstDataPull"], (string)StandIn.State["Outbox"].Last["Kind"] });
-                Assert.NotNull((DateTime?)StandIn.Office["DataUploadDate"]);
+                ui.Upload(main);
+                Assert.False((bool)StandIn.Office["FirstDataPull"]);
                 Assert.Equal(5, StandIn.Records("PatientData").Count);
                 Assert.Equal(6, StandIn.Records("FeeSchedules").Count);
                 Assert.Equal(4, StandIn.Records("RecallPatientData").Count);

@@ -2,8 +2,13 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
+using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
+using WeldaNor.Business;
+using WeldaNor.Business.ClientManagement;
 using WeldaNor.Business.Support;
+using WeldaNor.Business.UploadManagement;
+using WeldaNor.Interfaces;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -52,6 +57,25 @@ namespace WeldaNor.Tests
             office["IsSetup"] = true;
             office["PMSID"] = (int)Enums.PMSIds.OpenDental;
             office["ConnString"] = OpenDentalConnection;
+        }
+
+        /// <summary>
+        /// Sets the seeded office up for the system and connection, then starts an upload through
+        /// the adapter the program registers for it.
+        /// </summary>
+        public static Task<IDental> Adapter(Enums.PMSIds system, string connection, bool useApptReasons = true, string feeScheduleName = "")
+        {
+            ResetUploadService(state =>
+            {
+                OpenDentalOffice(state);
+                state["Offices"][0]["PMSID"] = (int)system;
+                state["Offices"][0]["ConnString"] = connection;
+                state["Clients"][0]["Settings"]["UseApptReasons"] = useApptReasons;
+                state["Clients"][0]["Settings"]["FeeScheduleName"] = feeScheduleName;
+            });
+            IoCContainer.RegisterAllTypes((int)system);
+            var office = ClientManager.GetOfficeSettings(OfficeId.ToString());
+            return UploadManager.InitializeUpload(office, ClientManager.GetClientSettings(office.ClientID));
         }
 
         public static JArray Records(string kind) =>

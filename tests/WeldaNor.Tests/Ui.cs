@@ -83,6 +83,37 @@ namespace WeldaNor.Tests
         public void Call(object owner, string method, params object[] args) =>
             Do(() => owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args));
 
+        /// <summary>
+        /// Tests the settings screen's connection string, typed first when one is given, and saves
+        /// the setup with the fee schedule at the index.
+        /// </summary>
+        public void SetUp(SettingsControl settings, string typedConnection, int feeSchedule)
+        {
+            if (typedConnection != null) Do(() => Part<TextBox>(settings, "txtPMSPath").Text = typedConnection);
+            Click(settings, "testConnectionBtn");
+            WaitForMessage("Connection is successful!");
+            Do(() => Part<ComboBox>(settings, "feeSchedDropDown").SelectedIndex = feeSchedule);
+            Click(settings, "updateSaveButton");
+            WaitForMessage("Setup is successful!");
+        }
+
+        public void FailConnection(SettingsControl settings, string wrongConnection)
+        {
+            Do(() => Part<TextBox>(settings, "txtPMSPath").Text = wrongConnection);
+            Click(settings, "testConnectionBtn");
+            WaitForMessage("Connection error, please make sure your connection string/PMS location is correct.");
+        }
+
+        /// <summary>Clicks Upload Data and checks that all 23 steps ran and the upload was recorded.</summary>
+        public void Upload(MainControl main)
+        {
+            Click(main, "uploadDataButton");
+            WaitForMessage("Upload has finished.");
+            Xunit.Assert.Equal(new object[] { 23, "1.0.0", "NewDataAvailable", true }, new object[] {
+                Do(() => Part<ProgressBar>(main, "overallProgress").Maximum), (string)StandIn.Office["UploadVersion"],
+                (string)StandIn.State["Outbox"].Last["Kind"], StandIn.Office["DataUploadDate"]?.Type == Newtonsoft.Json.Linq.JTokenType.Date });
+        }
+
         public void WaitForMessage(string text, int seconds = 120) => StandIn.WaitFor(() => { lock (Messages) return Messages.Any(m => m.Contains(text)); }, seconds);
 
         private void AnswerMessageBoxes()

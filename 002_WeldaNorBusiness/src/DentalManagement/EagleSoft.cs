@@ -795,6 +795,7 @@ namespace WeldaNor.Business.DentalManagement
                     {
                         connection.Open();
                         output = DataManager.RunQuery<SACommand, AdjustmentDTO>(OfficeValues.OfficeID, connection, string.Format(AdjustmentQuery, OfficeValues.ExtractionStartDate));
+                        output.AddRange(DataManager.RunQuery<SACommand, AdjustmentDTO>(OfficeValues.OfficeID, connection, string.Format(DiscountQuery, OfficeValues.ExtractionStartDate)));
                         connection.Close();
                     }
 
