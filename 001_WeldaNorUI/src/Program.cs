@@ -18,7 +18,10 @@ namespace WeldaNor.UI
 
         public static bool startUpIsMinimized;
         public static bool startUpload;
-        /// <summary>Set by the approval prompt's OK; the next scheduled upload uses it up.</summary>
+        /// <summary>
+        /// Set by the approval prompt's OK, and by a start to upload, which follows a confirmed
+        /// upload that restarted the program for an update; the next upload uses it up.
+        /// </summary>
         public static bool isAutoUploadConfirmed;
         public static MainForm mainForm;
 
@@ -29,6 +32,7 @@ namespace WeldaNor.UI
         {
             startUpIsMinimized = args.Contains(MinimizedArgument, StringComparer.OrdinalIgnoreCase);
             startUpload = args.Contains(UploadArgument, StringComparer.OrdinalIgnoreCase);
+            isAutoUploadConfirmed = startUpload;
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);

@@ -33,11 +33,13 @@ namespace WeldaNor.Tests
         [Fact]
         public async Task UploadsTheOfficesRecordsThroughTheAdapter()
         {
+            Assert.True(UI.Support.DentrixHelper.RunDxCreateUser());
             var dental = await StandIn.Adapter(PMSIds.DentrixG5_G6, DentrixHelper.GetConnectionString_G5_G6(), useApptReasons: false, feeScheduleName: "Standard");
 
             await dental.UploadAppointmentAsync(await dental.ExtractAppointmentList(), new Progress<int>());
             await dental.UploadProcedureAsync(await dental.ExtractProcedureList(), new Progress<int>());
             await dental.UploadPaymentAsync(await dental.ExtractPaymentList(), new Progress<int>());
+            await dental.UploadInsurancePaymentAsync(await dental.ExtractInsurancePaymentList(), new Progress<int>());
             await dental.UploadAdjustmentAsync(await dental.ExtractAdjustmentList(), new Progress<int>());
             await dental.UploadPatientAsync(await dental.ExtractPatientList(), new Progress<int>());
             await dental.UploadReferralAsync(await dental.ExtractReferralList(), new Progress<int>());
@@ -61,6 +63,7 @@ namespace WeldaNor.Tests
                 (double)Record("ProcedureData", "1002")["Standard_Fee"], (int)Record("ProcedureData", "1004")["ChartStatus"] });
 
             Assert.Equal(new[] { "Cash", "Check", "Unknown" }, StandIn.Records("PaymentData").Select(r => (string)r["PayType"]).OrderBy(t => t));
+            Assert.Equal(new[] { 80.0, 10 }, new[] { "PrInsPaidAmount", "ScInsPaidAmount" }.Select(k => (double)Record("InsPaymentData", "1201")[k]));
             Assert.Equal(new[] { "Collection Adjustment", "Courtesy Discount" }, StandIn.Records("AdjustmentData").Select(r => (string)r["Description"]).OrderBy(d => d));
 
             Assert.Equal(new int?[] { 11, 11, 12, -1 }, StandIn.Records("PatientData").OrderBy(r => (string)r["PMID"]).Select(r => (int?)r["PMInsCarrierID"]));

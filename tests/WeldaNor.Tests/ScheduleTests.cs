@@ -141,6 +141,24 @@ namespace WeldaNor.Tests
             }
         }
 
+        /// <summary>
+        /// A confirmed upload that found an update ends the program, and the update package starts
+        /// it again to upload: that start uploads once.
+        /// </summary>
+        [Fact]
+        public void AStartToUploadUploadsOnce()
+        {
+            StandIn.ResetUploadService(StandIn.OpenDentalOffice);
+            StandIn.WriteSettings(StandIn.OfficeId.ToString(), schedulerEnabled: false);
+            using (var ui = Ui.Start(Program.UploadArgument))
+            {
+                ui.WaitForMessage("Upload has finished.");
+                Assert.Equal(new[] { "NewDataAvailable" }, StandIn.State["Outbox"].Select(e => (string)e["Kind"]));
+                Assert.Equal(5, StandIn.Records("PatientData").Count);
+                Assert.False(Program.isAutoUploadConfirmed);
+            }
+        }
+
         [Fact]
         public async Task AnOfficeUploadedThisMonthIsSkipped()
         {

@@ -1265,7 +1265,7 @@ namespace WeldaNor.Business.DentalManagement
         /// </summary>
         private const string PaymentQuery = @"Select procid as PMID, procdate as PaymentDate, createdate as PMCreatedDate, provid as PMProviderID, p.amt as Amount, proclogorder as PayTypeID From admin.fullproclog p where procdate >= {{d'{0}'}} and proclogclass = 1 and chartstatus = 90";
 
-        private const string InsPaymentQuery = @"Select procid as PMID, procdate as PaymentDate, createdate as PMCreatedDate, provid as PMProviderID, amtpriminspaid as PrInsPaidAmt, amtsecinspaid as ScInsPaidAmt, p.amt as Amount From admin.fullproclog p where procdate >= {{d'{0}'}} and proclogclass = 3 and chartstatus = 90";
+        private const string InsPaymentQuery = @"Select procid as PMID, procdate as PaymentDate, createdate as PMCreatedDate, provid as PMProviderID, amtpriminspaid as PrInsPaidAmount, amtsecinspaid as ScInsPaidAmount, p.amt as Amount From admin.fullproclog p where procdate >= {{d'{0}'}} and proclogclass = 3 and chartstatus = 90";
 
         private const string AdjustmentQuery = @"select procid as PMID, patid as PMPatientID, provid as PMProviderID, pr.adacode as ProcCode, p.amt as Amount, procdate as AdjustmentDate, createdate as PMCreatedDate, proclogorder as OrderX From admin.fullproclog p left join admin.proccode pr on pr.proccodeid = p.proccodeid where procdate >= {{d'{0}'}} and proclogclass = 2 and chartstatus = 90";
 
