@@ -14,7 +14,14 @@ dotnet build WeldaNor.slnx -v q -nologo > /tmp/weldanor-stubs/build.log 2>&1 || 
 # The maker's upload service.
 if ! curl -s -o /dev/null http://127.0.0.1:8733/DMUploadService; then
     nohup mono stubs/UploadService/bin/Debug/UploadServiceStandIn.exe > /tmp/weldanor-stubs/upload-service.log 2>&1 &
+    echo $! > /tmp/weldanor-stubs/upload-service.pid
     for i in $(seq 1 30); do curl -s -o /dev/null http://127.0.0.1:8733/DMUploadService && break; sleep 1; done
+fi
+
+# The address-check page that registration reads.
+if ! curl -s -o /dev/null http://127.0.0.1:8734/; then
+    nohup python3 stubs/CheckIP/checkip.py > /tmp/weldanor-stubs/checkip.log 2>&1 &
+    for i in $(seq 1 30); do curl -s -o /dev/null http://127.0.0.1:8734/ && break; sleep 1; done
 fi
 
 # The update location: publishes the built version unless a test or the user published another.

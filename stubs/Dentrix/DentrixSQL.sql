@@ -1,12 +1,14 @@
 -- Stand-in for an office's Dentrix c-treeACE database, on this machine's PostgreSQL server: the
 -- login that DentrixHelper.GetConnectionString_G5_G6 carries, the `admin` tables and views the
 -- Dentrix adapter's queries read, the c-treeACE functions they call that PostgreSQL lacks, and a
--- small practice dated in the weeks before today, after the office's last pull date. Loaded again
--- by stubs/with-standins.sh; the ODBC data source is stubs/Dentrix/odbc.ini.
+-- small practice dated in the weeks before today, after the office's last pull date; its old rows
+-- have fixed dates well before that date (2026-11-01 in the seed). Loaded again by
+-- stubs/with-standins.sh; the ODBC data source is stubs/Dentrix/odbc.ini.
 SET client_min_messages = warning;
 DROP DATABASE IF EXISTS "DentrixSQL" WITH (FORCE);
 DROP ROLE IF EXISTS "YOUR_UID";
-CREATE ROLE "YOUR_UID" LOGIN PASSWORD 'YOUR_PASSWORD';
+-- The login may not log in until Dentrix's CreateUser tool (stubs/Dentrix/Install/CreateUser.exe) lets it.
+CREATE ROLE "YOUR_UID" NOLOGIN PASSWORD 'YOUR_PASSWORD';
 CREATE DATABASE "DentrixSQL" OWNER "YOUR_UID";
 \connect "DentrixSQL"
 SET ROLE "YOUR_UID";
@@ -82,10 +84,10 @@ INSERT INTO feeschedule VALUES (1, 1, 55, now()), (1, 2, 95, now()), (1, 3, 180,
 INSERT INTO rsc VALUES ('DDS1', 1, 'Alice', 'Ames', 301), ('HYG1', 1, 'Bella', 'Bell', 302), ('DDS2', 1, 'Carl', 'Cole', 301),
     ('OP1', 2, 'Operatory', 'One', 0);
 INSERT INTO patient VALUES
-    (1, 'ADAM01', 'DDS1', 'HYG1', 2, 1, current_date - 400, current_date - 10, current_date - 400, '1980-04-12', 21, 1, 22, NULL),
+    (1, 'ADAM01', 'DDS1', 'HYG1', 2, 1, date '2025-10-10', current_date - 10, date '2025-10-10', '1980-04-12', 21, 1, 22, NULL),
     (2, 'BAKE01', 'DDS1', 'HYG1', 1, 1, current_date - 300, current_date - 5, current_date - 300, '1975-09-30', 23, 2, 0, current_date - 20),
     (3, 'BAKE02', 'DDS2', 'HYG1', 2, 1, current_date - 200, current_date - 30, current_date - 200, '2010-01-05', 0, 2, 22, NULL),
-    (4, 'DIAZ01', 'DDS2', 'HYG1', 1, 2, '1700-01-01', current_date - 400, current_date - 400, '1960-02-02', 0, 4, 0, current_date - 12);
+    (4, 'DIAZ01', 'DDS2', 'HYG1', 1, 2, '1700-01-01', date '2025-10-10', date '2025-10-10', '1960-02-02', 0, 4, 0, current_date - 12);
 INSERT INTO fullproclog (procid, proclogclass, proclogorder, txcaseid, patid, guarid, procdate, createdate, proccodeid, provid, amt,
     amtpriminspaid, amtsecinspaid, amtpreauth, amtsecpreauthdollar, amtsecpreauthcents, materialcost, labexpense, chartstatus, authstatus) VALUES
     (1001, 0, 0, 0, 1, 1, current_date - 10, current_date - 10, 1, 'DDS1', 55, 40, 0, 0, 0, 0, 0, 0, 102, 0),
@@ -95,7 +97,7 @@ INSERT INTO fullproclog (procid, proclogclass, proclogorder, txcaseid, patid, gu
     (1101, 1, 101, 0, 1, 1, current_date - 9, current_date - 9, 9, 'DDS1', -50, 0, 0, 0, 0, 0, 0, 0, 90, 0),
     (1102, 1, 102, 0, 2, 2, current_date - 4, current_date - 4, 9, 'DDS1', -30, 0, 0, 0, 0, 0, 0, 0, 90, 0),
     (1103, 1, 999, 0, 3, 2, current_date - 3, current_date - 3, 9, 'DDS2', -20, 0, 0, 0, 0, 0, 0, 0, 90, 0),
-    (1104, 1, 101, 0, 1, 1, current_date - 400, current_date - 400, 9, 'DDS1', -75, 0, 0, 0, 0, 0, 0, 0, 90, 0),
+    (1104, 1, 101, 0, 1, 1, date '2025-10-10', date '2025-10-10', 9, 'DDS1', -75, 0, 0, 0, 0, 0, 0, 0, 90, 0),
     (1201, 3, 0, 0, 1, 1, current_date - 3, current_date - 3, 9, 'DDS1', -90, 80, 10, 0, 0, 0, 0, 0, 90, 0),
     (1301, 2, 201, 0, 2, 2, current_date - 4, current_date - 4, 3, 'DDS1', -20, 0, 0, 0, 0, 0, 0, 0, 90, 0),
     (1302, 2, 202, 0, 1, 1, current_date - 2, current_date - 2, NULL, 'DDS1', -15, 0, 0, 0, 0, 0, 0, 0, 90, 0);
@@ -104,11 +106,11 @@ INSERT INTO appt (apptid, apptreason, patid, opid, provid, apptlen, amt, status,
     (5001, 'Recall', 1, 'OP1', 'HYG1', 60, 150, 401, current_date - 30, current_date - 10, NULL, 9, 0, 0, 1001, 2),
     (5002, 'Filling', 2, 'OP1', 'DDS1', 90, 180, 401, current_date - 20, current_date - 5, NULL, 14, 30, 0, 1003, 0),
     (5003, 'Bitewings', 3, 'OP1', 'DDS2', 30, 70, 402, current_date - 2, current_date + 7, NULL, 11, 15, 0, 4, 1004),
-    (5004, 'Exam', 4, 'OP1', 'DDS2', 30, 55, 402, '1850-01-01', current_date - 400, current_date - 12, 8, 0, 1, 1, 0),
-    (5005, 'Exam', 4, 'OP1', 'DDS2', 30, 55, 401, current_date - 420, current_date - 400, NULL, 8, 0, 0, 1, 0);
+    (5004, 'Exam', 4, 'OP1', 'DDS2', 30, 55, 402, '1850-01-01', date '2025-10-10', current_date - 12, 8, 0, 1, 1, 0),
+    (5005, 'Exam', 4, 'OP1', 'DDS2', 30, 55, 401, date '2025-09-20', date '2025-10-10', NULL, 8, 0, 0, 1, 0);
 INSERT INTO claim VALUES (1, 1, current_date - 9, 150, 110, NULL, NULL, 2, 1);
 INSERT INTO referral VALUES (1, ' Rob ', ' Ross ', 0), (2, 'Sunrise', 'Clinic', 1);
-INSERT INTO refacts VALUES (1, 1, 1, current_date - 8, 2, 1), (2, 1, 2, current_date - 6, 2, 2), (3, 1, 1, current_date - 400, 2, 4);
+INSERT INTO refacts VALUES (1, 1, 1, current_date - 8, 2, 1), (2, 1, 2, current_date - 6, 2, 2), (3, 1, 1, date '2025-10-10', 2, 4);
 INSERT INTO aging VALUES (1, 120, 40, 0, 0, 501), (2, 0, 0, 0, 0, 501), (0, 10, 0, 0, 0, 501), (3, 0, 0, 25, 10, 502);
 INSERT INTO recalltype VALUES (1, 'Annual exam', -124, 1, 0), (2, 'Prophy', -125, 6, 0), (3, 'Perio check', -126, 2, 0),
     (4, 'Post-op', -127, 10, 0), (5, 'Retired recall', -125, 3, 1);

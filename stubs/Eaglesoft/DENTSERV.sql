@@ -2,8 +2,8 @@
 -- (port 6597): the login of the default Eaglesoft connection string, the tables and columns the
 -- Eaglesoft adapter's queries read, the SQL Anywhere functions they call that PostgreSQL lacks
 -- (the SQL Anywhere provider stand-in rewrites the rest of their syntax), and a small practice
--- dated in the weeks before today, after the office's last pull date. Loaded again by
--- stubs/with-standins.sh.
+-- dated in the weeks before today, after the office's last pull date; its old rows have fixed
+-- dates well before that date (2026-11-01 in the seed). Loaded again by stubs/with-standins.sh.
 SET client_min_messages = warning;
 DROP DATABASE IF EXISTS "DENTSERV" WITH (FORCE);
 DROP ROLE IF EXISTS dba;
@@ -72,8 +72,8 @@ INSERT INTO positions VALUES (1, 'Dentist'), (2, 'Hygienist'), (3, 'Assistant');
 INSERT INTO provider VALUES ('AA1', 'Alice', 'Ames', 1), ('BB2', 'Bella', 'Bell', 2), ('CC3', 'Carl', 'Cole', 1);
 INSERT INTO appt_types VALUES (1, 'Recall'), (2, 'Restorative'), (3, 'Emergency');
 INSERT INTO patient VALUES
-    (1, 'Amy', 'Adams', 'F', '1980-04-12', 'A', 1, 'AA1', 'BB2', current_date - 400, current_date - 10, current_date - 400, 10, 11,
-        current_date - 400, 120, 40, 0, 0, 0, 60),
+    (1, 'Amy', 'Adams', 'F', '1980-04-12', 'A', 1, 'AA1', 'BB2', date '2025-10-10', current_date - 10, date '2025-10-10', 10, 11,
+        date '2025-10-10', 120, 40, 0, 0, 0, 60),
     (2, 'Ben', 'Baker', 'M', '1975-09-30', 'A', 2, 'AA1', 'BB2', current_date - 9, current_date - 5, current_date - 9, NULL, 11,
         current_date - 9, 80, 0, 25, 10, 20, 0),
     (3, 'Cleo', 'Baker', 'U', '1800-01-01', 'I', 2, 'CC3', 'BB2', current_date - 6, current_date - 6, current_date - 6, NULL, NULL,
@@ -85,14 +85,14 @@ INSERT INTO appointment VALUES
     (7002, 2, current_date - 5 + time '14:30', current_date - 5 + time '16:00', 1, 2, 2, 'Unconfirmed', 180, current_date - 20),
     (7003, 3, current_date + 7 + time '11:15', current_date + 7 + time '11:45', 1, 1, 1, 'Unconfirmed', 70, current_date - 2),
     (7004, 4, current_date - 12 + time '08:00', current_date - 12 + time '08:30', 16, 1, 3, 'Unconfirmed', 55, '1850-01-01'),
-    (7005, 4, current_date - 400 + time '08:00', current_date - 400 + time '08:30', 1, 1, 3, 'Confirmed', 55, current_date - 420);
+    (7005, 4, date '2025-10-10' + time '08:00', date '2025-10-10' + time '08:30', 1, 1, 3, 'Confirmed', 55, date '2025-09-20');
 INSERT INTO appointment_provider VALUES
     (7001, 'BB2', current_date - 10 + time '09:00', current_date - 10 + time '10:00'),
     (7001, 'AA1', current_date - 10 + time '09:45', current_date - 10 + time '10:00'),
     (7002, 'AA1', current_date - 5 + time '14:30', current_date - 5 + time '16:00'),
     (7003, 'CC3', current_date + 7 + time '11:15', current_date + 7 + time '11:45'),
     (7004, 'CC3', current_date - 12 + time '08:00', current_date - 12 + time '08:30'),
-    (7005, 'CC3', current_date - 400 + time '08:00', current_date - 400 + time '08:30');
+    (7005, 'CC3', date '2025-10-10' + time '08:00', date '2025-10-10' + time '08:30');
 -- Planned service statuses: P planned, R referred, A accepted, C completed, W waiting, F follow-up.
 INSERT INTO planned_services VALUES
     (2, 7001, 1, 'BB2', '01110', 95, 'A', current_date - 30), (1, 7001, 1, 'BB2', '01120', 55, 'C', current_date - 30),
@@ -107,7 +107,7 @@ INSERT INTO transactions_header VALUES
     (9101, 501, 1, NULL, 0, 0, current_date - 9, current_date - 9, 'A', 'C', 'A', 0, 0, 0, 0, NULL, NULL, 1, NULL, 'Check payment', 0),
     (9102, 502, 2, NULL, 0, 0, current_date - 4, current_date - 4, 'Y', 'C', 'A', 0, 0, 0, 0, NULL, NULL, 2, NULL, 'Cash payment', 0),
     (9103, 504, 3, NULL, 0, 0, current_date - 3, current_date - 3, 'A', 'C', 'A', 0, 0, 0, 0, NULL, NULL, 9, NULL, 'Payment', 0),
-    (9104, 505, 1, NULL, 0, 0, current_date - 400, current_date - 400, 'A', 'C', 'A', 0, 0, 0, 0, NULL, NULL, 1, NULL, 'Check payment', 0),
+    (9104, 505, 1, NULL, 0, 0, date '2025-10-10', date '2025-10-10', 'A', 'C', 'A', 0, 0, 0, 0, NULL, NULL, 1, NULL, 'Check payment', 0),
     (9201, 501, 1, NULL, 0, 0, current_date - 3, current_date - 3, 'I', 'C', 'A', 100, 10, 0, 0, NULL, 1, NULL, NULL, 'Insurance payment', 0),
     (9301, 502, 2, '02391', 0, 0, current_date - 4, current_date - 4, 'D', 'A', 'A', 0, 0, 0, 0, NULL, NULL, NULL, 1, 'Courtesy', 0),
     (9302, 502, 2, NULL, 0, 0, current_date - 2, current_date - 2, 'W', 'D', 'A', 0, 0, 0, 0, NULL, NULL, NULL, NULL, 'Balance', 0),

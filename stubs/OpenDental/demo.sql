@@ -1,6 +1,7 @@
 -- Stand-in for an office's Open Dental database (MySQL), on this machine's MariaDB server: the
 -- tables and columns the Open Dental adapter's queries read, and a small practice whose dates
--- lie in the weeks before today, after the office's last pull date. Clinic 0 is the office's
+-- lie in the weeks before today, after the office's last pull date, but for old rows on fixed
+-- dates well before it (2026-11-01 in the seed). Clinic 0 is the office's
 -- own; clinic 2's rows are there to be filtered out. Loaded again by stubs/with-standins.sh.
 DROP DATABASE IF EXISTS demo;
 CREATE DATABASE demo;
@@ -47,7 +48,7 @@ INSERT INTO clinic VALUES (1, 'Main Street'), (2, 'Uptown');
 INSERT INTO feesched VALUES (1, 'Standard', 0), (2, 'Delta PPO', 0), (3, 'Retired 2015', 1);
 INSERT INTO fee VALUES (1, 1, 1, 55, 0, @d - INTERVAL 90 DAY), (2, 1, 2, 95, 0, @d - INTERVAL 90 DAY), (3, 1, 3, 180, 0, @d - INTERVAL 90 DAY),
     (4, 1, 4, 70, 0, @d - INTERVAL 90 DAY), (5, 2, 1, 45, 0, @d - INTERVAL 90 DAY), (6, 2, 2, 80, 0, @d - INTERVAL 90 DAY),
-    (7, 3, 1, 40, 0, @d - INTERVAL 900 DAY), (8, 1, 1, 60, 2, @d - INTERVAL 90 DAY);
+    (7, 3, 1, 40, 0, '2024-06-01'), (8, 1, 1, 60, 2, @d - INTERVAL 90 DAY);
 INSERT INTO provider VALUES (1, 'Alice', 'Ames', 0), (2, 'Bella', 'Bell', 1), (3, 'Carl', 'Cole', 0);
 INSERT INTO carrier VALUES (1, 'Delta Dental'), (2, 'MetLife');
 INSERT INTO insplan VALUES (1, 1, 'ACME Corp', 2), (2, 2, 'Globex', 1);
@@ -84,7 +85,7 @@ INSERT INTO claimproc VALUES
     (4, 3, 0, 2, 2, 1, 7, 0, 15, 0, @d - INTERVAL 15 DAY, @d - INTERVAL 15 DAY, 0),
     (5, 6, 4, 4, 1, 2, 1, 30, 5, 1, @d - INTERVAL 7 DAY, @d - INTERVAL 12 DAY, 2);
 INSERT INTO referral VALUES (1, 'Smith', 'Dr. John', 0, 1), (2, 'Google search', '', 1, 0), (3, 'Adams', 'Amy', 0, 0);
-INSERT INTO refattach VALUES (1, 1, 3, @d - INTERVAL 16 DAY), (2, 2, 5, @d - INTERVAL 9 DAY), (3, 3, 2, @d - INTERVAL 900 DAY);
+INSERT INTO refattach VALUES (1, 1, 3, @d - INTERVAL 16 DAY), (2, 2, 5, @d - INTERVAL 9 DAY), (3, 3, 2, '2024-06-01');
 INSERT INTO payment VALUES (1, 1, @d - INTERVAL 20 DAY, 65), (2, 2, @d - INTERVAL 15 DAY, 39), (3, 3, @d - INTERVAL 12 DAY, 25);
 INSERT INTO paysplit VALUES (1, 1, 1, 1, 45, @d - INTERVAL 20 DAY, @d - INTERVAL 20 DAY, 0), (2, 1, 1, 1, 20, @d - INTERVAL 20 DAY, @d - INTERVAL 20 DAY, 0),
     (3, 2, 2, 2, 39, @d - INTERVAL 15 DAY, @d - INTERVAL 15 DAY, 0), (4, 3, 4, 1, 25, @d - INTERVAL 12 DAY, @d - INTERVAL 12 DAY, 2);

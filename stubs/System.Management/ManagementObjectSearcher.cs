@@ -1,9 +1,9 @@
 // Stand-in for Windows' WMI (System.Management), which Mono does not implement, with the members
-// the program and MySql.Data call. It answers only the Win32_Processor query's ProcessorID,
+// that its one caller, Business.Support.DentrixHelper.GetProcessorID, calls. It answers only the
+// Win32_Processor query's ProcessorID,
 // from this machine's /proc/cpuinfo: on x86 the CPUID
 // leaf 1 feature flags (EDX) and signature (EAX), on Arm the main ID register (MIDR), in hex.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -61,7 +61,7 @@ namespace System.Management
         }
     }
 
-    public class ManagementObjectCollection : IEnumerable
+    public class ManagementObjectCollection
     {
         private readonly IList<ManagementBaseObject> objects;
 
@@ -71,9 +71,8 @@ namespace System.Management
         }
 
         public ManagementObjectEnumerator GetEnumerator() => new ManagementObjectEnumerator(objects.GetEnumerator());
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
 
-        public class ManagementObjectEnumerator : IEnumerator, IDisposable
+        public class ManagementObjectEnumerator
         {
             private readonly IEnumerator<ManagementBaseObject> inner;
 
@@ -83,10 +82,7 @@ namespace System.Management
             }
 
             public ManagementBaseObject Current => inner.Current;
-            object IEnumerator.Current => Current;
             public bool MoveNext() => inner.MoveNext();
-            public void Reset() => inner.Reset();
-            public void Dispose() => inner.Dispose();
         }
     }
 
@@ -100,7 +96,5 @@ namespace System.Management
         }
 
         public object this[string propertyName] => properties[propertyName];
-
-        public object GetPropertyValue(string propertyName) => this[propertyName];
     }
 }

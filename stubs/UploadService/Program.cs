@@ -28,7 +28,6 @@ namespace WeldaNor.Stubs.UploadService
         [OperationContract] bool DeleteFeeScheduleData(Guid officeId);
         [OperationContract] bool DeleteInsuranceCarrierData(Guid officeId);
         [OperationContract] bool DeleteInsurancePaymentData(Guid officeId, DateTime lastDataPullDate);
-        [OperationContract] bool DeleteOfficeData(Guid officeId, DateTime lastDataPullDate);
         [OperationContract] bool DeletePatientData(Guid officeId);
         [OperationContract] bool DeletePaymentData(Guid officeId, DateTime lastDataPullDate);
         [OperationContract] bool DeletePaymentTypeData(Guid officeId);
@@ -46,7 +45,6 @@ namespace WeldaNor.Stubs.UploadService
         [OperationContract] bool SaveFeeSchedule(Guid officeId, string feeScheduleName);
         [OperationContract] bool SaveOfficeUploadDates(Office office);
         [OperationContract] void SendFailedUploadEmail(string clientName, string uploadVersion, string firmEmail, Guid firmID);
-        [OperationContract] void UpdateOfficeVersion(Guid officeId, string version);
         [OperationContract] bool UploadARCreditData(Guid officeId, byte[] aRCreditData);
         [OperationContract] bool UploadARCurrentData(Guid officeId, byte[] aRCurrentData);
         [OperationContract] bool UploadARInsuranceData(Guid officeId, byte[] aRInsData);
@@ -157,8 +155,6 @@ namespace WeldaNor.Stubs.UploadService
             return true;
         });
 
-        public void UpdateOfficeVersion(Guid officeId, string version) => Change(state => OfficeOrFault(state, officeId).UploadVersion = version);
-
         public bool NewDataAvailable(string clientName, string uploadVersion, string firmEmail, Guid firmID) =>
             Send("NewDataAvailable", clientName, uploadVersion, firmEmail, firmID);
 
@@ -168,13 +164,6 @@ namespace WeldaNor.Stubs.UploadService
         private static bool Send(string kind, string clientName, string uploadVersion, string firmEmail, Guid firmID) => Change(state =>
         {
             state.Outbox.Add(JObject.FromObject(new { Kind = kind, To = firmEmail, ClientName = clientName, UploadVersion = uploadVersion, FirmID = firmID, Sent = DateTime.UtcNow }));
-            return true;
-        });
-
-        public bool DeleteOfficeData(Guid officeId, DateTime lastDataPullDate) => Change(state =>
-        {
-            if (FindOffice(state, officeId) == null) return false;
-            state.Records.Remove(officeId);
             return true;
         });
 

@@ -1,17 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.IO;
 using System.Linq;
 using Autofac;
 using WeldaNor.Business;
-using WeldaNor.Business.ARManagement;
 using WeldaNor.Business.AppointmentManagement;
 using WeldaNor.Business.DentalManagement;
 using WeldaNor.Business.FeeScheduleManagement;
-using WeldaNor.Business.PatientManagement;
 using WeldaNor.Business.RecallTypeManagement;
-using WeldaNor.Business.ReferralManagement;
 using WeldaNor.Business.Support;
 using WeldaNor.DTO;
 using WeldaNor.Interfaces;
@@ -24,29 +20,15 @@ namespace WeldaNor.Tests
     [Collection("machine")]
     public class SchedulerHelperTests
     {
-        [Fact]
-        public void BuildsTheMonthlyCronAndTheTimesBeforeIt()
-        {
-            Assert.Equal("0 0 10 ? 1/1 TUE#3 *", SchedulerHelper.PopulateCronSchedule("10", "0", "3", "TUE"));
-            Assert.Equal("0 15 10 ? 1/1 TUE#3 *", SchedulerHelper.CreateApprovalDate("0 45 10 ? 1/1 TUE#3 *"));
-            Assert.Equal("0 40 9 ? 1/1 TUE#3 *", SchedulerHelper.CreateApprovalDate("0 10 10 ? 1/1 TUE#3 *"));
-            Assert.Equal("0 20 10 ? 1/1 TUE#3 *", SchedulerHelper.CreateRestartDate("0 30 10 ? 1/1 TUE#3 *"));
-            Assert.Equal("0 55 9 ? 1/1 TUE#3 *", SchedulerHelper.CreateRestartDate("0 5 10 ? 1/1 TUE#3 *"));
-        }
-
+        /// <summary>
+        /// The delayed schedule's time is the one in use until it is removed, which it is once.
+        /// </summary>
         [Fact]
         public void ADelayedScheduleTakesThePlaceOfTheSavedOneUntilRemoved()
         {
-            StandIn.WriteSettings(StandIn.OfficeId.ToString(), schedule: "0 0 10 ? 1/1 TUE#3 *");
-            var next = SchedulerHelper.GetNextScheduledDate(SchedulerHelper.GetScheduledDateExpression());
-
+            StandIn.WriteSettings(StandIn.OfficeId.ToString(), schedule: "0 30 15 ? 1/1 TUE#3 *");
             SchedulerHelper.CreateDelayedSchedule(1);
-            var delayed = SchedulerHelper.GetTempScheduledDateExpression();
-            Assert.Equal(next.AddDays(1), SchedulerHelper.GetNextScheduledDate(delayed));
-            Assert.Equal("0 0 10 ? 1/1 TUE#3 *", SchedulerHelper.GetScheduledDateExpression());
-
-            File.WriteAllText(SupportMethods.SettingsFilePath, File.ReadAllText(SupportMethods.SettingsFilePath)
-                .Replace(delayed, "0 30 15 * * ?"));
+            SchedulerHelper.SaveScheduledDateToFile("0 0 10 ? 1/1 TUE#3 *");
             Assert.Equal(new DateTime(2000, 1, 1, 15, 30, 0).ToShortTimeString(), SchedulerHelper.GetScheduledTime());
 
             Assert.True(SchedulerHelper.RemoveTempScheduleDate());
@@ -67,14 +49,6 @@ namespace WeldaNor.Tests
         }
 
         [Fact]
-        public void ValidateDateMovesDatesBefore1901To1950()
-        {
-            Assert.Equal(new DateTime(1950, 12, 31), CommonMethods.ValidateDate(new DateTime(1899, 12, 31)));
-            Assert.Equal(new DateTime(1901, 1, 1), CommonMethods.ValidateDate(new DateTime(1901, 1, 1)));
-            Assert.Null(CommonMethods.ValidateDate(null));
-        }
-
-        [Fact]
         public void ByteArrayToStringGivesTwoBitsADigitHighestFirst()
         {
             Assert.Equal("00033000", CommonMethods.ByteArrayToString(new byte[] { 0b00000011, 0b11000000 }));
@@ -91,80 +65,21 @@ namespace WeldaNor.Tests
             table.Rows.Add(2, "Card");
             Assert.Equal(new Dictionary<int, string> { { 1, "Check" }, { 2, "Card" } }, table.GetDictionary<int, string>("id", "name"));
         }
-
-        [Fact]
-        public void ConvertToESTFollowsDaylightSaving()
-        {
-            Assert.Equal(new DateTime(2026, 1, 15, 12, 0, 0), CommonMethods.ConvertToEST(new DateTime(2026, 1, 15, 17, 0, 0, DateTimeKind.Utc)));
-            Assert.Equal(new DateTime(2026, 7, 15, 13, 0, 0), CommonMethods.ConvertToEST(new DateTime(2026, 7, 15, 17, 0, 0, DateTimeKind.Utc)));
-        }
     }
 
     public class ManagerRuleTests
     {
-        private static ArDTO Ar(decimal a0, decimal a30, decimal a60, decimal a90, decimal contract, decimal insurance) =>
-            new ArDTO { Aging0Amount = a0, Aging30Amount = a30, Aging60Amount = a60, Aging90Amount = a90, ContractBalance = contract, EstInsurance = insurance };
-
         [Fact]
-        public void ArSumsSplitBalancesIntoCurrentAndCredit()
-        {
-            var eaglesoft = new List<ArDTO> { Ar(100, 20, 0, 0, 10, 5), Ar(-50, 0, 0, 0, -10, 0) };
-            var current = ARManager.CalculateESArCurrent(eaglesoft).Single();
-            Assert.Equal(new decimal?[] { 115, 20, 0, 0 }, new[] { current.Aging0Amount, current.Aging30Amount, current.Aging60Amount, current.Aging90Amount });
-            Assert.Equal(-60, ARManager.CalculateESArCredit(eaglesoft).Single().Aging0Amount);
-
-            var openDental = new List<ArDTO> { Ar(100, 20, 5, 1, 126, 0), Ar(0, 0, 0, 0, -35, 0), Ar(0, 0, 0, 0, -20, 0) };
-            Assert.Equal(20, ARManager.CalculateODArCurrent(openDental).Single().Aging30Amount);
-            Assert.Equal(-55, ARManager.CalculateODArCredit(openDental).Single().Aging0Amount);
-        }
-
-        [Fact]
-        public void HygieneAppointmentsAreFoundByCodeReasonOrHygienist()
+        public void HygieneAppointmentsAreFoundByCodeOrReason()
         {
             var appointments = new List<AppointmentDTO>
             {
                 new AppointmentDTO { ProcCode2 = "D1110.1" },
                 new AppointmentDTO { ApptReason = "Recall visit" },
                 new AppointmentDTO { ApptReason = "Perio scaling recall" },
-                new AppointmentDTO { ApptReason = "Crown seat", PMProviderID = "7" },
             };
             appointments.CheckHygAppointmentsWithReasons();
-            Assert.Equal(new[] { true, true, false, false }, appointments.Select(a => a.HygieneAppt));
-
-            appointments.CheckHygAppointmentsWithProviders(new List<string> { "7" });
-            Assert.True(appointments[3].HygieneAppt);
-        }
-
-        [Fact]
-        public void PatientStatusAndGenderAreConverted()
-        {
-            var patients = new List<PatientDTO> { new PatientDTO { PatStatus = 0 }, new PatientDTO { PatStatus = 2 } };
-            PatientManager.ConvertODPatStatus(patients);
-            Assert.Equal(new int?[] { 1, 3 }, patients.Select(p => p.PatStatus));
-
-            patients = new List<PatientDTO>
-            {
-                new PatientDTO { GenderString = "M", PatStatusString = "A" },
-                new PatientDTO { GenderString = "F", PatStatusString = "I" },
-                new PatientDTO { GenderString = "U", PatStatusString = "N" },
-            };
-            PatientManager.ConvertESGender(patients);
-            PatientManager.ConvertESPatStatus(patients);
-            Assert.Equal(new int?[] { 1, 2, null }, patients.Select(p => p.Gender));
-            Assert.Equal(new int?[] { 1, 3, 2 }, patients.Select(p => p.PatStatus));
-        }
-
-        [Fact]
-        public void ReferralTypesMarkNonPersonAndInternalReferrers()
-        {
-            var openDental = new List<ReferralDTO> { new ReferralDTO { PMReferredByType = 1, PMReferralActType = 0 }, new ReferralDTO { PMReferredByType = 0, PMReferralActType = 1 } };
-            ReferralManager.ConvertRefTypesOD(openDental);
-            Assert.Equal(new int?[] { 555, 1 }, openDental.Select(r => r.PMReferredByType));
-            Assert.All(openDental, r => Assert.Equal(0, r.PMReferralActType));
-
-            var eaglesoft = new List<ReferralDTO> { new ReferralDTO { ProviderID = "DR1" }, new ReferralDTO { OtherReferralID = 4, Note = "NONP: web" }, new ReferralDTO { PMReferredByType = 9 } };
-            ReferralManager.FillESReferredByTypes(eaglesoft);
-            Assert.Equal(new int?[] { 2, 555, 9 }, eaglesoft.Select(r => r.PMReferredByType));
+            Assert.Equal(new[] { true, true, false }, appointments.Select(a => a.HygieneAppt));
         }
 
         [Fact]

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
-using WeldaNor.Business.DentalManagement;
 using WeldaNor.Business.Support;
 using WeldaNor.UI;
 using Xunit;
@@ -16,15 +15,6 @@ namespace WeldaNor.Tests
     public class DentrixTests
     {
         public const string TypedConnection = "DSN=c-treeACE ODBC Driver;UID=YOUR_UID;PWD=YOUR_PASSWORD";
-
-        [Fact]
-        public void TestsTheConnectionAndListsTheFeeSchedules()
-        {
-            var connection = DentrixHelper.GetConnectionString_G5_G6();
-            Dentrix.TestConnection(connection);
-            Assert.Equal(new[] { "Please select...", "Standard", "Delta PPO" }, Dentrix.GetFeeSchedules(connection));
-            Assert.ThrowsAny<Exception>(() => Dentrix.TestConnection(TypedConnection.Replace("YOUR_PASSWORD", "wrong")));
-        }
 
         /// <summary>
         /// Extracts from the stand-in c-treeACE database as a G5/G6 office with hygienists found by
@@ -86,7 +76,7 @@ namespace WeldaNor.Tests
                 var settings = ui.View<SettingsControl>(ControlsEnum.SETTINGS_CONTROL);
                 ui.Do(() => Ui.Part<ComboBox>(settings, "dentalSystemsDropDown").SelectedIndex = 0);
                 Assert.Equal(install, ui.Do(() => Ui.Part<TextBox>(settings, "txtPMSPath").Text));
-                ui.SetUp(settings, null, 2);
+                Assert.Equal(new[] { "Please select...", "Standard", "Delta PPO" }, ui.SetUp(settings, null, 2));
                 Assert.Equal(new object[] { true, 2, DentrixHelper.GetConnectionString_G5_G6(), install, "Delta PPO" }, new object[] {
                     (bool)StandIn.Office["IsSetup"], (int)StandIn.Office["PMSID"], (string)StandIn.Office["ConnString"],
                     (string)StandIn.Office["PMSPath"], (string)StandIn.Client["FeeScheduleName"] });
@@ -101,6 +91,7 @@ namespace WeldaNor.Tests
         [Fact]
         public void SetsUpG62WithATypedConnectionAndUploads()
         {
+            Assert.True(UI.Support.DentrixHelper.RunDxCreateUser());
             StandIn.ResetUploadService(state => state["Offices"][0]["IsRegistered"] = true);
             StandIn.WriteSettings(StandIn.OfficeId.ToString(), schedulerEnabled: false);
             using (var ui = Ui.Start())

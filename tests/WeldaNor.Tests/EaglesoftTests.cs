@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
-using WeldaNor.Business.DentalManagement;
 using WeldaNor.UI;
 using Xunit;
 using static WeldaNor.Business.Support.Enums;
@@ -14,14 +13,6 @@ namespace WeldaNor.Tests
     public class EaglesoftTests
     {
         public const string DefaultConnection = "Data Source=DENTAL;DatabaseName=DENTSERV;UID=dba;PWD=sql;ASTART=No;LINKS=TCPIP;";
-
-        [Fact]
-        public void TestsTheConnectionAndListsTheFeeSchedules()
-        {
-            EagleSoft.TestConnection(DefaultConnection);
-            Assert.Equal(new[] { "Please select...", "Office Fees", "Delta PPO" }, EagleSoft.GetFeeSchedules(DefaultConnection));
-            Assert.ThrowsAny<Exception>(() => EagleSoft.TestConnection(DefaultConnection.Replace("PWD=sql", "PWD=wrong")));
-        }
 
         /// <summary>
         /// Extracts from the stand-in SQL Anywhere database as a v17 office with hygienists found
@@ -97,7 +88,7 @@ namespace WeldaNor.Tests
                 var settings = ui.View<SettingsControl>(ControlsEnum.SETTINGS_CONTROL);
                 ui.Do(() => Ui.Part<ComboBox>(settings, "dentalSystemsDropDown").SelectedIndex = 2);
                 Assert.Equal(DefaultConnection, ui.Do(() => Ui.Part<TextBox>(settings, "txtPMSPath").Text));
-                ui.SetUp(settings, null, 1);
+                Assert.Equal(new[] { "Please select...", "Office Fees", "Delta PPO" }, ui.SetUp(settings, null, 1));
                 Assert.Equal(new object[] { true, 4, DefaultConnection, "Office Fees" }, new object[] {
                     (bool)StandIn.Office["IsSetup"], (int)StandIn.Office["PMSID"], (string)StandIn.Office["ConnString"], (string)StandIn.Client["FeeScheduleName"] });
 

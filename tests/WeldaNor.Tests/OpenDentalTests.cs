@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
-using WeldaNor.Business.DentalManagement;
 using WeldaNor.UI;
 using Xunit;
 using static WeldaNor.Business.Support.Enums;
@@ -13,14 +12,6 @@ namespace WeldaNor.Tests
     [Collection("machine")]
     public class OpenDentalTests
     {
-        [Fact]
-        public void TestsTheConnectionAndListsTheFeeSchedules()
-        {
-            OpenDental.TestConnection(StandIn.OpenDentalConnection);
-            Assert.Equal(new[] { "Please select...", "Standard", "Delta PPO", "Retired 2015" }, OpenDental.GetFeeSchedules(StandIn.OpenDentalConnection));
-            Assert.ThrowsAny<Exception>(() => OpenDental.TestConnection("server=localhost;userid=root;password=;database=nope"));
-        }
-
         /// <summary>
         /// Extracts from the stand-in practice database and uploads into the stand-in service; the
         /// records show the Open Dental rules: clinic 0 only, AR sums, write-offs among the
@@ -80,7 +71,7 @@ namespace WeldaNor.Tests
                 var settings = ui.View<SettingsControl>(ControlsEnum.SETTINGS_CONTROL);
                 ui.Do(() => Ui.Part<ComboBox>(settings, "dentalSystemsDropDown").SelectedIndex = 4);
                 Assert.Equal(StandIn.OpenDentalConnection, ui.Do(() => Ui.Part<TextBox>(settings, "txtPMSPath").Text));
-                ui.SetUp(settings, null, 1);
+                Assert.Equal(new[] { "Please select...", "Standard", "Delta PPO", "Retired 2015" }, ui.SetUp(settings, null, 1));
                 Assert.Equal(new object[] { true, 6, StandIn.OpenDentalConnection, "Standard" },
                     new object[] { (bool)StandIn.Office["IsSetup"], (int)StandIn.Office["PMSID"], (string)StandIn.Office["ConnString"], (string)StandIn.Client["FeeScheduleName"] });
 
@@ -103,11 +94,6 @@ namespace WeldaNor.Tests
                     StandIn.Run("mysql -e 'rename table demo.recall_gone to demo.recall'");
                 }
                 StandIn.WaitFor(() => (string)StandIn.State["Outbox"].Last["Kind"] == "FailedUpload");
-            }
-
-            using (var ui = Ui.Start())
-            {
-                Assert.Same(ui.View<MainControl>(ControlsEnum.MAIN_CONTROL), ui.Front);
             }
         }
     }

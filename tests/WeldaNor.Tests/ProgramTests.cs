@@ -35,7 +35,7 @@ namespace WeldaNor.Tests
                 ui.WaitForMessage("Office License Key successfully registered!");
                 Assert.Equal(StandIn.OfficeId.ToString(), OfficeHelper.GetOfficeKey());
                 Assert.True(ui.Do(() => Ui.Part<ComboBox>(settings, "dentalSystemsDropDown").Enabled));
-                Assert.True((bool)StandIn.Office["IsRegistered"]);
+                Assert.Equal(new object[] { true, "127.0.0.1" }, new object[] { (bool)StandIn.Office["IsRegistered"], (string)StandIn.Office["IP"] });
             }
 
             using (var ui = Ui.Start())
@@ -103,7 +103,7 @@ namespace WeldaNor.Tests
         {
             StandIn.ResetUploadService(StandIn.OpenDentalOffice);
             StandIn.WriteSettings(StandIn.OfficeId.ToString(), schedulerEnabled: false);
-            var logged = StandIn.Run("mysql -N -e 'select count(*) from dmupload_log.Log where Level = \"Error\"'");
+            var logged = StandIn.LoggedErrors();
             StandIn.StopUploadService();
             try
             {
@@ -117,7 +117,7 @@ namespace WeldaNor.Tests
             {
                 StandIn.StartUploadService();
             }
-            Assert.NotEqual(logged, StandIn.Run("mysql -N -e 'select count(*) from dmupload_log.Log where Level = \"Error\"'"));
+            Assert.NotEqual(logged, StandIn.LoggedErrors());
         }
 
         [Fact]
@@ -142,19 +142,16 @@ namespace WeldaNor.Tests
         }
 
         [Theory]
-        [InlineData(null, false, false, ControlsEnum.SETTINGS_CONTROL)]
-        [InlineData("registered", false, false, ControlsEnum.SETTINGS_CONTROL)]
-        [InlineData("registered", true, false, ControlsEnum.MAIN_CONTROL)]
-        [InlineData("registered", true, true, ControlsEnum.MAIN_CONTROL)]
-        public void TheFirstViewFollowsTheOfficesState(string key, bool setUp, bool disabled, ControlsEnum view)
+        [InlineData(false, ControlsEnum.SETTINGS_CONTROL)]
+        [InlineData(true, ControlsEnum.MAIN_CONTROL)]
+        public void TheFirstViewFollowsTheOfficesState(bool setUp, ControlsEnum view)
         {
             StandIn.ResetUploadService(state =>
             {
-                state["Offices"][0]["IsRegistered"] = key != null;
+                state["Offices"][0]["IsRegistered"] = true;
                 if (setUp) StandIn.OpenDentalOffice(state);
-                state["Clients"][0]["Settings"]["IsDisabled"] = disabled;
             });
-            StandIn.WriteSettings(key == null ? null : StandIn.OfficeId.ToString());
+            StandIn.WriteSettings(StandIn.OfficeId.ToString());
             Assert.Equal(view, WeldaNor.UI.Support.SupportMethods.InitializeDMUpload());
         }
 

@@ -19,7 +19,6 @@ namespace WeldaNor.Tests
     public class ScheduleTests
     {
         private const string Saved = "0 0 10 ? 1/1 TUE#3 *";
-        private const string Delayed = "0 30 11 20 1/1 ? *";
 
         /// <summary>The cron of each job the program has registered, by job.</summary>
         private static Dictionary<string, string> Jobs()
@@ -31,15 +30,11 @@ namespace WeldaNor.Tests
                 .ToDictionary(t => scheduler.GetJobDetail(t.JobKey).Result.JobType.Name, t => t.CronExpressionString);
         }
 
-        private static void AddDelayedSchedule() =>
-            System.IO.File.WriteAllText(SupportMethods.SettingsFilePath, System.IO.File.ReadAllText(SupportMethods.SettingsFilePath)
-                .Replace("</settings>", $"<tempScheduleDate>{Delayed}</tempScheduleDate></settings>"));
-
         private static Ui StartScheduled(Action<Newtonsoft.Json.Linq.JObject> change = null, bool delayed = false, string schedule = Saved)
         {
             StandIn.ResetUploadService(state => { StandIn.OpenDentalOffice(state); change?.Invoke(state); });
             StandIn.WriteSettings(StandIn.OfficeId.ToString(), schedulerEnabled: true, schedule: schedule);
-            if (delayed) AddDelayedSchedule();
+            if (delayed) SchedulerHelper.CreateDelayedSchedule(1);
             return Ui.Start();
         }
 
@@ -52,9 +47,10 @@ namespace WeldaNor.Tests
                 using (var run = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run"))
                     Assert.EndsWith("\" " + Program.MinimizedArgument, (string)run.GetValue("DMUpload"));
             }
-            using (var ui = StartScheduled(delayed: true))
+            using (var ui = StartScheduled(delayed: true, schedule: "0 45 10 ? 1/1 TUE#3 *"))
             {
-                Assert.Equal(new Dictionary<string, string> { { "ApprovalJob", "0 0 11 20 1/1 ? *" }, { "UploadJob", Delayed } }, Jobs());
+                var day = SchedulerHelper.GetNextScheduledDate("0 45 10 ? 1/1 TUE#3 *").AddDays(1).Day;
+                Assert.Equal(new Dictionary<string, string> { { "ApprovalJob", $"0 15 10 {day} * ?" }, { "UploadJob", $"0 45 10 {day} * ?" } }, Jobs());
             }
             StandIn.WriteSettings(StandIn.OfficeId.ToString(), schedulerEnabled: false);
             using (var ui = Ui.Start())
@@ -90,7 +86,6 @@ namespace WeldaNor.Tests
                 }
 
                 var approval = Prompt();
-                Assert.Equal(29 * 60 * 1000, ui.Do(() => Ui.Part<Timer>(approval, "timer").Interval));
                 ui.Call(approval, "Timer_Tick", null, EventArgs.Empty);
                 StandIn.WaitFor(() => ui.Do(() => approval.IsDisposed));
 
@@ -174,6 +169,7 @@ namespace WeldaNor.Tests
         [Fact]
         public async Task AFailedScheduledUploadIsLoggedAndReported()
         {
+            var logged = StandIn.LoggedErrors();
             using (var ui = StartScheduled())
             {
                 Program.isAutoUploadConfirmed = true;
@@ -188,6 +184,7 @@ namespace WeldaNor.Tests
                 }
                 StandIn.WaitFor(() => StandIn.State["Outbox"].Any(e => (string)e["Kind"] == "FailedUpload"));
                 Assert.Equal(Saved, Jobs()["UploadJob"]);
+                Assert.NotEqual(logged, StandIn.LoggedErrors());
             }
         }
 

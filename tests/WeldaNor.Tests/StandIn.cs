@@ -90,24 +90,33 @@ namespace WeldaNor.Tests
             return output.Trim();
         }
 
+        /// <summary>The upload service stand-in that stubs/with-standins.sh or StartUploadService started.</summary>
+        private const string UploadServicePid = "/tmp/weldanor-stubs/upload-service.pid";
+
         public static void StopUploadService()
         {
-            Run("pkill -f UploadServiceStandIn.exe; sleep 1");
+            Run($"kill $(cat {UploadServicePid}) && while curl -s -o /dev/null http://127.0.0.1:8733/DMUploadService; do sleep 0.2; done");
         }
 
         public static void StartUploadService()
         {
-            Run($"cd '{Root}' && (nohup mono stubs/UploadService/bin/Debug/UploadServiceStandIn.exe > /tmp/weldanor-stubs/upload-service.log 2>&1 &) && for i in $(seq 1 30); do curl -s -o /dev/null http://127.0.0.1:8733/DMUploadService && break; sleep 1; done");
+            Run($"cd '{Root}' && (nohup mono stubs/UploadService/bin/Debug/UploadServiceStandIn.exe > /tmp/weldanor-stubs/upload-service.log 2>&1 & echo $! > {UploadServicePid}) && for i in $(seq 1 30); do curl -s -o /dev/null http://127.0.0.1:8733/DMUploadService && break; sleep 1; done");
         }
 
-        /// <summary>Writes the settings file, or removes it for null.</summary>
+        /// <summary>How many errors the log database holds.</summary>
+        public static string LoggedErrors() => Run("mysql -N -e 'select count(*) from dmupload_log.Log where Level = \"Error\"'");
+
+        /// <summary>Writes the settings file as the program does, or removes it for null.</summary>
         public static void WriteSettings(string officeKey, bool schedulerEnabled = true, string schedule = "0 0 10 ? 1/1 TUE#3 *")
         {
             SupportMethods.CreateSettingsFolder();
             File.Delete(SupportMethods.SettingsFilePath);
             if (officeKey != null)
             {
-                File.WriteAllText(SupportMethods.SettingsFilePath, $"<settings><officekey>{officeKey}</officekey><firmkey></firmkey><excludeStudentProviders>false</excludeStudentProviders><enableScheduler>{schedulerEnabled.ToString().ToLower()}</enableScheduler><scheduledDate>{schedule}</scheduledDate></settings>");
+                SupportMethods.CreateSettingsFile();
+                SupportMethods.SaveSettingsToFile(officeKey);
+                SchedulerHelper.UpdateSchedulerState(schedulerEnabled);
+                SchedulerHelper.SaveScheduledDateToFile(schedule);
             }
         }
 

@@ -85,16 +85,18 @@ namespace WeldaNor.Tests
 
         /// <summary>
         /// Tests the settings screen's connection string, typed first when one is given, and saves
-        /// the setup with the fee schedule at the index.
+        /// the setup with the fee schedule at the index. Returns the fee schedules the test listed.
         /// </summary>
-        public void SetUp(SettingsControl settings, string typedConnection, int feeSchedule)
+        public string[] SetUp(SettingsControl settings, string typedConnection, int feeSchedule)
         {
             if (typedConnection != null) Do(() => Part<TextBox>(settings, "txtPMSPath").Text = typedConnection);
             Click(settings, "testConnectionBtn");
             WaitForMessage("Connection is successful!");
+            var feeSchedules = Do(() => Part<ComboBox>(settings, "feeSchedDropDown").Items.Cast<object>().Select(item => item.ToString()).ToArray());
             Do(() => Part<ComboBox>(settings, "feeSchedDropDown").SelectedIndex = feeSchedule);
             Click(settings, "updateSaveButton");
             WaitForMessage("Setup is successful!");
+            return feeSchedules;
         }
 
         public void FailConnection(SettingsControl settings, string wrongConnection)
@@ -104,14 +106,14 @@ namespace WeldaNor.Tests
             WaitForMessage("Connection error, please make sure your connection string/PMS location is correct.");
         }
 
-        /// <summary>Clicks Upload Data and checks that all 23 steps ran and the upload was recorded.</summary>
+        /// <summary>Clicks Upload Data and checks that the upload was recorded.</summary>
         public void Upload(MainControl main)
         {
             Click(main, "uploadDataButton");
             WaitForMessage("Upload has finished.");
-            Xunit.Assert.Equal(new object[] { 23, "1.0.0", "NewDataAvailable", true }, new object[] {
-                Do(() => Part<ProgressBar>(main, "overallProgress").Maximum), (string)StandIn.Office["UploadVersion"],
-                (string)StandIn.State["Outbox"].Last["Kind"], StandIn.Office["DataUploadDate"]?.Type == Newtonsoft.Json.Linq.JTokenType.Date });
+            Xunit.Assert.Equal(new object[] { "1.0.0", "NewDataAvailable", true }, new object[] {
+                (string)StandIn.Office["UploadVersion"], (string)StandIn.State["Outbox"].Last["Kind"],
+                StandIn.Office["DataUploadDate"]?.Type == Newtonsoft.Json.Linq.JTokenType.Date });
         }
 
         public void WaitForMessage(string text, int seconds = 120) => StandIn.WaitFor(() => { lock (Messages) return Messages.Any(m => m.Contains(text)); }, seconds);

@@ -1,5 +1,6 @@
 using Microsoft.Win32;
 using System;
+using System.Configuration;
 using System.IO;
 
 using System.Management;
@@ -84,8 +85,9 @@ namespace WeldaNor.Business.Support
         }
 
         /// <summary>
-        /// Takes the text after the last colon in the page's body element as the IP. Any network or
-        /// parse failure returns null.
+        /// Reads the address-check page named in the config ("externalIPLocation") and takes the
+        /// text after the last colon in its body element as the IP. Any network or parse failure
+        /// returns null.
         /// </summary>
         public static string GetExternalIP()
         {
@@ -93,7 +95,7 @@ namespace WeldaNor.Business.Support
             try
             {
                 using (var wc = new System.Net.WebClient())
-                    result = XElement.Parse(wc.DownloadString("http://checkip.dyndns.org/"));
+                    result = XElement.Parse(wc.DownloadString(ConfigurationManager.AppSettings["externalIPLocation"]));
                 var body = result.Element("body");
                 var pos = body.Value.LastIndexOf(":") + 1;
                 var ip = body.Value;
