@@ -6,9 +6,13 @@
 -- stubs/with-standins.sh; the ODBC data source is stubs/Dentrix/odbc.ini.
 SET client_min_messages = warning;
 DROP DATABASE IF EXISTS "DentrixSQL" WITH (FORCE);
-DROP ROLE IF EXISTS "YOUR_UID";
--- The login may not log in until Dentrix's CreateUser tool (stubs/Dentrix/Install/CreateUser.exe) lets it.
-CREATE ROLE "YOUR_UID" NOLOGIN PASSWORD 'YOUR_PASSWORD';
+-- The login may not log in until Dentrix's CreateUser tool (stubs/Dentrix/Install/CreateUser.exe)
+-- lets it; as on a real server, a reload keeps what the tool gave.
+DO $$BEGIN
+    IF NOT EXISTS (SELECT FROM pg_roles WHERE rolname = 'YOUR_UID') THEN
+        CREATE ROLE "YOUR_UID" NOLOGIN PASSWORD 'YOUR_PASSWORD';
+    END IF;
+END$$;
 CREATE DATABASE "DentrixSQL" OWNER "YOUR_UID";
 \connect "DentrixSQL"
 SET ROLE "YOUR_UID";

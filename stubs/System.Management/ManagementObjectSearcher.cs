@@ -1,8 +1,7 @@
 // Stand-in for Windows' WMI (System.Management), which Mono does not implement, with the members
 // that its one caller, Business.Support.DentrixHelper.GetProcessorID, calls. It answers only the
-// Win32_Processor query's ProcessorID,
-// from this machine's /proc/cpuinfo: on x86 the CPUID
-// leaf 1 feature flags (EDX) and signature (EAX), on Arm the main ID register (MIDR), in hex.
+// Win32_Processor query's ProcessorID, from this machine's /proc/cpuinfo: on x86 the CPUID leaf 1
+// feature flags (EDX) and signature (EAX), on Arm the main ID register (MIDR), in hex.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -136,13 +136,25 @@ namespace WeldaNor.Tests
             catch (InvalidOperationException) { }
         }
 
-        /// <summary>Ends the program's message loop, as the system's shutdown would.</summary>
+        /// <summary>
+        /// Ends the program's message loop, as the system's shutdown would. Message boxes are still
+        /// answered, and the end asked for again each second, until the loop has ended, so a late
+        /// message box or a lost request does not keep the program running.
+        /// </summary>
         public void Dispose()
         {
-            answerer.Dispose();
             Program.StopScheduledJobs();
-            if (Form != null && !Form.IsDisposed) Form.BeginInvoke((Action)Application.ExitThread);
-            if (!ended.Wait(TimeSpan.FromSeconds(30))) throw new TimeoutException("The program did not end");
+            for (var second = 0; second < 30 && !ended.IsSet; second++)
+            {
+                try
+                {
+                    if (Form != null && !Form.IsDisposed) Form.BeginInvoke((Action)Application.ExitThread);
+                }
+                catch (InvalidOperationException) { }
+                ended.Wait(TimeSpan.FromSeconds(1));
+            }
+            answerer.Dispose();
+            if (!ended.IsSet) throw new TimeoutException("The program did not end");
             MainForm.notifyIcon?.Dispose();
         }
     }
