@@ -47,9 +47,10 @@ namespace WeldaNor.Tests
                 using (var run = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run"))
                     Assert.EndsWith("\" " + Program.MinimizedArgument, (string)run.GetValue("DMUpload"));
             }
-            using (var ui = StartScheduled(delayed: true, schedule: "0 45 10 ? 1/1 TUE#3 *"))
+            var quarterToEleven = "0 45 10 ? 1/1 TUE#3 *";
+            using (var ui = StartScheduled(delayed: true, schedule: quarterToEleven))
             {
-                var day = SchedulerHelper.GetNextScheduledDate("0 45 10 ? 1/1 TUE#3 *").AddDays(1).Day;
+                var day = SchedulerHelper.GetNextScheduledDate(quarterToEleven).AddDays(1).Day;
                 Assert.Equal(new Dictionary<string, string> { { "ApprovalJob", $"0 15 10 {day} * ?" }, { "UploadJob", $"0 45 10 {day} * ?" } }, Jobs());
             }
             StandIn.WriteSettings(StandIn.OfficeId.ToString(), schedulerEnabled: false);
