@@ -97,7 +97,7 @@ namespace WeldaNor.Stubs.UploadService
             var state = Read();
             var result = change(state);
             File.WriteAllText(StatePath + ".tmp", JsonConvert.SerializeObject(state, Formatting.Indented));
-            File.Copy(StatePath + ".tmp", StatePath, true);
+            File.Replace(StatePath + ".tmp", StatePath, null);
             return result;
         }
 
