@@ -44,7 +44,13 @@ namespace WeldaNor.Tests
                 // ObjectDisposedException; they would end this run's message loop.
                 Application.ThreadException += IgnoreClosedWindows;
                 try { Program.Main(args); }
-                finally { Application.ThreadException -= IgnoreClosedWindows; ended.Set(); }
+                finally
+                {
+                    Application.ThreadException -= IgnoreClosedWindows;
+                    // On its own thread: a tray host's answer to the icon's removal comes there.
+                    MainForm.notifyIcon?.Dispose();
+                    ended.Set();
+                }
             });
             answerer = new System.Threading.Timer(_ => AnswerMessageBoxes(), null, 200, 200);
         }
@@ -155,7 +161,6 @@ namespace WeldaNor.Tests
             }
             answerer.Dispose();
             if (!ended.IsSet) throw new TimeoutException("The program did not end");
-            MainForm.notifyIcon?.Dispose();
         }
     }
 }
