@@ -143,22 +143,14 @@ namespace WeldaNor.Tests
         }
 
         /// <summary>
-        /// Ends the program's message loop, as the system's shutdown would. Message boxes are still
-        /// answered, and the end asked for again each second, until the loop has ended, so a late
-        /// message box or a lost request does not keep the program running.
+        /// Ends the program's message loop, as the system's shutdown would; message boxes are
+        /// answered until it has ended.
         /// </summary>
         public void Dispose()
         {
             Program.StopScheduledJobs();
-            for (var second = 0; second < 30 && !ended.IsSet; second++)
-            {
-                try
-                {
-                    if (Form != null && !Form.IsDisposed) Form.BeginInvoke((Action)Application.ExitThread);
-                }
-                catch (InvalidOperationException) { }
-                ended.Wait(TimeSpan.FromSeconds(1));
-            }
+            if (Form != null && !Form.IsDisposed) Form.BeginInvoke((Action)Application.ExitThread);
+            ended.Wait(TimeSpan.FromSeconds(30));
             answerer.Dispose();
             if (!ended.IsSet) throw new TimeoutException("The program did not end");
         }
