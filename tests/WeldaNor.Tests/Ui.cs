@@ -23,6 +23,7 @@ namespace WeldaNor.Tests
         private static ManualResetEventSlim lastEnded = new ManualResetEventSlim(true);
 
         public readonly List<string> Messages = new List<string>();
+        private readonly HashSet<Form> answered = new HashSet<Form>();
         /// <summary>The answer given to the next message boxes.</summary>
         public DialogResult Answer = DialogResult.No;
 
@@ -134,7 +135,13 @@ namespace WeldaNor.Tests
                 {
                     foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                     {
-                        lock (Messages) Messages.Add(Part<string>(box, "msgbox_text"));
+                        // Noted once the box's own loop has ended and its window is gone: an end
+                        // asked for while that loop still ran would be taken by it, under Mono.
+                        if (answered.Add(box))
+                        {
+                            var text = Part<string>(box, "msgbox_text");
+                            box.HandleDestroyed += (sender, e) => { lock (Messages) Messages.Add(text); };
+                        }
                         box.DialogResult = Answer;
                     }
                 }));
