@@ -79,17 +79,15 @@ namespace WeldaNor.ServiceV1
         //SERVICE METHODS
         public string RegisterOffice(Guid officeId, String ip, String compName, string procId)
         {
-            // This is the only call that swallows errors. A caller cannot tell a failed
-            // registration from a server that really answers "unknown".
+            // A failed call, such as a timeout or a fault, is thrown to the caller, so it is not
+            // taken for a server that really answers "unknown".
             try
             {
                 return _serviceClient.RegisterOfficeKey(officeId, ip, compName, procId);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                // The sentinel "unknown" stands for every kind of failure, including timeouts and
-                // faults.
-                return "unknown";
+                throw;
             }
         }
 
@@ -1099,11 +1097,18 @@ namespace WeldaNor.ServiceV1
         //DISPOSAL
         public void Dispose()
         {
-            // The generated client is disposed through IDisposable. Calling Dispose on a faulted
-            // WCF channel can itself throw.
+            // The generated client is disposed through IDisposable. A faulted channel cannot be
+            // closed, so it is aborted instead, and the error that faulted it stays the one seen.
             if (_serviceClient != null)
             {
-                ((IDisposable)_serviceClient).Dispose();
+                if (_serviceClient.State == System.ServiceModel.CommunicationState.Faulted)
+                {
+                    _serviceClient.Abort();
+                }
+                else
+                {
+                    ((IDisposable)_serviceClient).Dispose();
+                }
             }
         }
     }
