@@ -19,8 +19,7 @@ namespace WeldaNor.UI
 
             weekDropDown.Items.AddRange(SchedulerHelper.GetDayCountList().ToArray());
             dayDropDown.Items.AddRange(SchedulerHelper.GetDayList().ToArray());
-            // Hour 0 is left out: the approval prompt, 30 minutes earlier, would fall on hour -1.
-            hourDropDown.Items.AddRange(Enumerable.Range(1, 23).Select(h => (object)h.ToString()).ToArray());
+            hourDropDown.Items.AddRange(Enumerable.Range(0, 24).Select(h => (object)h.ToString()).ToArray());
             minuteDropDown.Items.AddRange(Enumerable.Range(0, 60).Select(m => (object)m.ToString()).ToArray());
         }
 

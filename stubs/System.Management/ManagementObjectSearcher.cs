@@ -9,13 +9,17 @@ using System.Linq;
 
 namespace System.Management
 {
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         private readonly string query;
 
         public ManagementObjectSearcher(string queryString)
         {
             query = queryString;
+        }
+
+        public void Dispose()
+        {
         }
 
         public ManagementObjectCollection Get()
@@ -60,7 +64,7 @@ namespace System.Management
         }
     }
 
-    public class ManagementObjectCollection
+    public class ManagementObjectCollection : IDisposable
     {
         private readonly IList<ManagementBaseObject> objects;
 
@@ -70,6 +74,10 @@ namespace System.Management
         }
 
         public ManagementObjectEnumerator GetEnumerator() => new ManagementObjectEnumerator(objects.GetEnumerator());
+
+        public void Dispose()
+        {
+        }
 
         public class ManagementObjectEnumerator
         {

@@ -4,7 +4,9 @@ using System.Data;
 using System.Linq;
 using Autofac;
 using WeldaNor.Business;
+using WeldaNor.Business.AdjustmentManagement;
 using WeldaNor.Business.AppointmentManagement;
+using WeldaNor.Business.ARManagement;
 using WeldaNor.Business.DentalManagement;
 using WeldaNor.Business.FeeScheduleManagement;
 using WeldaNor.Business.RecallTypeManagement;
@@ -34,6 +36,22 @@ namespace WeldaNor.Tests
             Assert.True(SchedulerHelper.RemoveTempScheduleDate());
             Assert.False(SchedulerHelper.RemoveTempScheduleDate());
             Assert.Equal(new DateTime(2000, 1, 1, 10, 0, 0).ToShortTimeString(), SchedulerHelper.GetScheduledTime());
+
+            StandIn.WriteSettings(null);
+            Assert.False(SchedulerHelper.RemoveTempScheduleDate());
+        }
+
+        /// <summary>
+        /// A time earlier than the schedule's that falls before midnight is on the day before: the
+        /// weekday before, in the same week count, or the day of the month before.
+        /// </summary>
+        [Fact]
+        public void EarlierTimesBeforeMidnightMoveToTheDayBefore()
+        {
+            Assert.Equal("0 45 23 ? 1/1 MON#3 *", SchedulerHelper.CreateApprovalDate("0 15 0 ? 1/1 TUE#3 *"));
+            Assert.Equal("0 55 23 ? 1/1 SUN#1 *", SchedulerHelper.CreateRestartDate("0 5 0 ? 1/1 MON#1 *"));
+            Assert.Equal("0 45 23 14 * ?", SchedulerHelper.CreateApprovalDate("0 15 0 15 * ?"));
+            Assert.Equal("0 45 23 L * ?", SchedulerHelper.CreateApprovalDate("0 15 0 1 * ?"));
         }
     }
 
@@ -88,6 +106,24 @@ namespace WeldaNor.Tests
             var types = new[] { 6 << 16, 1 << 24, 26 << 8, 10 }.Select(i => new RecallTypeDTO { IntervalInt = i }).ToList();
             RecallTypeManager.ConvertIntervalOD(types);
             Assert.Equal(new[] { "Month 6", "Year 1", "Week 26", "Day 10" }, types.Select(t => t.IntervalType + " " + t.IntervalValue));
+        }
+
+        /// <summary>
+        /// Source rows with nothing in them still convert: no claims give a zero summary, a blank
+        /// carrier name is no alias for the next ones, and an appointment without a pattern has no
+        /// length.
+        /// </summary>
+        [Fact]
+        public void EmptySourceValuesStillConvert()
+        {
+            Assert.Equal(0, ARManager.CalculateDXandODArInsurance(new List<ClaimDTO>()).Single().Aging0Amount);
+
+            var writeOffs = new[] { "", " Acme Dental", "Zeta Insurance" }.Select(name => new AdjustmentDTO { Description = name }).ToList();
+            AdjustmentManager.AddWriteOffsToAdjustmentListOD(new List<AdjustmentDTO>(), writeOffs);
+            Assert.Equal(new[] { "OD - Write Off - Acme", "OD - Write Off - Zeta" }, writeOffs.Skip(1).Select(w => w.Description));
+
+            var appointment = AppointmentManager.CreateAppointmentListOD(new List<AppointmentDTO> { new AppointmentDTO { PMID = "1" } }, new List<string>(), true);
+            Assert.Equal(0, appointment.Single().ApptLength);
         }
 
         [Fact]

@@ -187,11 +187,11 @@ namespace WeldaNor.Business.ARManagement
             try
             {
                 DateTime estTime = Business.Support.CommonMethods.ConvertToEST(DateTime.UtcNow);
-                // OfficeID comes from the first claim without an emptiness check. An empty
-                // claimList makes FirstOrDefault return null, and reading OfficeID then throws.
+                // With no claims the result is one record with OfficeID Guid.Empty and every
+                // bucket at zero, as in the other calculations.
                 ArDTO currentAR = new ArDTO()
                 {
-                    OfficeID = claimList.FirstOrDefault().OfficeID,
+                    OfficeID = claimList.Any() ? claimList.FirstOrDefault().OfficeID : Guid.Empty,
                     Aging0Amount = 0,
                     Aging30Amount = 0,
                     Aging60Amount = 0,

@@ -115,14 +115,16 @@ namespace WeldaNor.Business.AdjustmentManagement
                     {
                         // For an unmatched carrier, its first word becomes both the label and the
                         // new alias. For example, "Acme Dental" becomes "OD - Write Off - Acme"
-                        // with code 1017, and later names containing "Acme" reuse 1017.
-                        carrierName = carrierName.Split(' ')[0];
+                        // with code 1017, and later names containing "Acme" reuse 1017. A blank
+                        // name is no alias, as every name contains it.
+                        carrierName = carrierName.Trim().Split(' ')[0];
 
                         writeOff.Description = $"OD - Write Off - {carrierName}";
                         writeOff.OrderX = custMapId.ToString();
 
                         // add custom mapping
-                        mappings.Add(new Tuple<string, string, int>(carrierName, carrierName, custMapId));
+                        if (carrierName.Length > 0)
+                            mappings.Add(new Tuple<string, string, int>(carrierName, carrierName, custMapId));
 
                         // Custom codes start after the fixed range and are numbered per call, so
                         // the same carrier can get a different code in another run.

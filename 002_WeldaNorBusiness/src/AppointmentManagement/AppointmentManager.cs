@@ -251,8 +251,8 @@ namespace WeldaNor.Business.AppointmentManagement
                         // dates
                         newAppointment.PMCreatedDate = appointment.PMCreatedDate;
 
-                        // appointment lenght
-                        newAppointment.ApptLength = appointment.Pattern.Length * 5;
+                        // appointment lenght; a row without a pattern has none
+                        newAppointment.ApptLength = (appointment.Pattern?.Length ?? 0) * 5;
 
                         // Status 100 comes from source status 5 through GetApptStatusOD. Such rows
                         // store their date in BrokenDate and leave ApptDate unset.

@@ -70,9 +70,10 @@ namespace WeldaNor.Business.DentalManagement
                     OfficeValues.FeeScheduleName = string.IsNullOrEmpty(clientSettings.FeeScheduleName) ? defaultFeeScheduleName : clientSettings.FeeScheduleName;
                     // Keeps only digits and commas, because the value is pasted straight into the
                     // "IN ({n})" lists of the clinic-filtered queries. For example " 12, 15a"
-                    // becomes "12,15". An empty setting becomes "0", so those queries still have a
-                    // value to match against.
-                    OfficeValues.ClinicID = string.IsNullOrEmpty(clientSettings.ClinicID) ? "0" : System.Text.RegularExpressions.Regex.Replace(clientSettings.ClinicID, @"[^\d,]", "");
+                    // becomes "12,15". A setting with no digits becomes "0", so those queries
+                    // still have a value to match against.
+                    OfficeValues.ClinicID = System.Text.RegularExpressions.Regex.Replace(clientSettings.ClinicID ?? string.Empty, @"[^\d,]", "");
+                    OfficeValues.ClinicID = OfficeValues.ClinicID.Any(char.IsDigit) ? OfficeValues.ClinicID : "0";
                     // Payments, insurance payments, adjustments and referrals start from this
                     // date. Appointments and procedures use the earlier AppointmentStartDate
                     // instead.

@@ -25,8 +25,8 @@ namespace WeldaNor.Business.Support
         }
 
         /// <summary>
-        /// Any year before 1901 is replaced by 1950, keeping month and day; later dates and null
-        /// pass through unchanged.
+        /// Any year before 1901 is replaced by 1950, keeping month and day (29 February becomes
+        /// the 28th); later dates and null pass through unchanged.
         /// </summary>
         public static DateTime? ValidateDate(DateTime? date)
         {
@@ -34,7 +34,7 @@ namespace WeldaNor.Business.Support
             {
                 if (date.Value.Year < 1901)
                 {
-                    date = new DateTime(1950, date.Value.Month, date.Value.Day);
+                    date = new DateTime(1950, date.Value.Month, Math.Min(date.Value.Day, DateTime.DaysInMonth(1950, date.Value.Month)));
                 }
             }
             return date;

@@ -62,12 +62,13 @@ namespace WeldaNor.Business.Support
 
         /// <summary>
         /// The WMI query runs outside the try, so a failure there propagates. A failure while
-        /// reading returns null. On several processors, the last one's ID wins.
+        /// reading returns null. On several processors, the last one's ID wins. The searcher and
+        /// its results are released on return.
         /// </summary>
         public static string GetProcessorID()
         {
-            var oMoc = new ManagementObjectSearcher("SELECT * FROM Win32_Processor");
-            var oMgmtObjCol = oMoc.Get();
+            using var oMoc = new ManagementObjectSearcher("SELECT * FROM Win32_Processor");
+            using var oMgmtObjCol = oMoc.Get();
             var procId = "";
 
             try

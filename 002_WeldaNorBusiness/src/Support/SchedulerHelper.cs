@@ -290,7 +290,7 @@ namespace WeldaNor.Business.Support
             try
             {
                 var doc = SupportMethods.GetSettingsXml();
-                if (doc.Descendants("tempScheduleDate").Any())
+                if (doc != null && doc.Descendants("tempScheduleDate").Any())
                 {
                     doc.Descendants("tempScheduleDate").Remove();
                     doc.Save(SupportMethods.SettingsFilePath);
@@ -369,7 +369,8 @@ namespace WeldaNor.Business.Support
 
         /// <summary>
         /// Moves the cron time 10 minutes earlier. Field 1 is minutes and field 2 is the hour,
-        /// despite the variable name. Example: "0 5 10 ..." becomes "0 55 9 ...".
+        /// despite the variable name. Example: "0 5 10 ..." becomes "0 55 9 ...", and "0 5 0 ..."
+        /// becomes "0 55 23 ..." on the day before.
         /// </summary>
         public static string CreateRestartDate(string scheduledDate)
         {
@@ -387,6 +388,11 @@ namespace WeldaNor.Business.Support
                     day--;
                     min += 50;
                 }
+                if (day < 0)
+                {
+                    day = 23;
+                    MoveToDayBefore(splitDate);
+                }
                 splitDate[1] = min.ToString();
                 splitDate[2] = day.ToString();
 
@@ -401,7 +407,7 @@ namespace WeldaNor.Business.Support
 
         /// <summary>
         /// Moves the cron time 30 minutes earlier, using the same fields. Example: "0 0 10 ..."
-        /// becomes "0 30 9 ...".
+        /// becomes "0 30 9 ...", and "0 15 0 ..." becomes "0 45 23 ..." on the day before.
         /// </summary>
         public static string CreateApprovalDate(string scheduledDate)
         {
@@ -419,6 +425,11 @@ namespace WeldaNor.Business.Support
                     day--;
                     min += 30;
                 }
+                if (day < 0)
+                {
+                    day = 23;
+                    MoveToDayBefore(splitDate);
+                }
                 splitDate[1] = min.ToString();
                 splitDate[2] = day.ToString();
 
@@ -428,6 +439,25 @@ namespace WeldaNor.Business.Support
             catch (Exception)
             {
                 throw;
+            }
+        }
+
+        /// <summary>
+        /// Moves the cron day one back: a day of the month to the one before ("1" to "L", the last
+        /// day of the month), a weekday of "DAY#week" to the weekday before in the same week count,
+        /// which is the day before unless the month begins on that "DAY".
+        /// </summary>
+        private static void MoveToDayBefore(string[] splitDate)
+        {
+            var weekDays = new[] { "SUN", "MON", "TUE", "WED", "THU", "FRI", "SAT" };
+            if (int.TryParse(splitDate[3], out var dayOfMonth))
+            {
+                splitDate[3] = dayOfMonth > 1 ? (dayOfMonth - 1).ToString() : "L";
+            }
+            else if (splitDate[5].Contains("#"))
+            {
+                var day = splitDate[5].Split('#');
+                splitDate[5] = weekDays[(Array.IndexOf(weekDays, day[0]) + 6) % 7] + "#" + day[1];
             }
         }
     }

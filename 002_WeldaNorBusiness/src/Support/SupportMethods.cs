@@ -218,7 +218,7 @@ namespace WeldaNor.Business.Support
 
             using (Process process = Process.Start(processInfo))
             {
-                process.Kill();
+                process.WaitForExit();
             }
         }
 
