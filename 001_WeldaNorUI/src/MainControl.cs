@@ -38,8 +38,9 @@ namespace WeldaNor.UI
         private void MainControl_Load(object sender, EventArgs e)
         {
             // Automatic upload runs only when the program was started to upload, the run was
-            // confirmed and the office is not disabled.
-            if (Program.startUpload && Program.isAutoUploadConfirmed && !OfficeValues.ClientData.IsDisabled)
+            // confirmed and the office is not known to be disabled; the upload reloads the office
+            // before it starts.
+            if (Program.startUpload && Program.isAutoUploadConfirmed && OfficeValues.ClientData?.IsDisabled != true)
             {
                 // Cleared before starting so a later Load of this control does not begin a second
                 // automatic upload.
@@ -99,10 +100,16 @@ namespace WeldaNor.UI
         /// <summary>
         /// Async void, so nothing above can observe an exception; every failure must be caught
         /// here. The update check comes first, and when an update is found the upload is not run at
-        /// all.
+        /// all. A click while an upload, or its update check or settings reload, is under way
+        /// starts nothing.
         /// </summary>
         private async void uploadDataButton_Click(object sender, EventArgs e)
         {
+            if (this.isUploading)
+            {
+                return;
+            }
+            this.isUploading = true;
             try
             {
                 bool updateAvailable = await SupportMethods.CheckForUpdateAsync();
@@ -147,10 +154,17 @@ namespace WeldaNor.UI
             catch (Exception ex)
             {
                 // StartUpload rethrows after resetting the UI, so every upload failure ends here
-                // and sends the failure email before logging.
-                ClientManager.SendFailedUploadEmail(OfficeValues.ClientData.ClientName, string.Empty, OfficeValues.ClientData.FirmUserEmail, OfficeValues.ClientData.FirmID);
+                // and sends the failure email, when the client is loaded, before logging.
+                if (OfficeValues.ClientData != null)
+                {
+                    ClientManager.SendFailedUploadEmail(OfficeValues.ClientData.ClientName, string.Empty, OfficeValues.ClientData.FirmUserEmail, OfficeValues.ClientData.FirmID);
+                }
                 
                 SupportMethods.LogError(ex, "Something went wrong with the upload, we'll contact you asap.");
+            }
+            finally
+            {
+                this.isUploading = false;
             }
         }
 

@@ -28,9 +28,16 @@ namespace WeldaNor.UI
             // Selecting an item in code raises SelectedIndexChanged. Detaching the handler while
             // LoadSettings runs stops the selection handler from clearing fee schedules, disabling
             // Save, copying the G6.2 key or opening the folder dialog when the saved system is
-            // restored.
+            // restored. A stored connection that fails is shown, and the handler is attached again.
             dentalSystemsDropDown.SelectedIndexChanged -= dentalSystemsDropDown_SelectedIndexChanged;
-            LoadSettings();
+            try
+            {
+                LoadSettings();
+            }
+            catch (Exception ex)
+            {
+                Support.SupportMethods.LogError(ex, "Connection error, please make sure your connection string/PMS location is correct.");
+            }
             dentalSystemsDropDown.SelectedIndexChanged += dentalSystemsDropDown_SelectedIndexChanged;
         }
 

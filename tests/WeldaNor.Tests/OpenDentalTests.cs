@@ -77,23 +77,29 @@ namespace WeldaNor.Tests
 
                 var main = ui.View<MainControl>(ControlsEnum.MAIN_CONTROL);
                 Assert.Same(main, ui.Front);
-                ui.Upload(main);
+                // A second click while the first one's update check is awaited starts nothing.
+                ui.Upload(main, clicks: 2);
                 Assert.False((bool)StandIn.Office["FirstDataPull"]);
                 Assert.Equal(5, StandIn.Records("PatientData").Count);
                 Assert.Equal(6, StandIn.Records("FeeSchedules").Count);
                 Assert.Equal(4, StandIn.Records("RecallPatientData").Count);
 
-                StandIn.Run("mysql -e 'rename table demo.recall to demo.recall_gone'");
-                try
+                StandIn.WithoutTable("recall", () =>
                 {
                     ui.Click(main, "uploadDataButton");
                     ui.WaitForMessage("Something went wrong with the upload, we'll contact you asap.");
-                }
-                finally
-                {
-                    StandIn.Run("mysql -e 'rename table demo.recall_gone to demo.recall'");
-                }
+                });
                 StandIn.WaitFor(() => (string)StandIn.State["Outbox"].Last["Kind"] == "FailedUpload");
+                Assert.Equal(new[] { "NewDataAvailable", "FailedUpload" }, StandIn.State["Outbox"].Select(e => (string)e["Kind"]));
+
+                // The settings screen shown while the practice database fails still takes a new choice.
+                StandIn.WithoutTable("feesched", () =>
+                {
+                    ui.Click(main, "settingsButton");
+                    ui.WaitForMessage("Connection error, please make sure your connection string/PMS location is correct.");
+                });
+                ui.Do(() => Ui.Part<ComboBox>(settings, "dentalSystemsDropDown").SelectedIndex = 2);
+                Assert.StartsWith("Data Source=DENTAL;", ui.Do(() => Ui.Part<TextBox>(settings, "txtPMSPath").Text));
             }
         }
     }

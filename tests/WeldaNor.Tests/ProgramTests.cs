@@ -1,8 +1,10 @@
 using System;
 using System.IO;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using WeldaNor.Business.Support;
 using WeldaNor.UI;
+using WeldaNor.UI.Jobs;
 using Xunit;
 using static WeldaNor.Business.Support.Enums;
 
@@ -99,7 +101,7 @@ namespace WeldaNor.Tests
         }
 
         [Fact]
-        public void AStartWithoutTheUploadServiceShowsAndLogsTheError()
+        public async Task AStartWithoutTheUploadServiceShowsAndLogsTheError()
         {
             StandIn.ResetUploadService(StandIn.OpenDentalOffice);
             StandIn.WriteSettings(StandIn.OfficeId.ToString(), schedulerEnabled: false);
@@ -111,6 +113,13 @@ namespace WeldaNor.Tests
                 {
                     ui.WaitForMessage("Something went wrong during initializing the Application.");
                     Assert.Same(ui.View<MainControl>(ControlsEnum.MAIN_CONTROL), ui.Front);
+                    // A confirmed scheduled upload fails too, with no client loaded to write to.
+                    Program.isAutoUploadConfirmed = true;
+                    await new UploadJob().Execute(null);
+                }
+                using (var ui = Ui.Start(Program.UploadArgument))
+                {
+                    ui.WaitForMessage("Something went wrong with the upload, we'll contact you asap.");
                 }
             }
             finally

@@ -123,6 +123,23 @@ namespace WeldaNor.Tests
             }
         }
 
+        /// <summary>
+        /// An office whose practice database failed at the start opens on Settings; once the
+        /// database answers, the confirmed upload runs.
+        /// </summary>
+        [Fact]
+        public async Task AnOfficeThatFailedToConnectAtTheStartUploadsOnceItConnects()
+        {
+            using (var ui = StartScheduled(state => state["Offices"][0]["ConnString"] = StandIn.OpenDentalConnection.Replace("demo", "gone")))
+            {
+                Assert.Same(ui.View<SettingsControl>(ControlsEnum.SETTINGS_CONTROL), ui.Front);
+                StandIn.ResetUploadService(StandIn.OpenDentalOffice);
+                Program.isAutoUploadConfirmed = true;
+                await new UploadJob().Execute(null);
+                Assert.Equal("NewDataAvailable", (string)StandIn.State["Outbox"].Single()["Kind"]);
+            }
+        }
+
         [Fact]
         public async Task WithoutAConfirmationTheJobsStopAndNothingIsUploaded()
         {

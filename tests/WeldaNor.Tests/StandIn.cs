@@ -90,6 +90,14 @@ namespace WeldaNor.Tests
             return output.Trim();
         }
 
+        /// <summary>Runs the action while the Open Dental database lacks the table.</summary>
+        public static void WithoutTable(string table, Action action)
+        {
+            Run($"mysql -e 'rename table demo.{table} to demo.{table}_gone'");
+            try { action(); }
+            finally { Run($"mysql -e 'rename table demo.{table}_gone to demo.{table}'"); }
+        }
+
         /// <summary>The upload service stand-in that stubs/with-standins.sh or StartUploadService started.</summary>
         private const string UploadServicePid = "/tmp/weldanor-stubs/upload-service.pid";
 

@@ -39,6 +39,9 @@ namespace WeldaNor.Tests
         {
             Program.mainForm = null;
             Program.isAutoUploadConfirmed = false;
+            // As in a new process, no office is loaded yet.
+            OfficeValues.OfficeData = null;
+            OfficeValues.ClientData = null;
             uiWork.Add(() =>
             {
                 // Under Mono a window of an earlier run can still be sent messages, which throw
@@ -113,10 +116,10 @@ namespace WeldaNor.Tests
             WaitForMessage("Connection error, please make sure your connection string/PMS location is correct.");
         }
 
-        /// <summary>Clicks Upload Data and checks that the upload was recorded.</summary>
-        public void Upload(MainControl main)
+        /// <summary>Clicks Upload Data, at once as often as asked, and checks that the upload was recorded.</summary>
+        public void Upload(MainControl main, int clicks = 1)
         {
-            Click(main, "uploadDataButton");
+            Do(() => { for (var i = 0; i < clicks; i++) Part<Button>(main, "uploadDataButton").PerformClick(); });
             WaitForMessage("Upload has finished.");
             Xunit.Assert.Equal(new object[] { "1.0.0", "NewDataAvailable", true }, new object[] {
                 (string)StandIn.Office["UploadVersion"], (string)StandIn.State["Outbox"].Last["Kind"],

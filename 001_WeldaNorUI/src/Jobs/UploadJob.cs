@@ -36,11 +36,10 @@ namespace WeldaNor.UI.Jobs
                 Program.isAutoUploadConfirmed = false;
 
                 // Skip if an upload has already been done this month.
-                int currentMonth = CommonMethods.ConvertToEST(DateTime.UtcNow).Month;
-                // Only the month is compared, so an upload from the same month of an earlier year
-                // also skips this run.
+                DateTime currentDate = CommonMethods.ConvertToEST(DateTime.UtcNow);
                 if (OfficeValues.OfficeData.DataUploadDate.HasValue
-                    && OfficeValues.OfficeData.DataUploadDate.Value.Month == currentMonth)
+                    && OfficeValues.OfficeData.DataUploadDate.Value.Month == currentDate.Month
+                    && OfficeValues.OfficeData.DataUploadDate.Value.Year == currentDate.Year)
                 {
                     if(SchedulerHelper.RemoveTempScheduleDate())
                         Program.RegisterScheduledJobs();
@@ -56,6 +55,9 @@ namespace WeldaNor.UI.Jobs
                     return;
                 }
 
+                // Show the upload form, which its first showing creates
+                Program.mainForm.ChangeUIControl(ControlsEnum.MAIN_CONTROL);
+
                 // Get the upload form
                 var uploadControl = Program.mainForm.controls[ControlsEnum.MAIN_CONTROL] as MainControl;
                 
@@ -64,8 +66,6 @@ namespace WeldaNor.UI.Jobs
                 if (uploadControl.isUploading)
                     return;
 
-                // Show the upload form
-                Program.mainForm.ChangeUIControl(ControlsEnum.MAIN_CONTROL);
                 // Moves the upload form to the front so the user can see an unattended upload once
                 // it starts.
                 Program.mainForm.BringFormToFront<MainForm>(Program.mainForm);
@@ -99,11 +99,12 @@ namespace WeldaNor.UI.Jobs
             catch (Exception e)
             {
                 // The schedule is rebuilt before logging and emailing, so the job still runs again
-                // if either of those throws.
+                // if either of those throws. The email needs the client, which may not be loaded.
                 if (SchedulerHelper.RemoveTempScheduleDate())
                     Program.RegisterScheduledJobs();
                 SupportMethods.LogError(e);
-                ClientManager.SendFailedUploadEmail(OfficeValues.ClientData.ClientName, string.Empty, OfficeValues.ClientData.FirmUserEmail, OfficeValues.ClientData.FirmID);
+                if (OfficeValues.ClientData != null)
+                    ClientManager.SendFailedUploadEmail(OfficeValues.ClientData.ClientName, string.Empty, OfficeValues.ClientData.FirmUserEmail, OfficeValues.ClientData.FirmID);
             }
         }
     }
