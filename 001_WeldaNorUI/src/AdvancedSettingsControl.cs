@@ -19,7 +19,9 @@ namespace WeldaNor.UI
 
             weekDropDown.Items.AddRange(SchedulerHelper.GetDayCountList().ToArray());
             dayDropDown.Items.AddRange(SchedulerHelper.GetDayList().ToArray());
-            hourDropDown.Items.AddRange(Enumerable.Range(0, 24).Select(h => (object)h.ToString()).ToArray());
+            // Hour 0 is left out: its approval prompt, 30 minutes earlier, falls on the weekday
+            // before in the same week count, a week off in a month that begins on the chosen day.
+            hourDropDown.Items.AddRange(Enumerable.Range(1, 23).Select(h => (object)h.ToString()).ToArray());
             minuteDropDown.Items.AddRange(Enumerable.Range(0, 60).Select(m => (object)m.ToString()).ToArray());
         }
 

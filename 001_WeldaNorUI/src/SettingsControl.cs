@@ -28,7 +28,8 @@ namespace WeldaNor.UI
             // Selecting an item in code raises SelectedIndexChanged. Detaching the handler while
             // LoadSettings runs stops the selection handler from clearing fee schedules, disabling
             // Save, copying the G6.2 key or opening the folder dialog when the saved system is
-            // restored. A stored connection that fails is shown, and the handler is attached again.
+            // restored. A stored connection that fails is logged, and shown when the screen is, and
+            // the handler is attached again.
             dentalSystemsDropDown.SelectedIndexChanged -= dentalSystemsDropDown_SelectedIndexChanged;
             try
             {
@@ -36,7 +37,7 @@ namespace WeldaNor.UI
             }
             catch (Exception ex)
             {
-                Support.SupportMethods.LogError(ex, "Connection error, please make sure your connection string/PMS location is correct.");
+                Support.SupportMethods.LogError(ex, Visible ? "Connection error, please make sure your connection string/PMS location is correct." : null);
             }
             dentalSystemsDropDown.SelectedIndexChanged += dentalSystemsDropDown_SelectedIndexChanged;
         }

@@ -87,13 +87,13 @@ namespace WeldaNor.Tests
                     Ui.Part<CheckBox>(advanced, "schedulerCheckBox").Checked = true;
                     Ui.Part<ComboBox>(advanced, "weekDropDown").SelectedItem = "Fourth";
                     Ui.Part<ComboBox>(advanced, "dayDropDown").SelectedItem = "Friday";
-                    Ui.Part<ComboBox>(advanced, "hourDropDown").SelectedItem = "0";
+                    Ui.Part<ComboBox>(advanced, "hourDropDown").SelectedItem = "14";
                     Ui.Part<ComboBox>(advanced, "minuteDropDown").SelectedItem = "45";
                 });
                 ui.Click(advanced, "saveButton");
                 ui.WaitForMessage("Scheduler settings are saved.");
                 Assert.True(OfficeHelper.IsSchedulerEnabled());
-                Assert.Equal("0 45 0 ? 1/1 FRI#4 *", SchedulerHelper.GetScheduledDateExpression());
+                Assert.Equal("0 45 14 ? 1/1 FRI#4 *", SchedulerHelper.GetScheduledDateExpression());
 
                 ui.Click(advanced, "backButton");
                 Assert.Same(ui.View<SettingsControl>(ControlsEnum.SETTINGS_CONTROL), ui.Front);
