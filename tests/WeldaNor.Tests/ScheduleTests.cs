@@ -185,21 +185,13 @@ namespace WeldaNor.Tests
         }
 
         [Fact]
-        public async Task AFailedScheduledUploadIsLoggedAndReported()
+        public void AFailedScheduledUploadIsLoggedAndReported()
         {
             var logged = StandIn.LoggedErrors();
             using (var ui = StartScheduled())
             {
                 Program.isAutoUploadConfirmed = true;
-                StandIn.Run("mysql -e 'rename table demo.recall to demo.recall_gone'");
-                try
-                {
-                    await new UploadJob().Execute(null);
-                }
-                finally
-                {
-                    StandIn.Run("mysql -e 'rename table demo.recall_gone to demo.recall'");
-                }
+                StandIn.WithoutTable("recall", () => new UploadJob().Execute(null).Wait());
                 StandIn.WaitFor(() => StandIn.State["Outbox"].Any(e => (string)e["Kind"] == "FailedUpload"));
                 Assert.Equal(Saved, Jobs()["UploadJob"]);
                 Assert.NotEqual(logged, StandIn.LoggedErrors());

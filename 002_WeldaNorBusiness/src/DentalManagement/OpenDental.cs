@@ -72,8 +72,8 @@ namespace WeldaNor.Business.DentalManagement
                     // "IN ({n})" lists of the clinic-filtered queries. For example " 12, 15a"
                     // becomes "12,15". A setting with no digits becomes "0", so those queries
                     // still have a value to match against.
-                    OfficeValues.ClinicID = System.Text.RegularExpressions.Regex.Replace(clientSettings.ClinicID ?? string.Empty, @"[^\d,]", "");
-                    OfficeValues.ClinicID = OfficeValues.ClinicID.Any(char.IsDigit) ? OfficeValues.ClinicID : "0";
+                    var clinicIds = System.Text.RegularExpressions.Regex.Replace(clientSettings.ClinicID ?? string.Empty, @"[^\d,]", "");
+                    OfficeValues.ClinicID = clinicIds.Any(char.IsDigit) ? clinicIds : "0";
                     // Payments, insurance payments, adjustments and referrals start from this
                     // date. Appointments and procedures use the earlier AppointmentStartDate
                     // instead.
