@@ -67,7 +67,7 @@ namespace WeldaNor.UI
 
                 if (OfficeValues.SchedulerEnabled)
                 {
-                    SysHelper.CreateStartUpRegistery();
+                    SysHelper.CreateStartUpRegistry();
                     Program.RegisterScheduledJobs();
                 }
                 else

@@ -283,13 +283,13 @@ namespace WeldaNor.UI
 
                 oProgress.Report(++uploadCount);
                 this.UpdateControlText(this.progressLabel, "Extracting AR Currents");
-                List<ArDTO> arChrObjs = await dentalSystem.ExtractArCurrentList();
+                List<ArDTO> arCurrentObjs = await dentalSystem.ExtractArCurrentList();
 
-                progressMax.Report(arChrObjs.Count + 1);
+                progressMax.Report(arCurrentObjs.Count + 1);
 
                 this.UpdateControlText(this.progressLabel, "Uploading AR Currents");
-                await dentalSystem.UploadARCurrentAsync(arChrObjs, progress);
-                arChrObjs = null;
+                await dentalSystem.UploadARCurrentAsync(arCurrentObjs, progress);
+                arCurrentObjs = null;
 
                 progress.Report(0);
 
@@ -319,12 +319,12 @@ namespace WeldaNor.UI
 
                 oProgress.Report(++uploadCount);
                 this.UpdateControlText(this.progressLabel, "Extracting Appointments");
-                List<AppointmentDTO> appointment = await dentalSystem.ExtractAppointmentList();
+                List<AppointmentDTO> appointmentObjs = await dentalSystem.ExtractAppointmentList();
 
-                progressMax.Report(appointment.Count +1);
+                progressMax.Report(appointmentObjs.Count +1);
                 
                 this.UpdateControlText(this.progressLabel, "Uploading Appointments");
-                await dentalSystem.UploadAppointmentAsync(appointment, progress);
+                await dentalSystem.UploadAppointmentAsync(appointmentObjs, progress);
 
                 progress.Report(0);
 
@@ -333,38 +333,38 @@ namespace WeldaNor.UI
                 // The appointment list is still needed here as input, which is why it is not
                 // released after its own upload and is released only once appointment providers
                 // are done.
-                List<ApptProviderDTO> apprObjs = await dentalSystem.ExtractAppointmentProviderList(appointment);
+                List<ApptProviderDTO> apptProviderObjs = await dentalSystem.ExtractAppointmentProviderList(appointmentObjs);
 
-                progressMax.Report(apprObjs.Count +1);
+                progressMax.Report(apptProviderObjs.Count +1);
 
                 this.UpdateControlText(this.progressLabel, "Uploading Appointments Providers");
-                await dentalSystem.UploadAppointmentProviderAsync(apprObjs, progress);
-                apprObjs = null;
-                appointment = null;
+                await dentalSystem.UploadAppointmentProviderAsync(apptProviderObjs, progress);
+                apptProviderObjs = null;
+                appointmentObjs = null;
 
                 progress.Report(0);
 
                 oProgress.Report(++uploadCount);
                 this.UpdateControlText(this.progressLabel, "Extracting Appointment Reasons");
-                List<ApptReasonDTO> aprrObjs = await dentalSystem.ExtractAppointmentReasonList();
+                List<ApptReasonDTO> apptReasonObjs = await dentalSystem.ExtractAppointmentReasonList();
 
-                progressMax.Report(aprrObjs.Count +1);
+                progressMax.Report(apptReasonObjs.Count +1);
 
                 this.UpdateControlText(this.progressLabel, "Uploading Appointment Reasons");
-                await dentalSystem.UploadAppointmentReasonAsync(aprrObjs, progress);
-                aprrObjs = null;
+                await dentalSystem.UploadAppointmentReasonAsync(apptReasonObjs, progress);
+                apptReasonObjs = null;
 
                 progress.Report(0);
 
                 oProgress.Report(++uploadCount);
                 this.UpdateControlText(this.progressLabel, "Extracting Appointment Status");
-                List<AppointmentStatusDTO> aprStatus = await dentalSystem.ExtractAppointmentStatusList();
+                List<AppointmentStatusDTO> apptStatusObjs = await dentalSystem.ExtractAppointmentStatusList();
 
-                progressMax.Report(aprStatus.Count +1);
+                progressMax.Report(apptStatusObjs.Count +1);
 
                 this.UpdateControlText(this.progressLabel, "Uploading Appointment Status");
-                await dentalSystem.UploadAppointmentStatusCodeAsync(aprStatus, progress);
-                aprStatus = null;
+                await dentalSystem.UploadAppointmentStatusCodeAsync(apptStatusObjs, progress);
+                apptStatusObjs = null;
 
                 progress.Report(0);
 

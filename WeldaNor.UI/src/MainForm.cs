@@ -15,7 +15,7 @@ namespace WeldaNor.UI
     public partial class MainForm : Form
     {
         private delegate void ShowAnotherFormDelegate<T>() where T : Form, new();
-        private delegate void ShowMessageBoxDelegate<T>(string message) where T : MessageBox;
+        private delegate void ShowMessageBoxDelegate(string message);
         private delegate void BringFormToFrontDelegate<T>(T form) where T : Form;
         private delegate void ChangeUIControlDelegate(ControlsEnum control);
 
@@ -89,7 +89,7 @@ namespace WeldaNor.UI
                         {
                             if (OfficeValues.SchedulerEnabled)
                             {
-                                SysHelper.CreateStartUpRegistery();
+                                SysHelper.CreateStartUpRegistry();
                                 Program.RegisterScheduledJobs();
                             }
 
@@ -190,11 +190,11 @@ namespace WeldaNor.UI
             }
         }
 
-        public void ShowMessageBox<T>(string message) where T : MessageBox
+        public void ShowMessageBox(string message)
         {
             if (InvokeRequired)
             {
-                ShowMessageBoxDelegate<T> del = new ShowMessageBoxDelegate<T>(ShowMessageBox<T>);
+                ShowMessageBoxDelegate del = new ShowMessageBoxDelegate(ShowMessageBox);
                 Invoke(del, new object[] { message });
             }
             else

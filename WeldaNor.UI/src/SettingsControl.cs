@@ -49,7 +49,7 @@ namespace WeldaNor.UI
             {
                 // Load fires once per control instance, so this notice shows only on the first
                 // display.
-                System.Windows.Forms.MessageBox.Show("Dental System change is detected. Please complete your setup by selecting appropriate Dental System from dropdown list in settings. In case of a problem, please contact our support.");
+                MessageBox.Show("Dental System change is detected. Please complete your setup by selecting appropriate Dental System from dropdown list in settings. In case of a problem, please contact our support.");
             }
         }
 
@@ -124,7 +124,7 @@ namespace WeldaNor.UI
                         // copying fails, the path box stays empty.
                         if (!Support.DentrixHelper.CopyDxG6_2Key())
                         {
-                            System.Windows.Forms.MessageBox.Show("Error during copying necessary Dx G6.2 Key!");
+                            MessageBox.Show("Error during copying necessary Dx G6.2 Key!");
                         }
                         else
                         {
@@ -133,7 +133,7 @@ namespace WeldaNor.UI
                             if (string.IsNullOrEmpty(connString))
                             {
                                 DentrixDiagnostics.Record("selection.connection-string-empty=true");
-                                System.Windows.Forms.MessageBox.Show("Unable to get the connection string for Dx G6.2!");
+                                MessageBox.Show("Unable to get the connection string for Dx G6.2!");
                             }
                             else
                             {
@@ -303,7 +303,7 @@ namespace WeldaNor.UI
                         if (!Support.DentrixHelper.RunDxCreateUser())
                         {
                             this.Cursor = Cursors.Default;
-                            System.Windows.Forms.MessageBox.Show("Error during running CreateUser tool!");
+                            MessageBox.Show("Error during running CreateUser tool!");
                             return;
                         }
 
@@ -335,11 +335,10 @@ namespace WeldaNor.UI
                         connString = txtPMSPath.Text;
 
                         EagleSoft.TestConnection(connString);
-                        var client = OfficeValues.OfficeData;
 
                         // Both Eaglesoft entries share this path. The display text decides which
                         // system id is stored.
-                        ClientManager.SetOfficeSetupValues(client,
+                        ClientManager.SetOfficeSetupValues(OfficeValues.OfficeData,
                             pms.Equals("Eaglesoft v17")
                                 ? (int)Business.Support.Enums.PMSIds.EagleSoftv17
                                 : (int)Business.Support.Enums.PMSIds.EagleSoftv18, connString);

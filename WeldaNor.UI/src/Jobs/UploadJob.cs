@@ -6,7 +6,7 @@ using SupportMethods = WeldaNor.UI.Support.SupportMethods;
 using NLog;
 using Quartz;
 using System;
-using System.Windows.Forms;
+using System.Threading.Tasks;
 
 namespace WeldaNor.UI.Jobs
 {
@@ -16,7 +16,7 @@ namespace WeldaNor.UI.Jobs
         /// The UploadJob will trigger the UploadButton click event
         /// </summary>
         /// <param name="context"></param>
-        public async System.Threading.Tasks.Task Execute(IJobExecutionContext context)
+        public async Task Execute(IJobExecutionContext context)
         {
             try
             {
@@ -26,7 +26,7 @@ namespace WeldaNor.UI.Jobs
                     Program.StopScheduledJobs();
                     // Waits 65 seconds with the jobs stopped so this trigger can pass before the
                     // schedule is rebuilt, keeping it from firing again straight away.
-                    await System.Threading.Tasks.Task.Delay(65000);
+                    await Task.Delay(65000);
                     if (SchedulerHelper.RemoveTempScheduleDate())
                         Program.RegisterScheduledJobs();
                     return;
@@ -70,8 +70,8 @@ namespace WeldaNor.UI.Jobs
                 // it starts.
                 Program.mainForm.BringFormToFront<MainForm>(Program.mainForm);
 
-                // Double check that there haven't been any changes to the environment beforing continuing with the upload.
-                ControlsEnum updatedEnums = SupportMethods.InitializeOfficeValues(OfficeValues.OfficeData.OfficeID.ToString());
+                // Double check that there haven't been any changes to the environment before continuing with the upload.
+                ControlsEnum updatedView = SupportMethods.InitializeOfficeValues(OfficeValues.OfficeData.OfficeID.ToString());
 
                 // Check again to see if the client is disabled
                 if (OfficeValues.ClientData != null && OfficeValues.ClientData.IsDisabled)
@@ -79,14 +79,14 @@ namespace WeldaNor.UI.Jobs
                     // A disabled client gets no further triggers, and the screen changes to the
                     // one that InitializeOfficeValues picked.
                     Program.StopScheduledJobs();
-                    Program.mainForm.ChangeUIControl(updatedEnums);
+                    Program.mainForm.ChangeUIControl(updatedView);
                 }
-                else if (updatedEnums != ControlsEnum.MAIN_CONTROL)
+                else if (updatedView != ControlsEnum.MAIN_CONTROL)
                 {
                     // Any screen other than the upload form means the settings are incomplete, so
                     // the upload waits until the user finishes them.
-                    Program.mainForm.ShowMessageBox<MessageBox>("Your settings have changed. Please complete your settings.");
-                    Program.mainForm.ChangeUIControl(updatedEnums);
+                    Program.mainForm.ShowMessageBox("Your settings have changed. Please complete your settings.");
+                    Program.mainForm.ChangeUIControl(updatedView);
                 }
                 else
                 {

@@ -8,7 +8,7 @@ namespace WeldaNor.UI.Support
         /// <summary>
         /// The current user's Run entry, which starts the program in the tray at sign-in.
         /// </summary>
-        public static void CreateStartUpRegistery()
+        public static void CreateStartUpRegistry()
         {
             using (var key = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run"))
             {
