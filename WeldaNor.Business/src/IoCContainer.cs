@@ -1,5 +1,6 @@
 using Autofac;
 using WeldaNor.Business.DentalManagement;
+using WeldaNor.Business.Support;
 using WeldaNor.Interfaces;
 using WeldaNor.ServiceV1;
 
@@ -32,24 +33,24 @@ namespace WeldaNor.Business
         }
 
         /// <summary>
-        /// Picks the IDental adapter from the practice software id. The case values match
-        /// Enums.PMSIds. An unlisted id registers no IDental, so resolving IDental later throws.
+        /// Picks the IDental adapter from the practice software id, one of Enums.PMSIds. An
+        /// unlisted id registers no IDental, so resolving IDental later throws.
         /// </summary>
         public static void RegisterAllTypes(int pmsId)
         {
             var builder = new ContainerBuilder();
             builder.RegisterType<UploadData>().As<IServiceUpload>();
-            switch (pmsId)
+            switch ((Enums.PMSIds)pmsId)
             {
-                case 2: // DX 
-                case 7: // DX G6.2
+                case Enums.PMSIds.DentrixG5_G6:
+                case Enums.PMSIds.DentrixG6_2:
                     builder.RegisterType<Dentrix>().As<IDental>();
                     break;
-                case 4: // EZ v17
-                case 5: // EZ v18
+                case Enums.PMSIds.EagleSoftv17:
+                case Enums.PMSIds.EagleSoftv18:
                     builder.RegisterType<EagleSoft>().As<IDental>();
                     break;
-                case 6: // OD
+                case Enums.PMSIds.OpenDental:
                     builder.RegisterType<OpenDental>().As<IDental>();
                     break;
             }

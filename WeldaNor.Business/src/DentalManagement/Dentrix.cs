@@ -439,10 +439,9 @@ namespace WeldaNor.Business.DentalManagement
                     using (OdbcConnection connection = new OdbcConnection(OfficeValues.ConnectionString))
                     {
                         connection.Open();
-                        // PMSID 7 uses the query that reads ADA codes from v_proccodes. Every
-                        // other value uses the query that resolves codes through fullproclog and
-                        // proccode.
-                        if (OfficeValues.PMSID == 7) //Dentrix G6
+                        // Dentrix G6.2 uses the query that reads ADA codes from v_proccodes. G5/G6
+                        // uses the query that resolves codes through fullproclog and proccode.
+                        if (OfficeValues.PMSID == (int)Enums.PMSIds.DentrixG6_2)
                         {
                             // The start date fills {0}. The doubled braces in the query become one
                             // brace, which gives the ODBC date escape {d'yyyy-mm-dd'}. Broken

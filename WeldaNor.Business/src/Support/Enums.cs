@@ -9,9 +9,6 @@ namespace WeldaNor.Business.Support
             ADVANCED_SETTINGS_CONTROL
         }
 
-        /// <summary>
-        /// These values must match the cases in IoCContainer.RegisterAllTypes.
-        /// </summary>
         public enum PMSIds
         {
             DentrixG5_G6 = 2,
