@@ -175,7 +175,7 @@ namespace WeldaNor.Business.DataManagement
         /// Returns the affected-row count from ExecuteNonQuery; the connection must already be
         /// open.
         /// </summary>
-        public static int RunCommadQuery<T>(DbConnection con, string query) where T : DbCommand, new()
+        public static int RunCommandQuery<T>(DbConnection con, string query) where T : DbCommand, new()
         {
             try
             {

@@ -75,13 +75,13 @@ namespace WeldaNor.Business.DentalManagement
                     // Throws if the office has no PMSID, since .Value is read from a nullable.
                     OfficeValues.PMSID = office.PMSID.Value;
                     OfficeValues.FeeScheduleName = clientSettings.FeeScheduleName;
-                    OfficeValues.ExtractionStartDate = office.LastDataPullDate.FormatExractionDate();
+                    OfficeValues.ExtractionStartDate = office.LastDataPullDate.FormatExtractionDate();
                     // Appointments reach back seven months before the last pull, but never earlier
                     // than 2017-01-01. A last pull of 2018-03-15 gives 2017-08-15; a last pull of
                     // 2017-05-01 would give 2016-10-01, so 2017-01-01 is used instead.
                     OfficeValues.AppointmentStartDate = office.LastDataPullDate.AddMonths(-7) < new DateTime(2017, 1, 1) ?
-                        new DateTime(2017, 1, 1).FormatExractionDate() :
-                        office.LastDataPullDate.AddMonths(-7).FormatExractionDate();
+                        new DateTime(2017, 1, 1).FormatExtractionDate() :
+                        office.LastDataPullDate.AddMonths(-7).FormatExtractionDate();
                     OfficeValues.ConnectionString = office.ConnString;
                     OfficeValues.UseApptReasons = clientSettings.UseApptReasons;
                     RecareCodes.UpdateRecareCodes(clientSettings.RecareCodes);

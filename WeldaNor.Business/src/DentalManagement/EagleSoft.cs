@@ -281,13 +281,13 @@ namespace WeldaNor.Business.DentalManagement
                 {
                     OfficeValues.OfficeID = office.OfficeID;
                     OfficeValues.FeeScheduleName = clientSettings.FeeScheduleName;
-                    OfficeValues.ExtractionStartDate = CommonMethods.FormatExractionDate(office.LastDataPullDate);
+                    OfficeValues.ExtractionStartDate = CommonMethods.FormatExtractionDate(office.LastDataPullDate);
                     // The appointment window reaches seven months behind the last pull so that
                     // recently changed older appointments are sent again, but never earlier than
                     // 2017-01-01. For example, a last pull of 2019-03-15 gives 2018-08-15, while a
                     // last pull of 2017-05-01 would give 2016-10-01 and is raised to 2017-01-01.
                     // Procedures and appointment providers use this same wider window.
-                    OfficeValues.AppointmentStartDate = office.LastDataPullDate.AddMonths(-7) < new DateTime(2017, 1, 1) ? CommonMethods.FormatExractionDate(new DateTime(2017, 1, 1)) : CommonMethods.FormatExractionDate(office.LastDataPullDate.AddMonths(-7));
+                    OfficeValues.AppointmentStartDate = office.LastDataPullDate.AddMonths(-7) < new DateTime(2017, 1, 1) ? CommonMethods.FormatExtractionDate(new DateTime(2017, 1, 1)) : CommonMethods.FormatExtractionDate(office.LastDataPullDate.AddMonths(-7));
                     OfficeValues.ConnectionString = office.ConnString;
                     OfficeValues.UseApptReasons = clientSettings.UseApptReasons;
                     RecareCodes.UpdateRecareCodes(clientSettings.RecareCodes);

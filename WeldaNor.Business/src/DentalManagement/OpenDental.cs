@@ -77,12 +77,12 @@ namespace WeldaNor.Business.DentalManagement
                     // Payments, insurance payments, adjustments and referrals start from this
                     // date. Appointments and procedures use the earlier AppointmentStartDate
                     // instead.
-                    OfficeValues.ExtractionStartDate = CommonMethods.FormatExractionDate(office.LastDataPullDate);
+                    OfficeValues.ExtractionStartDate = CommonMethods.FormatExtractionDate(office.LastDataPullDate);
                     // Appointments and procedures are read from seven months before the last pull,
                     // but never earlier than 2017-01-01. A last pull of 2020-03-15 gives
                     // 2019-08-15. A last pull of 2017-05-10 would give 2016-10-10, so the floor of
                     // 2017-01-01 is used instead.
-                    OfficeValues.AppointmentStartDate = (office.LastDataPullDate.AddMonths(-7) < new DateTime(2017, 1, 1)) ? CommonMethods.FormatExractionDate(new DateTime(2017, 1, 1)) : CommonMethods.FormatExractionDate(office.LastDataPullDate.AddMonths(-7));
+                    OfficeValues.AppointmentStartDate = (office.LastDataPullDate.AddMonths(-7) < new DateTime(2017, 1, 1)) ? CommonMethods.FormatExtractionDate(new DateTime(2017, 1, 1)) : CommonMethods.FormatExtractionDate(office.LastDataPullDate.AddMonths(-7));
                     OfficeValues.ConnectionString = office.ConnString;
                     OfficeValues.UseApptReasons = clientSettings.UseApptReasons;
 
@@ -491,7 +491,7 @@ namespace WeldaNor.Business.DentalManagement
                             // Creates an index on proctp.ProcNumOrig, which the procedures query
                             // joins on. On later runs the index already exists, so that error is
                             // ignored.
-                            DataManager.RunCommadQuery<MySqlCommand>(connection, "CREATE INDEX IX_ProcNumOrig_Tellelor on proctp (ProcNumOrig)");
+                            DataManager.RunCommandQuery<MySqlCommand>(connection, "CREATE INDEX IX_ProcNumOrig_Tellelor on proctp (ProcNumOrig)");
                         }
                         catch(Exception x)
                         {

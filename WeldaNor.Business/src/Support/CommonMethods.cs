@@ -10,7 +10,7 @@ namespace WeldaNor.Business.Support
 {
     public static class CommonMethods
     {
-        public static string FormatExractionDate(this DateTime date)
+        public static string FormatExtractionDate(this DateTime date)
         {
             return String.Format("{0:yyyy-MM-dd}", date);
         }
