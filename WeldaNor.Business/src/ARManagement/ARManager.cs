@@ -106,7 +106,7 @@ namespace WeldaNor.Business.ARManagement
         {
             try
             {
-                ArDTO currentAR = new ArDTO()
+                ArDTO creditAR = new ArDTO()
                 {
                     OfficeID = arList.Any() ? arList.FirstOrDefault().OfficeID : Guid.Empty,
                     Aging0Amount = 0,
@@ -123,13 +123,13 @@ namespace WeldaNor.Business.ARManagement
                     var total = ar.Aging0Amount + ar.Aging30Amount + ar.Aging60Amount + ar.Aging90Amount + ar.ContractBalance + ar.EstInsurance;
                     if (total < 0)
                     {
-                        currentAR.Aging0Amount = currentAR.Aging0Amount + (ar.Aging0Amount + ar.ContractBalance + ar.EstInsurance);
-                        currentAR.Aging30Amount = currentAR.Aging30Amount + ar.Aging30Amount;
-                        currentAR.Aging60Amount = currentAR.Aging60Amount + ar.Aging60Amount;
-                        currentAR.Aging90Amount = currentAR.Aging90Amount + ar.Aging90Amount;
+                        creditAR.Aging0Amount = creditAR.Aging0Amount + (ar.Aging0Amount + ar.ContractBalance + ar.EstInsurance);
+                        creditAR.Aging30Amount = creditAR.Aging30Amount + ar.Aging30Amount;
+                        creditAR.Aging60Amount = creditAR.Aging60Amount + ar.Aging60Amount;
+                        creditAR.Aging90Amount = creditAR.Aging90Amount + ar.Aging90Amount;
                     }
                 }
-                return new List<ArDTO>() { currentAR };
+                return new List<ArDTO>() { creditAR };
             }
             catch (Exception)
             {
@@ -146,7 +146,7 @@ namespace WeldaNor.Business.ARManagement
         {
             try
             {
-                ArDTO currentAR = new ArDTO()
+                ArDTO creditAR = new ArDTO()
                 {
                     OfficeID = arList.Any() ? arList.FirstOrDefault().OfficeID : Guid.Empty,
                     Aging0Amount = 0,
@@ -161,10 +161,10 @@ namespace WeldaNor.Business.ARManagement
                     // always stay zero.
                     if (ar.ContractBalance < 0)
                     {
-                        currentAR.Aging0Amount = currentAR.Aging0Amount + ar.ContractBalance;
+                        creditAR.Aging0Amount = creditAR.Aging0Amount + ar.ContractBalance;
                     }
                 }
-                return new List<ArDTO>() { currentAR };
+                return new List<ArDTO>() { creditAR };
             }
             catch (Exception)
             {
@@ -189,7 +189,7 @@ namespace WeldaNor.Business.ARManagement
                 DateTime estTime = Business.Support.CommonMethods.ConvertToEST(DateTime.UtcNow);
                 // With no claims the result is one record with OfficeID Guid.Empty and every
                 // bucket at zero, as in the other calculations.
-                ArDTO currentAR = new ArDTO()
+                ArDTO insuranceAR = new ArDTO()
                 {
                     OfficeID = claimList.Any() ? claimList.FirstOrDefault().OfficeID : Guid.Empty,
                     Aging0Amount = 0,
@@ -210,23 +210,23 @@ namespace WeldaNor.Business.ARManagement
                         // which falls into Aging0.
                         if (days < 31)
                         {
-                            currentAR.Aging0Amount = currentAR.Aging0Amount + claim.Estimated;
+                            insuranceAR.Aging0Amount = insuranceAR.Aging0Amount + claim.Estimated;
                         }
                         else if (days > 30 && days < 61)
                         {
-                            currentAR.Aging30Amount = currentAR.Aging30Amount + claim.Estimated;
+                            insuranceAR.Aging30Amount = insuranceAR.Aging30Amount + claim.Estimated;
                         }
                         else if (days > 60 && days < 91)
                         {
-                            currentAR.Aging60Amount = currentAR.Aging60Amount + claim.Estimated;
+                            insuranceAR.Aging60Amount = insuranceAR.Aging60Amount + claim.Estimated;
                         }
                         else if (days > 90)
                         {
-                            currentAR.Aging90Amount = currentAR.Aging90Amount + claim.Estimated;
+                            insuranceAR.Aging90Amount = insuranceAR.Aging90Amount + claim.Estimated;
                         }
                     }
                 }
-                return new List<ArDTO>() { currentAR };
+                return new List<ArDTO>() { insuranceAR };
             }
             catch (Exception)
             {

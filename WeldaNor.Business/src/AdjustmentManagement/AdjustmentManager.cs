@@ -98,7 +98,7 @@ namespace WeldaNor.Business.AdjustmentManagement
                     // compare to mappings
                     foreach (var mapping in mappings)
                     {
-                        string[] carriers = mapping.Item1.Split('|').ToList().ToArray();
+                        string[] carriers = mapping.Item1.Split('|');
 
                         // This is a case-insensitive substring test checked in list order, and the
                         // first match wins. Short aliases such as "Met" or "Blue" match any

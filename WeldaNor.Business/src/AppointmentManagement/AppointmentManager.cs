@@ -251,7 +251,7 @@ namespace WeldaNor.Business.AppointmentManagement
                         // dates
                         newAppointment.PMCreatedDate = appointment.PMCreatedDate;
 
-                        // appointment lenght; a row without a pattern has none
+                        // appointment length; a row without a pattern has none
                         newAppointment.ApptLength = (appointment.Pattern?.Length ?? 0) * 5;
 
                         // Status 100 comes from source status 5 through GetApptStatusOD. Such rows
@@ -292,21 +292,21 @@ namespace WeldaNor.Business.AppointmentManagement
                 List<ApptProviderDTO> appointments = new List<ApptProviderDTO>();
                 if (appointmentList != null)
                 {
-                    foreach (AppointmentDTO patternData in appointmentList)
+                    foreach (AppointmentDTO appointment in appointmentList)
                     {
-                        if (patternData != null)
+                        if (appointment != null)
                         {
                             ApptProviderDTO appt = new ApptProviderDTO();
-                            int patternLength = string.IsNullOrEmpty(patternData.Pattern) ? 0 : patternData.Pattern.Count(c => c == 'X') * 5;
-                            patternLength = patternLength > 0 || string.IsNullOrEmpty(patternData.Pattern) ? patternLength : patternData.Pattern.Count(c => c == '/') * 5;
+                            int patternLength = string.IsNullOrEmpty(appointment.Pattern) ? 0 : appointment.Pattern.Count(c => c == 'X') * 5;
+                            patternLength = patternLength > 0 || string.IsNullOrEmpty(appointment.Pattern) ? patternLength : appointment.Pattern.Count(c => c == '/') * 5;
                             // Status-100 rows and rows with zero time are skipped. This includes
                             // rows with an empty or null Pattern.
-                            if (patternData.ApptStatus != 100 && patternLength > 0)
+                            if (appointment.ApptStatus != 100 && patternLength > 0)
                             {
-                                appt.OfficeID = patternData.OfficeId;
-                                appt.PMID = !string.IsNullOrEmpty(patternData.PMID) ? patternData.PMID : string.Empty;
-                                appt.PMProviderID = !string.IsNullOrEmpty(patternData.PMProviderID) ? patternData.PMProviderID : string.Empty;
-                                appt.ApptDate = patternData.ApptDate;
+                                appt.OfficeID = appointment.OfficeId;
+                                appt.PMID = !string.IsNullOrEmpty(appointment.PMID) ? appointment.PMID : string.Empty;
+                                appt.PMProviderID = !string.IsNullOrEmpty(appointment.PMProviderID) ? appointment.PMProviderID : string.Empty;
+                                appt.ApptDate = appointment.ApptDate;
                                 appt.ProviderTime = patternLength;
                                 appt.CreatedOn = DateTime.UtcNow;
                                 appointments.Add(appt);
@@ -414,7 +414,7 @@ namespace WeldaNor.Business.AppointmentManagement
                     {
                         // A missing hour or minute counts as 0, so the date keeps its own time
                         // part for that field.
-                        appointment.ApptDate = appointment.ApptDate.Value.AddHours((double)appointment.ApptHour.GetValueOrDefault()).AddMinutes((double)appointment.ApptMinute.GetValueOrDefault());
+                        appointment.ApptDate = appointment.ApptDate.Value.AddHours(appointment.ApptHour.GetValueOrDefault()).AddMinutes(appointment.ApptMinute.GetValueOrDefault());
                     }
                 }
 

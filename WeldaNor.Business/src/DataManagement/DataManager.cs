@@ -133,7 +133,7 @@ namespace WeldaNor.Business.DataManagement
             try
             {
                 Dictionary<T1, T2> dict = new Dictionary<T1, T2>();
-                bool tIsString = typeof(T2) == typeof(String);
+                bool isValueString = typeof(T2) == typeof(String);
                 using T sqlCommand = new T();
                 sqlCommand.CommandText = query;
                 sqlCommand.Connection = con;
@@ -141,7 +141,7 @@ namespace WeldaNor.Business.DataManagement
                 using DbDataReader reader = sqlCommand.ExecuteReader();
                 // String values are trimmed at the end so fixed-width char columns do not carry
                 // padding into the dictionary.
-                if (tIsString)
+                if (isValueString)
                 {
                     while (reader.Read())
                     {
@@ -179,13 +179,11 @@ namespace WeldaNor.Business.DataManagement
         {
             try
             {
-                int result;
                 using T sqlCommand = new T();
                 sqlCommand.CommandText = query;
                 sqlCommand.Connection = con;
                 sqlCommand.CommandTimeout = 0;
-                result = sqlCommand.ExecuteNonQuery();
-                return result;
+                return sqlCommand.ExecuteNonQuery();
             }
             catch (Exception)
             {
@@ -236,7 +234,7 @@ namespace WeldaNor.Business.DataManagement
 
                         foreach (PropertyInfo prop in properties)
                         {
-                            //set coulmns value to T
+                            //set columns value to T
                             if (prop.Name.Equals("OfficeId", StringComparison.CurrentCultureIgnoreCase))
                             {
                                 prop.SetValue(v, officeId);

@@ -704,19 +704,19 @@ namespace WeldaNor.Business.DentalManagement
                         // ProcedureQuery and PlannedServicesQuery. It adds the optional name
                         // filter and then closes that table as "sf". Single quotes in the name are
                         // doubled so that a name with an apostrophe stays one SQL string literal.
-                        string query = !String.IsNullOrEmpty(OfficeValues.FeeScheduleName) ? "and standard_fee_description = '" + OfficeValues.FeeScheduleName.Replace("'", "''") + "' " : "";
+                        string feeScheduleQuery = !String.IsNullOrEmpty(OfficeValues.FeeScheduleName) ? "and standard_fee_description = '" + OfficeValues.FeeScheduleName.Replace("'", "''") + "' " : "";
                         // The closing parenthesis and the "sf on sf.RowNo = 1" join must be added
                         // even when no fee schedule name is set, or the SQL is left unbalanced.
                         // RowNo 1 is the first row after ordering by active and then
                         // standard_fee_id descending, so exactly one schedule is joined.
-                        query += ") sf on sf.RowNo  = 1 ";
+                        feeScheduleQuery += ") sf on sf.RowNo  = 1 ";
 
                         // The same fee fragment goes into both queries, so procedures and planned
                         // services are priced against the same schedule.
-                        output = DataManager.RunQuery<SACommand, ProcedureDTO>(OfficeValues.OfficeID, connection, string.Format(ProcedureQuery, query, OfficeValues.AppointmentStartDate));
+                        output = DataManager.RunQuery<SACommand, ProcedureDTO>(OfficeValues.OfficeID, connection, string.Format(ProcedureQuery, feeScheduleQuery, OfficeValues.AppointmentStartDate));
 
                         // also need to extract planned services
-                        plannedServices = DataManager.RunQuery<SACommand, ProcedureDTO>(OfficeValues.OfficeID, connection, string.Format(PlannedServicesQuery, query, OfficeValues.AppointmentStartDate));
+                        plannedServices = DataManager.RunQuery<SACommand, ProcedureDTO>(OfficeValues.OfficeID, connection, string.Format(PlannedServicesQuery, feeScheduleQuery, OfficeValues.AppointmentStartDate));
                         connection.Close();
                     }
 

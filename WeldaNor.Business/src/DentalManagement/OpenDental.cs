@@ -320,8 +320,7 @@ namespace WeldaNor.Business.DentalManagement
                 try
                 {
                     //Blank for Open Dental
-                    var results = new List<ARDataDetailDTO>();
-                    return results;
+                    return new List<ARDataDetailDTO>();
                 }
                 catch (Exception)
                 {

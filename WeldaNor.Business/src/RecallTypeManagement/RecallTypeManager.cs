@@ -1,5 +1,6 @@
 using WeldaNor.DTO;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 
 namespace WeldaNor.Business.RecallTypeManagement
 {
@@ -16,24 +17,24 @@ namespace WeldaNor.Business.RecallTypeManagement
         {
             foreach (RecallTypeDTO recallType in recallTypeList)
             {
-                System.Collections.Specialized.BitVector32 t = new System.Collections.Specialized.BitVector32(recallType.IntervalInt);
+                BitVector32 interval = new BitVector32(recallType.IntervalInt);
 
-                System.Collections.Specialized.BitVector32.Section dayMask;
-                System.Collections.Specialized.BitVector32.Section weekMask;
-                System.Collections.Specialized.BitVector32.Section monMask;
-                System.Collections.Specialized.BitVector32.Section yearMask;
+                BitVector32.Section dayMask;
+                BitVector32.Section weekMask;
+                BitVector32.Section monMask;
+                BitVector32.Section yearMask;
 
                 // Each section of max 255 takes 8 bits and chains after the previous one. Changing
                 // a mask shifts every later field.
-                dayMask = System.Collections.Specialized.BitVector32.CreateSection(255);
-                weekMask = System.Collections.Specialized.BitVector32.CreateSection(255, dayMask);
-                monMask = System.Collections.Specialized.BitVector32.CreateSection(255, weekMask);
-                yearMask = System.Collections.Specialized.BitVector32.CreateSection(255, monMask);
+                dayMask = BitVector32.CreateSection(255);
+                weekMask = BitVector32.CreateSection(255, dayMask);
+                monMask = BitVector32.CreateSection(255, weekMask);
+                yearMask = BitVector32.CreateSection(255, monMask);
 
-                int dayValue = t[dayMask];
-                int weekValue = t[weekMask];
-                int monValue = t[monMask];
-                int yearValue = t[yearMask];
+                int dayValue = interval[dayMask];
+                int weekValue = interval[weekMask];
+                int monValue = interval[monMask];
+                int yearValue = interval[yearMask];
 
                 if (yearValue > 0)
                 {

@@ -136,16 +136,16 @@ namespace WeldaNor.Business.Support
             try
             {
                 string keyValue = @"\Software\Dentrix Dental Systems, Inc.\Dentrix\General";
-                object exePath = Registry.GetValue(Registry.CurrentUser.ToString() + keyValue, "ServerMachineName", "");
-                if (exePath == null || string.IsNullOrWhiteSpace(exePath.ToString()))
+                object serverMachine = Registry.GetValue(Registry.CurrentUser.ToString() + keyValue, "ServerMachineName", "");
+                if (serverMachine == null || string.IsNullOrWhiteSpace(serverMachine.ToString()))
                 {
-                    exePath = Registry.GetValue(Registry.LocalMachine.ToString() + keyValue, "ServerMachineName", "localhost");
-                    if (exePath == null || string.IsNullOrWhiteSpace(exePath.ToString()))
+                    serverMachine = Registry.GetValue(Registry.LocalMachine.ToString() + keyValue, "ServerMachineName", "localhost");
+                    if (serverMachine == null || string.IsNullOrWhiteSpace(serverMachine.ToString()))
                     {
-                        exePath = "localhost";
+                        serverMachine = "localhost";
                     }
                 }
-                return exePath.ToString();
+                return serverMachine.ToString();
             }
             catch (Exception)
             {

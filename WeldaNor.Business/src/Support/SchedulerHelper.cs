@@ -368,16 +368,16 @@ namespace WeldaNor.Business.Support
         }
 
         /// <summary>
-        /// Moves the cron time 10 minutes earlier. Field 1 is minutes and field 2 is the hour,
-        /// despite the variable name. Example: "0 5 10 ..." becomes "0 55 9 ...", and "0 5 0 ..."
-        /// becomes "0 55 23 ..." on the day before.
+        /// Moves the cron time 10 minutes earlier. Field 1 is minutes and field 2 is the hour.
+        /// Example: "0 5 10 ..." becomes "0 55 9 ...", and "0 5 0 ..." becomes "0 55 23 ..." on the
+        /// day before.
         /// </summary>
         public static string CreateRestartDate(string scheduledDate)
         {
             try
             {
                 var splitDate = scheduledDate.Trim().Split(' ');
-                var day = Convert.ToInt32(splitDate[2]);
+                var hour = Convert.ToInt32(splitDate[2]);
                 var min = Convert.ToInt32(splitDate[1]);
                 if (min > 9)
                 {
@@ -385,19 +385,18 @@ namespace WeldaNor.Business.Support
                 }
                 else
                 {
-                    day--;
+                    hour--;
                     min += 50;
                 }
-                if (day < 0)
+                if (hour < 0)
                 {
-                    day = 23;
+                    hour = 23;
                     MoveToDayBefore(splitDate);
                 }
                 splitDate[1] = min.ToString();
-                splitDate[2] = day.ToString();
+                splitDate[2] = hour.ToString();
 
-                var restartDate = string.Join(" ", splitDate);
-                return restartDate;
+                return string.Join(" ", splitDate);
             }
             catch (Exception)
             {
@@ -414,7 +413,7 @@ namespace WeldaNor.Business.Support
             try
             {
                 var splitDate = scheduledDate.Trim().Split(' ');
-                var day = Convert.ToInt32(splitDate[2]);
+                var hour = Convert.ToInt32(splitDate[2]);
                 var min = Convert.ToInt32(splitDate[1]);
                 if (min > 29)
                 {
@@ -422,19 +421,18 @@ namespace WeldaNor.Business.Support
                 }
                 else
                 {
-                    day--;
+                    hour--;
                     min += 30;
                 }
-                if (day < 0)
+                if (hour < 0)
                 {
-                    day = 23;
+                    hour = 23;
                     MoveToDayBefore(splitDate);
                 }
                 splitDate[1] = min.ToString();
-                splitDate[2] = day.ToString();
+                splitDate[2] = hour.ToString();
 
-                var restartDate = string.Join(" ", splitDate);
-                return restartDate;
+                return string.Join(" ", splitDate);
             }
             catch (Exception)
             {

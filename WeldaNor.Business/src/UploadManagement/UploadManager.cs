@@ -140,7 +140,7 @@ namespace WeldaNor.Business.UploadManagement
 
                     // Copies only the client fields the adapter uses. Any new client setting must
                     // be added here to reach the adapter.
-                    var s = new ClientSettingsDTO {
+                    var clientSettings = new ClientSettingsDTO {
                         RecareCodes = client.RecareCodes,
                         FeeScheduleName = client.FeeScheduleName,
                         ClinicID = client.ClinicID,
@@ -148,7 +148,7 @@ namespace WeldaNor.Business.UploadManagement
                         IsDisabled = client.IsDisabled
                     };
 
-                    await dentalSystem.Initialize(office, s);
+                    await dentalSystem.Initialize(office, clientSettings);
 
                     // Runs after Initialize; the dictionaries depend on the office and settings
                     // passed there.
