@@ -159,20 +159,20 @@ namespace WeldaNor.ServiceV1
 
             try
             {
-                var serviceClient = _serviceClient.GetClientData(clientId);
+                var clientData = _serviceClient.GetClientData(clientId);
 
                 // This is also a hand-written copy, so new service fields are dropped until they
                 // are listed here.
                 var clientSettings = new ClientDTO
                 {
-                    FirmID = serviceClient.FirmID,
-                    ClientName = serviceClient.ClientName,
-                    FirmUserEmail = serviceClient.FirmUserEmail,
-                    FeeScheduleName = serviceClient.FeeScheduleName,
-                    UseApptReasons = serviceClient.UseApptReasons,
-                    ClinicID = serviceClient.ClinicID,
-                    RecareCodes = serviceClient.RecareCodes,
-                    IsDisabled = serviceClient.IsDisabled
+                    FirmID = clientData.FirmID,
+                    ClientName = clientData.ClientName,
+                    FirmUserEmail = clientData.FirmUserEmail,
+                    FeeScheduleName = clientData.FeeScheduleName,
+                    UseApptReasons = clientData.UseApptReasons,
+                    ClinicID = clientData.ClinicID,
+                    RecareCodes = clientData.RecareCodes,
+                    IsDisabled = clientData.IsDisabled
                 };
 
                 return clientSettings;
